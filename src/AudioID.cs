@@ -1,0 +1,47 @@
+/// <summary>
+/// Values are implicit positions starting at Default = 0. Inserting a member renumbers every later
+/// one, which affects enum fields Unity serialised as numbers.
+/// </summary>
+public enum AudioID
+{
+	Default,
+	ButtonPress,
+	ButtonRelease,
+	ButtonLocked,
+	Appear,
+	Toggle,
+	Attention,
+	TransitionIn,
+	TransitionOut,
+	SlamInScreen,
+	CoinChing,
+	GlassBreak,
+	Explosion,
+	Lightning,
+	PowerupAppear,
+	PowerupPicked,
+	PowerupCoffee,
+	PowerupFreezeTime,
+	Swing,
+	Hit,
+	Debris,
+	DoorBreak,
+	FrenzyOver,
+	PowerUpGrow,
+	PullEffectAudio,
+	MonitorExplosion,
+	LaserExplosion,
+	EnemyExplosion1,
+	EnemyExplosion2,
+	EnemyExplosion3,
+	ExplosiveEnemyDamageTaken,
+	GlassCrack,
+	WoodBreak,
+	EnemyWakeUp1,
+	EnemyWakeUp2,
+	EnemyWakeUp3,
+	EnemyRotate,
+	HoeAttack,
+	ShotgunAttack,
+	SuperWeaponReloaded
+}

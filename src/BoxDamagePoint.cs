@@ -1,0 +1,55 @@
+using UnityEngine;
+
+/// <summary>
+/// Damages bodies within a fixed 10 unit sphere and pushes them along the weapon's forward axis.
+/// </summary>
+public class BoxDamagePoint : DamagePoint
+{
+
+    [SerializeField]
+    Vector3 additinalForceVector;
+
+    [SerializeField]
+    bool affectPhysics = true;
+
+    public override void ApplyForces(int damage, FallofType _fallof)
+    {
+        Vector3 effectingPosition = transform.position;
+
+        // Uses a fixed 10 unit range and only the damage layer mask, not the radius or impact
+        // mask.
+        Collider[] hitcolliders = Physics.OverlapSphere(effectingPosition, 10f, damageCollisionMask);
+        foreach (Collider c in hitcolliders)
+        {
+            Rigidbody body = c.attachedRigidbody;
+            if (body != null && body.gameObject.activeInHierarchy)
+            {
+                ApplyDamage(body, _fallof, damage);
+
+                if (affectPhysics)
+                {
+                    float forcexx = getForce(body, getCollisionForce(body));
+
+                    if (forcexx > minForceValue)
+                    {
+
+                        Vector3 dd = transform.position;
+                        // Flatten the source point to ground level so the push is applied at the
+                        // body's closest point to the floor.
+                        dd.y = 0;
+
+                        body.AddForceAtPosition(ForcePoint.forward * force, c.ClosestPointOnBounds(dd));
+                    }
+                }
+            }
+        }
+
+        // The sound plays when any collider overlaps, even if none had a rigidbody.
+        if (hitcolliders.Length > 0)
+        {
+            dispatchAudioEffect();
+        }
+
+        dispatchApplyDamageEvent();
+    }
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// FreeGift is 0 and therefore the default value.
+/// </summary>
+public enum CoinViewType
+{
+	FreeGift,
+	EarnCoins
+}

@@ -1,0 +1,46 @@
+using UnityEngine;
+
+/// <summary>
+/// Area blast: damages and throws bodies within the radius using an upward biased explosion.
+/// </summary>
+public class ExplosionDamagePoint : DamagePoint
+{
+
+    [SerializeField]
+    bool affectPhysics = true;
+
+    public override void ApplyForces(int damage, FallofType _fallof)
+    {
+        Collider[] hitcolliders = Physics.OverlapSphere(transform.position, radius, impactCollisionMask);
+        foreach (Collider c in hitcolliders)
+        {
+            Rigidbody body = c.attachedRigidbody;
+            if (body != null && body.gameObject.activeSelf)
+            {
+                ApplyDamage(body, _fallof, damage);
+
+                // Recheck activity because the damage just applied may have deactivated the body.
+                if (affectPhysics && body.gameObject.activeSelf)
+                {
+                    float forcexx = getForce(body, force);
+
+                    if (forcexx > minForceValue)
+                    {
+                        Vector3 dd = transform.position;
+                        dd.y = 0.3f;
+                        // Force range is 1.6 times the radius, so bodies near the edge still get
+                        // pushed; upward modifier 2.
+                        body.AddExplosionForce(forcexx, dd, radius * 1.6f, 2f, ForceMode.Impulse);
+                    }
+                }
+            }
+        }
+
+        if (hitcolliders.Length > 0)
+        {
+            dispatchAudioEffect();
+        }
+
+        dispatchApplyDamageEvent();
+    }
+}

@@ -1,0 +1,84 @@
+using UnityEngine;
+
+/// <summary>
+/// Hits only bodies on the low x side of the local dividing plane and pushes them away from a child
+/// "ForcePoint" and forward.
+/// </summary>
+public class HalfSphereDamagePoint : DamagePoint
+{
+    [SerializeField]
+    FallofType forceFallof;
+    float dividerX;
+
+    public override void Awake()
+    {
+        base.Awake();
+        // Requires a child named "ForcePoint", set after base.Awake overwrote it with this
+        // transform.
+        ForcePoint = transform.FindChild("ForcePoint");
+    }
+
+    public override void ApplyForces(int _maxDamage, FallofType _falloff)
+    {
+        Collider[] hitcolliders = Physics.OverlapSphere(transform.position, radius, impactCollisionMask);
+
+        for (int i = 0; i < hitcolliders.Length; i++)
+        {
+            Rigidbody c = hitcolliders[i].attachedRigidbody;
+            if (c != null)
+            {
+                // dividerX is never assigned, so only bodies whose closest point has a local x
+                // below 0 are hit.
+                if (transform.InverseTransformPoint(getClosestPoint(c)).x < dividerX)
+                {
+                    // Only bodies that were damaged, or are layer 14 without health, receive
+                    // force.
+                    if (ApplyDamage(c, _falloff, _maxDamage))
+                    {
+                        float forcexx = Fallof.getFallOffToValue(forceFallof, getPositionFalloff(c), getForce(c));
+
+                        if (forcexx > minForceValue)
+                        {
+                            Vector3 forcePoi = getForceDirection(c);
+
+                            Vector3 forcedirection = (c.transform.position - ForcePoint.position).normalized;
+
+                            // Keep a small upward component so pushed bodies are not driven into
+                            // the ground.
+                            if (forcedirection.y <= 0)
+                            {
+                                forcedirection.y = 0.1f;
+                            }
+
+                            // Adding the forward axis biases every push toward the swing
+                            // direction.
+                            Vector3 FinalForce = (forcedirection + ForcePoint.forward) * forcexx;
+
+                            if (c != null && c.gameObject.activeSelf)
+                            {
+                                c.AddForceAtPosition(FinalForce, forcePoi, ForceMode.VelocityChange);
+                            }
+                        }
+                    }
+                }
+            }
+        }
+
+        // This subclass never raises ApplyingDamage, so listeners such as AfterBlast never fire
+        // for it.
+        if (hitcolliders.Length > 0)
+        {
+            dispatchAudioEffect();
+        }
+    }
+
+    UnityEngine.Vector3 getClosestPoint(Rigidbody _body)
+    {
+        return _body.ClosestPointOnBounds(transform.position);
+    }
+
+    UnityEngine.Vector3 getForceDirection(Rigidbody _body)
+    {
+        return _body.ClosestPointOnBounds(ForcePoint.position);
+    }
+}

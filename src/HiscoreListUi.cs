@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class HiscoreListUi : MonoBehaviour
+{
+    public void Ui_Login()
+    {
+    }
+
+}

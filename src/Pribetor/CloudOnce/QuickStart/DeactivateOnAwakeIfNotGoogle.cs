@@ -1,0 +1,15 @@
+using UnityEngine;
+
+namespace Pribetor.CloudOnce.QuickStart
+{
+    /// <summary>
+    /// Sixth entry in the CloudOnce section of the Add Component menu.
+    /// </summary>
+    [AddComponentMenu("CloudOnce/Deactivate If Not Google", 6)]
+    public class DeactivateOnAwakeIfNotGoogle : MonoBehaviour
+    {
+        private void Awake()
+        {
+        }
+    }
+}

@@ -1,0 +1,34 @@
+using UnityEngine;
+
+public class SwitchPositionOnFrenzy : OnFrenzyEnterBaseListener
+{
+    [SerializeField]
+    Vector3 flippedLocalEulers;
+
+    [SerializeField]
+    Vector3 flippedLocalPosition;
+    Vector3 originals;
+    Vector3 originalPosition;
+
+    protected override void Awake()
+    {
+        // Record the pose before subscribing so the exit hook always restores the authored
+        // transform.
+        originals = transform.localEulerAngles;
+        originalPosition = transform.localPosition;
+        base.Awake(); 
+    }
+
+    protected override void onFrenzyEnter()
+    {
+        transform.localEulerAngles = flippedLocalEulers;
+        transform.localPosition = flippedLocalPosition;
+    }
+
+    protected override void onFrenzyExit()
+    {
+        transform.localEulerAngles = originals;
+        transform.localPosition = originalPosition;
+
+    }
+}

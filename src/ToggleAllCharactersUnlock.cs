@@ -1,0 +1,18 @@
+public class ToggleAllCharactersUnlock : ToggleState
+{
+	protected override void applyLogic()
+	{
+		// Index 0 is skipped; every other character is unlocked and saved.
+		for(int i=CharacterSelector.characters.Count-1; i > 0; i--)
+		{
+			CharacterSelector.characters[i].isUnlocked = true;
+		}
+		CharacterSelector.save();
+		UnityEngine.Debug.Log("UNLOCK ALL CHARACTERS");
+	}
+	
+	public override bool isCurrentState()
+	{
+		return CharacterSelector.areAllCharactersAtDefaultUnlockStates;
+	}
+}

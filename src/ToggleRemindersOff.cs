@@ -1,0 +1,11 @@
+public class ToggleRemindersOff : ToggleState
+{
+	protected override void applyLogic()
+	{
+	}
+	
+	public override bool isCurrentState()
+	{
+		return false;
+	}
+}

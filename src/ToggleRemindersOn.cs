@@ -1,0 +1,11 @@
+public class ToggleRemindersOn : ToggleState
+{
+	protected override void applyLogic()
+	{
+	}
+	
+	public override bool isCurrentState()
+	{
+		return true;
+	}
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class UIDispatcherRateGame : MonoBehaviour
+{
+	public void UI_input()
+	{
+		ValvorioUniRate.goToRateGameDirectly();
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class ValvorioCurveObject : MonoBehaviour
+{
+    [SerializeField]
+    public AnimationCurve curve;
+}

@@ -1,0 +1,31 @@
+using UnityEngine;
+
+/// <summary>
+/// Parent for all dialogs; only the most recently awakened instance is kept.
+/// </summary>
+public class ValvorioDialogUIRoot : MonoBehaviour
+{
+    // Cached Variables
+    static Transform dialogRoot;
+
+    // ---------------------------------------------------------------------------
+    // Start / Update
+    // ---------------------------------------------------------------------------
+    void Awake()
+    {
+        dialogRoot = transform;
+    }
+    void OnDestroy()
+    {
+        // Cleared so the factories get null instead of a destroyed transform.
+        dialogRoot = null;
+    }
+    // ---------------------------------------------------------------------------
+    // Functions
+    // ---------------------------------------------------------------------------
+
+    public static Transform getDialogRoot()
+    {
+        return dialogRoot;
+    }
+}

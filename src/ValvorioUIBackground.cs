@@ -1,0 +1,71 @@
+using UnityEngine;
+
+public class ValvorioUIBackground : MonoBehaviour
+{
+    public PaletteColor preferredColor;
+
+    public UISprite sprite;
+    public bool ignoreThemeColor;
+
+    private PaletteID? appliedPalette;
+
+    /// <summary>
+    /// Disabled uses the Disabled palette and every other state uses the current palette. Neither
+    /// updates appliedPalette.
+    /// </summary>
+    public void setState(SpriteDisplayState _state)
+    {
+        if (_state == SpriteDisplayState.Disabled)
+        {
+            themeSetup(ColorLibrary.getPalette(PaletteID.Disabled));
+        }
+        else
+        {
+            themeSetup(ThemeManager.currentPalette);
+        }
+    }
+
+    protected void OnEnable()
+    {
+        // themeSetup is virtual, so the event also reaches subclass overrides.
+        ThemeManager.paletteChangedEvent -= themeSetup;
+        ThemeManager.paletteChangedEvent += themeSetup;
+
+        if (!appliedPalette.HasValue || appliedPalette.Value != ThemeManager.currentPalette.id)
+        {
+            appliedPalette = ThemeManager.currentPalette.id;
+            themeSetup(ThemeManager.currentPalette);
+        }
+    }
+
+    protected void OnDisable()
+    {
+        ThemeManager.paletteChangedEvent -= themeSetup;
+    }
+
+    /// <summary>
+    /// Available from the component's context menu in the editor.
+    /// </summary>
+    [ContextMenu("Set by current palette")]
+    protected virtual void setDefaults()
+    {
+        sprite.atlas = DefaultValues.getPointFilterAtlas();
+
+        ColorPalette current = ColorLibrary.getPalette(ThemeManager.currentPalette.id);
+        themeSetup(current);
+
+        sprite.MarkAsChanged();
+    }
+
+    protected virtual void themeSetup(ColorPalette _palette)
+    {
+        if (ignoreThemeColor)
+        {
+            return;
+        }
+
+        // preferredColor is used as an index, so the enum order must match the order of
+        // palette.colors and stay within its range.
+        sprite.color = _palette.colors[(int)preferredColor];
+    }
+}

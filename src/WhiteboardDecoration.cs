@@ -1,0 +1,22 @@
+using UnityEngine;
+
+public class WhiteboardDecoration : RoomDecoration 
+{
+    public Material[] images;
+
+    [SerializeField] private Renderer m_renderer;
+
+    static int randomNumber;
+
+
+    /// <summary>
+    /// Shared counter, so whiteboards cycle through the materials; sharedMaterial swaps the asset
+    /// without making a per-renderer copy.
+    /// </summary>
+    public override void Decorate()
+    {
+        randomNumber++;
+        m_renderer.sharedMaterial = images[randomNumber%images.Length];
+        base.Decorate();
+    }
+}
