@@ -64,7 +64,7 @@ public static class ArrayTools
 	/// <summary>
 	/// Returns randomized item from the given list
 	/// </summary>
-	public static T getRandomFromArray<T>( T[] _array )
+	public static T getRandomFromArray<T>( this T[] _array )
 	{
 		if( _array == null || _array.Length < 1 )
 		{ return default( T ); }

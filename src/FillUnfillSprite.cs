@@ -67,10 +67,10 @@ public class FillUnfillSprite : MonoBehaviour {
 		}
 		sprite.fillAmount = 1;
 
-		// Going from the interstitial ad to the logo, the unfill starts at once with its own delay
-		// and the event fires without the mini wait.
-		if( (ValvorioGame.Instance.currentState.id == GameStateID.InterstitialAdState) && (ValvorioGame.Instance.nextState.id == GameStateID.PowerLogoState)) {
-			// Shorter wait time, used on switcharoo between interstitial ad and logo splash
+		// Going from the interstitial ad to the pre-game menu, the unfill starts at once with its own
+		// delay and the event fires without the mini wait.
+		if( (ValvorioGame.Instance.currentState.id == GameStateID.InterstitialAdState) && (ValvorioGame.Instance.nextState.id == GameStateID.PreGame)) {
+			// Shorter wait time, used on switcharoo between interstitial ad and pre-game menu
 			StartCoroutine( unfillInverted(ValvorioYielders.waitSecondsLogo) );
 		}
 		else {

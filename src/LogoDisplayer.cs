@@ -55,9 +55,9 @@ public class LogoDisplayer : MonoBehaviour
 
 	private void onFullHidden()
 	{
-		// Slides in only once armed, and only when the full hide leads to standby. The flag is
-		// then cleared.
-		if(isAllowedToTween && ValvorioGame.Instance.nextState.id == GameState.standbyState.id)
+		// Slides in only once armed, and only when the full hide leads to the pre-game menu. The
+		// flag is then cleared.
+		if(isAllowedToTween && ValvorioGame.Instance.nextState.id == GameState.preGameState.id)
 		{
 			tween();
 			isAllowedToTween = false;

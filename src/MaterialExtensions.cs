@@ -10,7 +10,7 @@ public static class MaterialExtensions{
 	/// </summary>
 	/// <param name="_object"></param>
 	/// <param name="_shader">Shader.</param>
-	public static Material setShader(Material _object, Shader _shader){
+	public static Material setShader(this Material _object, Shader _shader){
 		// The shader is only assigned when it differs from the current one, and the same material
 		// is returned for chaining.
 		if (_object.shader != _shader) _object.shader = _shader;

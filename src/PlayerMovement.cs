@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Powerups;
 
 /// <summary>
 /// Moves and turns the player through a CharacterController, with movement speed set from

@@ -60,7 +60,7 @@ public class PropBreakEffect : AbstractDeath {
 		Vector3 playExplosionAt = new Vector3(transform.position.x,5.5f, transform.position.z);
 		
 
-		if (deprisAudio != AudioID.NoAudio) {
+		if (deprisAudio != AudioID.Default) {
 			if (Time.time > nextAllowedAudioTime) {
 				AudioManager.playEffect(deprisAudio);
 				nextAllowedAudioTime = Time.time + nextAllowedTimeStep;

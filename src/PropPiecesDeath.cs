@@ -20,7 +20,7 @@ public class PropPiecesDeath : AbstractDeath {
 
 	public override void die(bool _visualOnly = false) {
 
-		if (deprisAudio != AudioID.NoAudio) {
+		if (deprisAudio != AudioID.Default) {
 			if (Time.time > nextAllowedAudioTime) {
 				AudioManager.playEffect(deprisAudio);
 				nextAllowedAudioTime = Time.time + nextAllowedTimeStep;
