@@ -1,13 +1,15 @@
 using System;
 using System.IO;
+using System.Reflection;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Every test starts from a reset world and a data folder of its own (the game keeps static state,
-/// so tests run one at a time).
+/// Every test starts as a fresh start of the game would: a reset world, the game's static fields back
+/// at their initial values, the stand-ins' kept state cleared, and a data folder of its own.
 /// </summary>
 public abstract class GameTest : IDisposable
 {
@@ -18,7 +20,7 @@ public abstract class GameTest : IDisposable
         dataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
         Directory.CreateDirectory(dataPath);
         Environment.SetEnvironmentVariable("GAME_DATA_PATH", dataPath);
-        Host.Reset();
+        Restart();
     }
 
     public void Dispose()
@@ -26,5 +28,33 @@ public abstract class GameTest : IDisposable
         Host.Reset();
         Environment.SetEnvironmentVariable("GAME_DATA_PATH", null);
         try { Directory.Delete(dataPath, true); } catch (IOException) { }
+    }
+
+    /// <summary>Quits and starts the game again on the same saved data.</summary>
+    protected static void Restart()
+    {
+        Host.Reset();
+        ResetStatics(typeof(GameInitialization).Assembly);
+        Unibiller.Reset();
+        UnityEngine.Advertisements.Advertisement.Reset();
+        AppLovin.Reset();
+        Prime31.AdMob.Reset();
+        GameAnalyticsSDK.Wrapper.GA_Wrapper.Reset();
+        Pribetor.CloudOnce.Cloud.Reset();
+    }
+
+    /// <summary>As a new process has them: every static field at its default, then every static initializer run again.</summary>
+    static unsafe void ResetStatics(Assembly assembly)
+    {
+        const BindingFlags statics = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
+        Type[] types = Array.FindAll(assembly.GetTypes(), t => !t.ContainsGenericParameters);
+        foreach (Type type in types) RuntimeHelpers.RunClassConstructor(type.TypeHandle);
+        foreach (Type type in types)
+            foreach (FieldInfo field in type.GetFields(statics))
+                if (!field.IsLiteral && !field.IsInitOnly)
+                    field.SetValue(null, field.FieldType.IsValueType ? Activator.CreateInstance(field.FieldType) : null);
+        // Reflection will not run an initializer twice, so it is called through its code pointer.
+        foreach (Type type in types)
+            if (type.TypeInitializer != null) ((delegate*<void>)type.TypeInitializer.MethodHandle.GetFunctionPointer())();
     }
 }

@@ -82,9 +82,34 @@ namespace UnityEngine
                 {
                     if (f.IsInitOnly || typeof(Delegate).IsAssignableFrom(f.FieldType)) continue;
                     if (!engine && !IsSerialized(f)) continue;
-                    f.SetValue(to, CloneValue(f.GetValue(from), map, depth, engine));
+                    object value = CloneValue(f.GetValue(from), map, depth, engine);
+                    f.SetValue(to, value == null && !engine ? SerializedDefault(f.FieldType, depth) : value);
                 }
             }
+        }
+
+        /// <summary>
+        /// As Unity's deserialization leaves them: a scene object's serialized string, array, list or
+        /// serializable class field that holds nothing reads back empty, not null.
+        /// </summary>
+        public static void FillSerializedDefaults(object target, int depth = 0)
+        {
+            for (Type t = target.GetType(); t != null && !IsEngineType(t); t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(Fields))
+                    if (!f.IsInitOnly && !typeof(Delegate).IsAssignableFrom(f.FieldType) && IsSerialized(f) && f.GetValue(target) == null)
+                        f.SetValue(target, SerializedDefault(f.FieldType, depth));
+        }
+
+        static object SerializedDefault(Type t, int depth)
+        {
+            if (t == typeof(string)) return "";
+            if (t.IsArray) return Array.CreateInstance(t.GetElementType(), 0);
+            if (typeof(Object).IsAssignableFrom(t) || depth > 7) return null;
+            if (t.IsGenericType) return Activator.CreateInstance(t);
+            if (t.IsValueType || t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) == null) return null;
+            object value = Activator.CreateInstance(t, true);
+            FillSerializedDefaults(value, depth + 1);
+            return value;
         }
 
         static bool IsSerialized(FieldInfo f)

@@ -90,7 +90,11 @@ namespace UnityEngine
             try { buildScene(); }
             finally { sceneLoading = false; }
             var loaded = allObjects.Where(g => !before.Contains(g) && g.isAsset).ToList();
-            foreach (GameObject go in loaded) go.isAsset = false;
+            foreach (GameObject go in loaded)
+            {
+                go.isAsset = false;
+                foreach (Component c in go.components) Cloner.FillSerializedDefaults(c);
+            }
             foreach (GameObject root in loaded)
                 if (root.transform.parent == null && root.inScene && root.activeInHierarchy) HierarchyActivationChanged(root, true);
         }
