@@ -180,6 +180,16 @@ public static class Scene
         effectText.m_label = effectText.gameObject.AddComponent<UILabel>();
     }
 
+    /// <summary>Boots as a later launch does: the game has been started once before.</summary>
+    public static void BootToMenu()
+    {
+        var starts = DataContainer.create<IntContainer>("StartCount");
+        starts.data = 1;
+        starts.save();
+        Boot();
+        Host.RunFrames(3);
+    }
+
     /// <summary>Loads the main scene's script objects with their serialized references, as Unity would.</summary>
     public static void Boot()
     {
@@ -210,6 +220,8 @@ public static class Scene
             new GameObject("-SpawningPoint");
             view.orthographic = true;
             uiRoot.Child<HitCollider>("HitCollider");
+            var wipe = uiRoot.Child<FillUnfillSprite>("Transition");
+            wipe.Set("sprite", wipe.gameObject.AddComponent<UISprite>());
             var attackButton = uiRoot.Child<DummyHitButtonVisualNgui>("AttackButton");
             attackButton.Child<SpriteRenderer>("Sprite").sprite = Sprite.Create(new Texture2D(200, 200), new Rect(0f, 0f, 200f, 200f), Vector2.zero);
             new GameObject("RoomColoring").AddComponent<RoomColoring>().colors = new[] { Color.red, Color.green, Color.blue };
