@@ -1,13 +1,10 @@
 // Stand-in for NGUI's UIProgressBar (the NGUI library is not rebuilt): keeps a value from 0 to 1, snapped to
-// numberOfSteps when there are more than one; a change raises onChange. Nothing is drawn.
-using System.Collections.Generic;
+// numberOfSteps when there are more than one. Nothing is drawn.
 using UnityEngine;
 
 public class UIProgressBar : MonoBehaviour
 {
     public int numberOfSteps;
-
-    public List<EventDelegate> onChange = new List<EventDelegate>();
 
     float mValue = 1f;
 
@@ -18,11 +15,6 @@ public class UIProgressBar : MonoBehaviour
             if (numberOfSteps > 1) return Mathf.Round(mValue * (numberOfSteps - 1)) / (numberOfSteps - 1);
             return mValue;
         }
-        set
-        {
-            float before = this.value;
-            mValue = Mathf.Clamp01(value);
-            if (this.value != before) EventDelegate.Execute(onChange);
-        }
+        set { mValue = Mathf.Clamp01(value); }
     }
 }
