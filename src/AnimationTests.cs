@@ -60,6 +60,8 @@ public class AnimationTests : MonoBehaviour
 		Frenzy.FrenzyStarted += onFrenzyEnter;
 		Frenzy.FrenzyEnded += onFrenzyExit;
 		AttackStateController.exitAttackState += onExitAttack;
+		SuperSize.BonusSizeStarted += onSuperSizeStarted;
+		SuperSize.BonusSizeEnded += onSuperSizeEnded;
 	}
 	//-------------------------------------------
 	private void setHashes()
@@ -307,6 +309,8 @@ public class AnimationTests : MonoBehaviour
 		Frenzy.FrenzyStarted -= onFrenzyEnter;
 		Frenzy.FrenzyEnded -= onFrenzyExit;
 		AttackStateController.exitAttackState -= onExitAttack;
+		SuperSize.BonusSizeStarted -= onSuperSizeStarted;
+		SuperSize.BonusSizeEnded -= onSuperSizeEnded;
 	}
 	#endregion
 }

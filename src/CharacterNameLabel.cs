@@ -33,6 +33,7 @@ public class CharacterNameLabel : MonoBehaviour
 		if (FocusedCharacter.centermostCard.characterData.isUnlocked) {
 			label.text = FocusedCharacter.centermostCard.characterData.displayName.ToUpperInvariant();
 			label.color = Color.white;
+			infoLabel.enabled = false;
 		}
 		else {
 			// Locked characters: BuyOnly and Default show their name, Mystery hides it as "???";

@@ -100,6 +100,7 @@ public class CoinManager : MonoBehaviour
 
     private static void spawnCoin(Vector3 _worldPosition)
     {
+        GameObject.Instantiate(Resources.Load("CollectableCoin"), _worldPosition + Vector3.up, Quaternion.identity);
     }
 
     private void OnDestroy()

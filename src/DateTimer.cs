@@ -53,7 +53,7 @@ public class DateTimer : MonoBehaviour
 			{ return REMAINING_TIME_ERROR_VALUE; }
 
             var span = triggerDateTime - DateTime.UtcNow;
-            int minutes = 1 + span.Minutes;
+            int minutes = 1 + (int)span.TotalMinutes;
             return minutes;
 		}
 	}
@@ -66,7 +66,7 @@ public class DateTimer : MonoBehaviour
 			{ return REMAINING_TIME_ERROR_VALUE; }
 
             var span = triggerDateTime - DateTime.UtcNow;
-            int hours = 1 + span.Hours;
+            int hours = 1 + (int)span.TotalHours;
             return hours;
 		}
 	}

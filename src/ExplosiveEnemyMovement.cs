@@ -8,8 +8,6 @@ public class ExplosiveEnemyMovement : DefaultMovement
 	protected override void Awake()
 	{
 		base.Awake();
-		// Base Awake already subscribes this virtual handler, so each hit runs the override twice.
-		health.damageTaken += this.onDamageTaken;
 		enemyExplosion.enemyWillExplode += onExplosion;
 	}
 

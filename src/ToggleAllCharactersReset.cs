@@ -16,6 +16,6 @@ public class ToggleAllCharactersReset : ToggleState
 	
 	public override bool isCurrentState()
 	{
-		return CharacterSelector.areAllCharactersUnlocked;
+		return CharacterSelector.areAllCharactersAtDefaultUnlockStates;
 	}
 }

@@ -13,6 +13,6 @@ public class ToggleAllCharactersUnlock : ToggleState
 	
 	public override bool isCurrentState()
 	{
-		return CharacterSelector.areAllCharactersAtDefaultUnlockStates;
+		return CharacterSelector.areAllCharactersUnlocked;
 	}
 }

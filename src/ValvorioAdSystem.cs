@@ -68,7 +68,7 @@ public class ValvorioAdSystem : MonoBehaviour
 			}
 		}
 
-		if( noAdFoundTimeoutEvent != null )
+		if( selectedProvider == null && noAdFoundTimeoutEvent != null )
 		{ noAdFoundTimeoutEvent(); }
 	}
 
