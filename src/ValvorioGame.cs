@@ -106,11 +106,13 @@ public class ValvorioGame : MonoBehaviour
 		// state.
 		Instance.nextState = null;
 
+		// Raised before enter, so what the new state starts listening to while entering (the ad
+		// system's unmute on StateChange) is not told of this very change.
+		EventManager.TriggerEvent(ValvorioEvent.StateChange);
+
 		Instance.currentState.enter();
 
 		Instance.debugUpdateLabel();
-
-		EventManager.TriggerEvent(ValvorioEvent.StateChange);
 	}
 
 	#endregion

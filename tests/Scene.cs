@@ -77,13 +77,7 @@ public static class Scene
             var uiRoot = new GameObject("UI Root").AddComponent<UIRoot>();
             new GameObject("GameInitialization").AddComponent<GameInitialization>().Set("uiRoot", uiRoot);
 
-            var audio = new GameObject("AudioManager").AddComponent<AudioManager>();
-            var effects = audio.Child<EffectAudioGroup>("Effect");
-            effects.items = new GameAudioItem[0];
-            var loops = audio.Child<AudioLoopGroup>("Loops");
-            loops.items = new GameAudioItem[0];
-            var music = audio.Child<MusicGroup>("Music").Set("musicFiles", new AudioClip[Enum.GetValues(typeof(MusicId)).Length]);
-            audio.Set("audioEffects", effects).Set("loopEffects", loops).Set("music", music);
+            Audio();
 
             var camera = new GameObject("GameCamera");
             camera.AddComponent<Camera>();
@@ -92,5 +86,39 @@ public static class Scene
             foreach (Type t in new[] { typeof(TopGameState), typeof(ValvorioGame), typeof(GameModule), typeof(EventManager), typeof(BackStack), typeof(AppSuspension) })
                 new GameObject(t.Name).AddComponent(t);
         });
+    }
+
+    /// <summary>
+    /// The menus' scene objects: events, audio, the state machine standing in the given state, and its
+    /// fill transition (which commits each state change, as in the scene).
+    /// </summary>
+    public static ValvorioGame Menu(GameState state)
+    {
+        ValvorioGame game = null;
+        Host.LoadScene(() =>
+        {
+            new GameObject("EventManager").AddComponent<EventManager>();
+            Audio();
+            game = new GameObject("ValvorioGame").AddComponent<ValvorioGame>();
+            var fill = new GameObject("Transition").AddComponent<FillUnfillSprite>();
+            fill.Set("sprite", fill.Child<UISprite>("Wipe"));
+        });
+        AudioManager.init();
+        GameState.initializeOutsideFieldInitializers();
+        ValvorioGame.Instance = game;
+        game.currentState = state;
+        return game;
+    }
+
+    /// <summary>The scene's AudioManager with its effect, loop and music groups (no clips).</summary>
+    static void Audio()
+    {
+        var audio = new GameObject("AudioManager").AddComponent<AudioManager>();
+        var effects = audio.Child<EffectAudioGroup>("Effect");
+        effects.items = new GameAudioItem[0];
+        var loops = audio.Child<AudioLoopGroup>("Loops");
+        loops.items = new GameAudioItem[0];
+        var music = audio.Child<MusicGroup>("Music").Set("musicFiles", new AudioClip[Enum.GetValues(typeof(MusicId)).Length]);
+        audio.Set("audioEffects", effects).Set("loopEffects", loops).Set("music", music);
     }
 }

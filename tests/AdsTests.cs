@@ -1,0 +1,68 @@
+using System;
+using UnityEngine;
+using UnityEngine.Advertisements;
+using Xunit;
+
+public class AdsTests : GameTest, IDisposable
+{
+    int reloads;
+
+    public AdsTests()
+    {
+        Advertisement.Reset();
+        AppLovin.Reset();
+        Unibiller.Reset();
+        Scene.Menu(GameState.postGameState);
+        ValvorioAdSystem.initialize();
+        // The round's reload (GameModule's, on room content) is only counted here.
+        ValvorioGame.loadTransitionEvent += countReload;
+    }
+
+    void IDisposable.Dispose()
+    {
+        ValvorioGame.loadTransitionEvent -= countReload;
+        Dispose();
+    }
+
+    void countReload() { reloads++; }
+
+    /// <summary>Rounds are played (each enters and leaves the game states) until an ad is due; Back then leaves post-game.</summary>
+    static void LeavePostGameWhenAnAdIsDue()
+    {
+        while (InterstitialAdState.roundsUntilAd > 0)
+        {
+            TopGameState.anyGameState.enter();
+            TopGameState.anyGameState.exit();
+        }
+        GameState.postGameState.enter();
+        EventManager.TriggerEvent(ValvorioEvent.Back);
+    }
+
+    [Fact]
+    public void WithNoAdTheInterstitialMovesOnToTheMenu()
+    {
+        LeavePostGameWhenAnAdIsDue();
+        Assert.Same(GameState.interstitialAdState, ValvorioGame.Instance.currentState);
+
+        Host.RunSeconds(2);
+
+        Assert.Same(GameState.preGameState, ValvorioGame.Instance.currentState);
+        Assert.Equal(1, reloads);
+        Assert.False(ValvorioAdSystem.isAdCurrentlyShown);
+    }
+
+    [Fact]
+    public void LoadedAdMutesAudioWhileItShows()
+    {
+        Advertisement.HostLoadAd();
+        LeavePostGameWhenAnAdIsDue();
+
+        Assert.True(Advertisement.IsShowing);
+        Assert.True(AudioManager.instance.isAllAudioMuted);
+
+        Advertisement.HostCloseAd();
+        Assert.False(AudioManager.instance.isSoundMuted || AudioManager.instance.isMusicMuted);
+        Host.RunSeconds(2);
+        Assert.Same(GameState.preGameState, ValvorioGame.Instance.currentState);
+    }
+}

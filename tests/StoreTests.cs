@@ -1,0 +1,93 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class StoreTests : GameTest, IDisposable
+{
+    public StoreTests() { Unibiller.Reset(); }
+
+    // The store's purchases and the doubler's flag are static: none is left to the next test.
+    void IDisposable.Dispose()
+    {
+        CoinDoubler.isEnabled = false;
+        Unibiller.Reset();
+        Dispose();
+    }
+
+    /// <summary>
+    /// What the store finds when ValvorioGame makes it: the weapons and characters loaded (one of each
+    /// to buy), and the notice dialog that a purchase or a restore shows.
+    /// </summary>
+    static void OpenStore()
+    {
+        Scene.AddContent();
+        Scene.Prefab<WeaponData>("WeaponData/Katana").weaponID = WeaponID.Katana;
+        var ninja = Scene.Prefab<CharacterDataComponent>("CharacterSelectors/Ninja");
+        ninja.id = CharacterID.Ninja;
+        ninja.characterGroup = CharacterGroup.BuyOnly;
+        var note = Scene.Prefab<ValvorioOneButtonDialogUI>("ValvorioDialog/ValvorioOneButtonDialogUI");
+        note.Set("titleLabel", note.Child<UILabel>("Title")).Set("descriptionLabel", note.Child<UILabel>("Description"))
+            .Set("buttonLabel", note.Child<UILabel>("Label")).Set("buttonIcon", note.Child<UISprite>("Icon"))
+            .Set("spriteAtlas", note.gameObject.AddComponent<UIAtlas>());
+        new GameObject("BackStack").AddComponent<BackStack>();
+        new GameObject("Dialogs").AddComponent<ValvorioDialogUIRoot>();
+
+        WeaponManager.initialize();
+        CharacterSelector.load();
+        new GameObject("Store").AddComponent<ValvorioUnibillStore>();
+    }
+
+    static void Buy(ValvorioProduct product)
+    {
+        Unibiller.HostMarkPaid(product.productID);
+        UIPurchaseDispatcher.requestPurchase(product);
+    }
+
+    [Fact]
+    public void CatalogueParsesIntoTheGamesProducts()
+    {
+        OpenStore();
+
+        var coinPacks = ValvorioUnibillStore.productsAvailable.OfType<ValvorioProduct.CoinPack>();
+        Assert.Equal(new[] { 125, 275, 3200 }, coinPacks.Select(p => p.coinAmount).OrderBy(n => n));
+        Assert.Matches(@"^USD 2[.,]99$", ValvorioUnibillStore.findCoinDoublerProduct().userDisplayablePrice);
+        Assert.Equal(CharacterID.Ninja, ((ValvorioProduct.CharacterUnlockPack)ValvorioUnibillStore.findMatchingProduct(CharacterID.Ninja)).characterToUnlock);
+        Assert.Equal(WeaponID.Katana, ((ValvorioProduct.WeaponUnlockPack)ValvorioUnibillStore.findMatchingProduct(WeaponID.Katana)).weaponToUnlock);
+        // Products of characters and weapons that are not loaded are left out.
+        Assert.Equal(6, ValvorioUnibillStore.productsAvailable.Count);
+    }
+
+    [Fact]
+    public void UnpaidPurchaseFailsAndRestoreGrantsNothing()
+    {
+        OpenStore();
+
+        foreach (ValvorioProduct product in ValvorioUnibillStore.productsAvailable.ToArray())
+            UIPurchaseDispatcher.requestPurchase(product);
+        new GameObject("Restore").AddComponent<UIRestoreDispatcher>().UI_onInput();
+
+        Assert.Equal(0, PlayerGameData.activeInstance.coinWallet.coins);
+        Assert.False(CharacterSelector.getCharacterData("Ninja").isUnlocked);
+        Assert.False(WeaponManager.getData(WeaponID.Katana).isOwned);
+        Assert.False(CoinDoubler.isEnabled);
+        Assert.False(ValvorioUnibillStore.hasPlayerMadeAnyPurchasesEver());
+    }
+
+    [Fact]
+    public void PaidPurchaseGrantsCoinsAnUnlockAndTheDoubler()
+    {
+        OpenStore();
+        CoinWallet wallet = PlayerGameData.activeInstance.coinWallet;
+
+        Buy(ValvorioUnibillStore.productsAvailable.OfType<ValvorioProduct.CoinPack>().Single(p => p.coinAmount == 275));
+        Buy(ValvorioUnibillStore.findMatchingProduct(CharacterID.Ninja));
+        Buy(ValvorioUnibillStore.findCoinDoublerProduct());
+
+        Assert.Equal(275, wallet.coins);
+        CharacterSelector.load();
+        Assert.True(CharacterSelector.getCharacterData("Ninja").isUnlocked);
+        Assert.True(CoinDoubler.isEnabled);
+        Assert.True(ValvorioUnibillStore.hasPlayerMadeAnyPurchasesEver());
+    }
+}
