@@ -8,6 +8,7 @@ public class ValvorioAdSystem : MonoBehaviour
 	private static int lookupStartIndex;
 	private static bool sfxMutedOriginal;
 	private static bool musicMutedOriginal;
+	private static GameState adShownInState;
 
 	public static bool isAdCurrentlyShown{ get; private set; }
 	public static event Action noAdFoundTimeoutEvent;
@@ -91,12 +92,20 @@ public class ValvorioAdSystem : MonoBehaviour
 		}
 
 		isAdCurrentlyShown = true;
-		EventManager.StartListening( ValvorioEvent.StateChange, adHidden );
+		adShownInState = ValvorioGame.Instance.currentState;
+		EventManager.StartListening( ValvorioEvent.StateChange, stateChanged );
+	}
+
+	private static void stateChanged()
+	{
+		// An ad shown while a state enters is told of that same change: only a later state hides it.
+		if( ValvorioGame.Instance.currentState != adShownInState )
+		{ adHidden(); }
 	}
 
 	private static void adHidden()
 	{
-		EventManager.StopListening( ValvorioEvent.StateChange, adHidden );
+		EventManager.StopListening( ValvorioEvent.StateChange, stateChanged );
 		if( !isAdCurrentlyShown )
 		{ return; }
 

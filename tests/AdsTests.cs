@@ -1,26 +1,58 @@
-using System;
-using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
 
 public class AdsTests : GameTest
 {
-    [Fact]
-    public void ShownAdRaisesNoTimeout()
-    {
-        Advertisement.Reset();
-        Advertisement.HostLoadAd();
-        new GameObject("Ads").AddComponent<ValvorioAdSystem>()
-            .Set("providers", new List<AdProvider> { AdProvider.createInstance<ValvorioUnityAds>() });
-        int timeouts = 0;
-        Action timedOut = () => timeouts++;
-        ValvorioAdSystem.noAdFoundTimeoutEvent += timedOut;
-        ValvorioAdSystem.show();
-        ValvorioAdSystem.noAdFoundTimeoutEvent -= timedOut;
+    int reloads;
 
+    public AdsTests()
+    {
+        Scene.Menu(GameState.postGameState);
+        ValvorioAdSystem.initialize();
+        // The round's reload (GameModule's, on room content) is only counted here.
+        ValvorioGame.loadTransitionEvent += () => reloads++;
+    }
+
+    /// <summary>Rounds are played (each enters and leaves the game states) until an ad is due; Back then leaves post-game.</summary>
+    static void LeavePostGameWhenAnAdIsDue()
+    {
+        while (InterstitialAdState.roundsUntilAd > 0)
+        {
+            TopGameState.anyGameState.enter();
+            TopGameState.anyGameState.exit();
+        }
+        GameState.postGameState.enter();
+        EventManager.TriggerEvent(ValvorioEvent.Back);
+    }
+
+    [Fact]
+    public void WithNoAdTheInterstitialMovesOnToTheMenu()
+    {
+        LeavePostGameWhenAnAdIsDue();
+        Assert.Same(GameState.interstitialAdState, ValvorioGame.Instance.currentState);
+
+        Host.RunSeconds(2);
+
+        Assert.Same(GameState.preGameState, ValvorioGame.Instance.currentState);
+        Assert.Equal(1, reloads);
+        Assert.False(ValvorioAdSystem.isAdCurrentlyShown);
+    }
+
+    [Fact]
+    public void LoadedAdMutesAudioWhileItShowsAndTheStateWaitsForItToClose()
+    {
+        Advertisement.HostLoadAd();
+        LeavePostGameWhenAnAdIsDue();
+
+        Host.RunSeconds(2);
         Assert.True(Advertisement.IsShowing);
-        Assert.Equal(0, timeouts);
-        Advertisement.Reset();
+        Assert.Same(GameState.interstitialAdState, ValvorioGame.Instance.currentState);
+        Assert.True(AudioManager.instance.isAllAudioMuted);
+
+        Advertisement.HostCloseAd();
+        Assert.False(AudioManager.instance.isSoundMuted || AudioManager.instance.isMusicMuted);
+        Host.RunSeconds(2);
+        Assert.Same(GameState.preGameState, ValvorioGame.Instance.currentState);
     }
 }

@@ -1,0 +1,49 @@
+using System.Collections.Generic;
+using Pribetor.CloudOnce;
+using UnityEngine;
+using Xunit;
+
+public class CloudTests : GameTest
+{
+    readonly GameObject module;
+
+    public CloudTests()
+    {
+        new GameObject("EventManager").AddComponent<EventManager>();
+        module = new GameObject("GameModule");
+    }
+
+    [Fact]
+    public void StoredHighScoreIsSubmittedOnceAfterSignIn()
+    {
+        GameScores.initialize();
+        GameScores.setHiScore(1200);
+        var leaderBoards = module.AddComponent<ValvorioLeaderBoards>();
+        Host.RunFrames(1);
+        Assert.False(Cloud.IsSignedIn);
+
+        leaderBoards.signIn();
+        // The next launch signs in again by itself (autoLogin) and sends nothing more.
+        Cloud.SignOut();
+        new GameObject("NextLaunch").AddComponent<ValvorioLeaderBoards>();
+        Host.RunFrames(1);
+
+        Assert.True(Cloud.IsSignedIn);
+        Assert.Equal(new List<long> { 1200 }, Cloud.SubmittedScores[Leaderboards.LeaderBoard.ToString()]);
+    }
+
+    [Fact]
+    public void ReachingAnAchievementsTargetUnlocksIt()
+    {
+        Scene.AddContent();
+        UpgradeManager.initialize();
+        module.AddComponent<ValvorioAchievements>();
+        module.AddComponent<ValvorioLeaderBoards>().signIn();
+        Host.RunFrames(2);
+
+        // The upgrade shop buys one level: the target of one upgrade is reached.
+        UpgradeManager.upgrades[0].levelUp();
+
+        Assert.Equal(new[] { Achievements.UpgradePowerUp.ToString() }, Cloud.UnlockedAchievements);
+    }
+}
