@@ -43,11 +43,7 @@ public class TweenScale : UITweener
         TweenScale tween = Begin<TweenScale>(go, duration);
         tween.from = go.transform.localScale;
         tween.to = scale;
-        if (duration <= 0f)
-        {
-            tween.Sample(1f);
-            tween.enabled = false;
-        }
+        tween.EndAtOnceIfInstant();
         return tween;
     }
 }
@@ -68,11 +64,7 @@ public class TweenPosition : UITweener
         TweenPosition tween = Begin<TweenPosition>(go, duration);
         tween.from = go.transform.localPosition;
         tween.to = pos;
-        if (duration <= 0f)
-        {
-            tween.Sample(1f);
-            tween.enabled = false;
-        }
+        tween.EndAtOnceIfInstant();
         return tween;
     }
 }

@@ -112,6 +112,14 @@ public abstract class UITweener : MonoBehaviour
 
     public void AddOnFinished(EventDelegate.Callback callback) { EventDelegate.Add(onFinished, callback); }
 
+    /// <summary>A tween begun with no duration lands on its end value at once and stays off.</summary>
+    protected void EndAtOnceIfInstant()
+    {
+        if (duration > 0f) return;
+        Sample(1f);
+        enabled = false;
+    }
+
     /// <summary>Gets or adds the tween of that kind on the object and starts it afresh, forwards, once, over the duration.</summary>
     public static T Begin<T>(GameObject go, float duration) where T : UITweener
     {
