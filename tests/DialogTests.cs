@@ -1,0 +1,145 @@
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Test data: the scene's dialog root and the dialog prefabs under "ValvorioDialog/...", each with a child
+/// for every label, icon, button root and input field its script holds, and an atlas with the check icon.
+/// </summary>
+public static class DialogContent
+{
+    public static void Add()
+    {
+        new GameObject("Dialogs").AddComponent<ValvorioDialogUIRoot>();
+        var atlas = new GameObject("Atlas").AddComponent<UIAtlas>();
+        atlas.spriteList.Add(new UISpriteData { name = "UI-Icon-Check" });
+        Make<ValvorioDialogUI>("ValvorioTwoButtonDialogUI", atlas);
+        Make<ValvorioOneButtonDialogUI>("ValvorioOneButtonDialogUI", atlas);
+        Make<ValvorioThreeButtonDialogUI>("ValvorioThreeButtonDialogUI", atlas);
+        Make<ValvorioWaitDialogUI>("ValvorioWaitDialogUI", atlas);
+        Make<ValvorioInputDialogUI>("ValvorioInputDialogUI", atlas);
+    }
+
+    static void Make<T>(string name, UIAtlas atlas) where T : Component
+    {
+        T ui = Scene.Prefab<T>(ValvorioDialogPrefabs.COMMON_PATH + name);
+        foreach (FieldInfo f in typeof(T).GetFields(BindingFlags.Instance | BindingFlags.NonPublic))
+        {
+            if (f.FieldType == typeof(UILabel)) f.SetValue(ui, ui.Child<UILabel>(f.Name));
+            else if (f.FieldType == typeof(UISprite)) f.SetValue(ui, ui.Child<UISprite>(f.Name));
+            else if (f.FieldType == typeof(GameObject)) f.SetValue(ui, ui.Child<Transform>(f.Name).gameObject);
+            else if (f.FieldType == typeof(UIAtlas)) f.SetValue(ui, atlas);
+            else if (f.FieldType == typeof(UIInput)) f.SetValue(ui, ui.Child<UIInput>(f.Name).Set("label", ui.Child<UILabel>("Typed")));
+        }
+    }
+
+    /// <summary>The open dialog of that kind (its buttons call its UI_on...Press methods).</summary>
+    public static T Open<T>() where T : Object { return Object.FindObjectOfType<T>(); }
+}
+
+public class DialogTests : GameTest
+{
+    readonly List<string> heard = new List<string>();
+
+    static void Escape() { Input.HostPress(KeyCode.Escape); Host.RunSeconds(0.6f); }
+
+    void Boot()
+    {
+        Scene.BootToMenu();
+        DialogContent.Add();
+        EventManager.StartListening(ValvorioEvent.Back, () => heard.Add("Back"));
+    }
+
+    [Fact]
+    public void EscapeOnTheMenuAsksToQuitAndEscapeAgainCancelsTheDialog()
+    {
+        Boot();
+        Escape();
+        var dialog = DialogContent.Open<ValvorioDialogUI>();
+        Assert.Equal("EXIT GAME", ((UILabel)dialog.Get("titleLabel")).text);
+        Assert.True(((UISprite)dialog.Get("positiveIcon")).gameObject.activeSelf);
+        Assert.False(((UILabel)dialog.Get("positiveLabel")).gameObject.activeSelf);
+        Assert.Equal("CANCEL", ((UILabel)dialog.Get("negativeLabel")).text);
+        Assert.True(((UILabel)dialog.Get("negativeLabel")).gameObject.activeSelf);
+
+        Escape();
+        Assert.Null(DialogContent.Open<ValvorioDialogUI>());
+        Assert.Same(GameState.preGameState, ValvorioGame.Instance.currentState);
+
+        Escape();
+        DialogContent.Open<ValvorioDialogUI>().UI_onPositivePress();
+        Assert.True(Application.quitRequested);
+        Assert.Equal(new[] { "Back", "Back" }, heard);
+    }
+
+    [Fact]
+    public void EscapeRunsOnlyTheTopCallbackOncePerCooldown()
+    {
+        Boot();
+        BackStack.addCallback(() => heard.Add("lower"));
+        BackStack.addCallback(() => { heard.Add("top"); BackStack.cancelCurrentCallback(); });
+
+        Input.HostPress(KeyCode.Escape);
+        Host.RunFrames(2);
+        Input.HostPress(KeyCode.Escape);
+        Host.RunSeconds(0.6f);
+        Assert.Equal(new[] { "top" }, heard);
+
+        Escape();
+        Assert.Equal(new[] { "top", "lower" }, heard);
+    }
+
+    [Fact]
+    public void NoteAndThreeButtonDialogsReportTheirButtonAndTakeBackAsCancel()
+    {
+        Boot();
+        var note = new ValvorioDialogNote();
+        note.dismissedEvent += () => heard.Add("dismissed");
+        note.show("Error", "Store not initialized.");
+        Assert.Equal("STORE NOT INITIALIZED.", ((UILabel)DialogContent.Open<ValvorioOneButtonDialogUI>().Get("descriptionLabel")).text);
+        Escape();
+
+        var rate = new ValvorioThreeButtonDialog();
+        rate.positiveEvent += () => heard.Add("positive");
+        rate.negativeEvent += () => heard.Add("negative");
+        rate.cancelEvent += () => heard.Add("cancel");
+        rate.show("Rate", "Like it?");
+        DialogContent.Open<ValvorioThreeButtonDialogUI>().UI_onNegativePress();
+        Host.RunSeconds(0.6f);
+        Assert.Null(DialogContent.Open<ValvorioThreeButtonDialogUI>());
+        rate.show("Rate", "Like it?");
+        Escape();
+        Escape();
+
+        Assert.Equal(new[] { "dismissed", "negative", "cancel", "Back" }, heard);
+    }
+
+    [Fact]
+    public void WaitDialogCancelsOnBackOnlyWhenCancellableAndInputDialogGivesTheText()
+    {
+        Boot();
+        var wait = new ValvorioDialogWait();
+        wait.cancelledEvent += () => heard.Add("cancelled");
+        wait.show("Loading", "Wait");
+        Escape();
+        var signIn = new ValvorioDialogWait("CANCEL", false);
+        signIn.finishedEvent += () => heard.Add("finished");
+        signIn.show("Signing in", "Wait");
+        Assert.False(((GameObject)DialogContent.Open<ValvorioWaitDialogUI>().Get("buttonRoot")).activeSelf);
+        Escape();
+        Assert.NotNull(DialogContent.Open<ValvorioWaitDialogUI>());
+        signIn.finish();
+        Host.RunFrames(1);
+        Assert.Null(DialogContent.Open<ValvorioWaitDialogUI>());
+
+        var input = new ValvorioDialogInput();
+        input.positiveEvent += text => heard.Add(text);
+        input.show("Name", "Type it");
+        var ui = DialogContent.Open<ValvorioInputDialogUI>();
+        ((UIInput)ui.Get("inputField")).value = "Bob";
+        ui.UI_onPositivePress();
+
+        Assert.Equal(new[] { "cancelled", "Back", "finished", "Bob" }, heard);
+    }
+}

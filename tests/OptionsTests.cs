@@ -1,0 +1,203 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class OptionsTests : GameTest
+{
+    /// <summary>
+    /// Test data: an options button as the options menu holds it: an OptionToggle with its label and
+    /// background, a clickable UIButton, and a ToggleStateHolder whose state children each name themselves on the label.
+    /// </summary>
+    static OptionToggle Toggle(params Type[] states)
+    {
+        var root = new GameObject("Toggle");
+        root.SetActive(false);
+        var toggle = root.AddComponent<OptionToggle>();
+        toggle.label = toggle.Child<ValvorioLabel>("Label");
+        toggle.label.label = toggle.label.gameObject.AddComponent<UILabel>();
+        var background = toggle.Child<ValvorioUIBackground>("Background");
+        background.sprite = background.gameObject.AddComponent<UISprite>();
+        var holder = toggle.Child<ToggleStateHolder>("States");
+        holder.states = states.Select(t =>
+        {
+            var state = (ToggleState)holder.Child<Transform>(t.Name).gameObject.AddComponent(t);
+            state.visual = state.gameObject.AddComponent<ToggleStateSetTextOnEnable>().Set("toggle", toggle).Set("labelText", t.Name);
+            return state;
+        }).ToArray();
+        toggle.Set("background", background).Set("states", holder);
+        root.AddComponent<UIButton>().onClick.Add(new EventDelegate(toggle.UI_toggle));
+        root.SetActive(true);
+        return toggle;
+    }
+
+    static string Click(OptionToggle toggle)
+    {
+        toggle.SendMessage("OnClick");
+        return toggle.label.label.text;
+    }
+
+    /// <summary>A made character after the first (index 0 is skipped by both character toggles), and the default one.</summary>
+    static CharacterData[] Robot => new[] { "Robot", "Salaryman" }.Select(n => CharacterSelector.characters.Find(c => c.name == n)).ToArray();
+
+    static AudioManager Audio => AudioManager.instance;
+
+    [Fact]
+    public void SoundToggleMutesOnTapAndShowsTheSavedStateAfterARestart()
+    {
+        Scene.BootToMenu();
+        var sound = Toggle(typeof(ToggleSFXOn), typeof(ToggleSFXOff));
+        Assert.Equal("ToggleSFXOn", sound.label.label.text);
+
+        Assert.Equal("ToggleSFXOff", Click(sound));
+        Assert.True(Audio.isSoundMuted && Audio.isMusicMuted);
+        Assert.False(sound.GetComponentInChildren<ToggleSFXOn>(true).gameObject.activeSelf);
+
+        Restart();
+        Scene.BootToMenu();
+        sound = Toggle(typeof(ToggleSFXOn), typeof(ToggleSFXOff));
+        Assert.Equal("ToggleSFXOff", sound.label.label.text);
+        Assert.Equal("ToggleSFXOn", Click(sound));
+        Assert.False(Audio.isSoundMuted || Audio.isMusicMuted);
+    }
+
+    [Fact]
+    public void AudioTogglesSetTheirMuteFlags()
+    {
+        Scene.BootToMenu();
+        var all = Toggle(typeof(ToggleAudioOn), typeof(ToggleAudioOff));
+        Click(all);
+        Assert.True(Audio.isSoundMuted && Audio.isMusicMuted);
+        Click(all);
+        Assert.False(Audio.isSoundMuted || Audio.isMusicMuted);
+
+        var music = Toggle(typeof(ToggleMusicOn), typeof(ToggleMusicOff));
+        Click(music);
+        Assert.True(Audio.isMusicMuted && !Audio.isSoundMuted);
+        Click(music);
+        Assert.False(Audio.isMusicMuted);
+
+        // Neither state matches (both unmuted): the first is shown, and a tap selects the second.
+        var mix = Toggle(typeof(ToggleMusicOnSoundOff), typeof(ToggleMusicOffSoundOn));
+        Assert.Equal("ToggleMusicOffSoundOn", Click(mix));
+        Assert.True(Audio.isMusicMuted && !Audio.isSoundMuted);
+        Assert.Equal("ToggleMusicOnSoundOff", Click(mix));
+        Assert.True(!Audio.isMusicMuted && Audio.isSoundMuted);
+    }
+
+    [Fact]
+    public void QualityAutoAttackAndUIHideTogglesAreSavedAndShownAfterARestart()
+    {
+        Type[][] pairs = { new[] { typeof(ToggleQualityHi), typeof(ToggleQualityLo) }, new[] { typeof(ToggleAutoAttackOff), typeof(ToggleAutoAttackOn) }, new[] { typeof(ToggleUIShow), typeof(ToggleUIHide) } };
+        Scene.BootToMenu();
+        Assert.Equal(2, QualitySettings.GetQualityLevel());
+        foreach (Type[] pair in pairs) Assert.Equal(pair[1].Name, Click(Toggle(pair)));
+        Assert.True(GameQuality.isUsingLowQuality && PlayerCharacter.isAutoAttackEnabled && UIDevOptions.isUIHidden);
+        Assert.Equal(1, QualitySettings.GetQualityLevel());
+
+        Restart();
+        Scene.BootToMenu();
+        Assert.Equal(1, QualitySettings.GetQualityLevel());
+        foreach (Type[] pair in pairs)
+        {
+            var toggle = Toggle(pair);
+            Assert.Equal(pair[1].Name, toggle.label.label.text);
+            Assert.Equal(pair[0].Name, Click(toggle));
+        }
+        Assert.False(GameQuality.isUsingLowQuality || PlayerCharacter.isAutoAttackEnabled || UIDevOptions.isUIHidden);
+        Assert.Equal(2, QualitySettings.GetQualityLevel());
+    }
+
+    [Fact]
+    public void LanguageListOffersTheKnownLanguagesAndAPickSetsTheLanguage()
+    {
+        Localization.knownLanguages = new[] { "English", "Deutsch" };
+        try
+        {
+            var go = new GameObject("Language");
+            go.SetActive(false);
+            var list = go.AddComponent<UIPopupList>();
+            go.AddComponent<LanguageSelection>();
+            go.SetActive(true);
+            Host.RunFrames(1);
+            Assert.Equal(new[] { "English", "Deutsch" }, list.items);
+            Assert.Equal("English", list.value);
+
+            list.value = "Deutsch";
+            Assert.Equal("Deutsch", Localization.language);
+        }
+        finally
+        {
+            Localization.knownLanguages = new[] { "English" };
+            Localization.language = "English";
+        }
+    }
+
+    [Fact]
+    public void TapPatternOpensDevOptionsWhoseButtonsGiveCoinsUnlockCharactersAndResetTheGiftTimer()
+    {
+        Scene.Prefab<CharacterDataComponent>("CharacterSelectors/Robot").characterGroup = CharacterGroup.BuyOnly;
+        Scene.BootToMenu();
+        ValvorioGame.goToState(GameState.optionsState, false, true);
+        var title = new GameObject("Title").AddComponent<TapPatternTracker>();
+        for (int i = 0; i < 8; i++) title.tap();
+        Host.RunSeconds(1f);
+        Assert.Same(GameState.optionsState, ValvorioGame.Instance.currentState);
+        // Nothing in the scripts enables tracking (a development build would); the test does.
+        TapPatternTracker.enableTracking();
+        for (int i = 0; i < 8; i++) { title.tap(); Host.RunFrames(5); }
+        Host.RunSeconds(1f);
+        Assert.Same(GameState.devOptionsState, ValvorioGame.Instance.currentState);
+
+        int coins = PlayerGameData.activeInstance.coinWallet.coins;
+        var buttons = new GameObject("DevButtons");
+        buttons.AddComponent<UIDispatcherGiveCoins>().UI_input();
+        Assert.Equal(coins + 100, PlayerGameData.activeInstance.coinWallet.coins);
+
+        PlayerGameData.activeInstance.freeGiftTimer.setTimer(TimeSpan.FromHours(1));
+        Assert.False(FreeGiftState.isFreeGiftAvailable);
+        buttons.AddComponent<DebugResetFreeGiftTimer>().UI_input();
+        Assert.True(FreeGiftState.isFreeGiftAvailable);
+
+        buttons.AddComponent<UIDispatcherUnlockCharacters>().UI_input();
+        Assert.True(CharacterSelector.characters.All(c => c.isUnlocked));
+        var unlocks = Toggle(typeof(ToggleAllCharactersUnlock), typeof(ToggleAllCharactersReset));
+        unlocks.GetComponentInChildren<ToggleAllCharactersReset>(true).toggleState(true);
+        Assert.Equal(new[] { false, true }, Robot.Select(c => c.isUnlocked));
+        unlocks.GetComponentInChildren<ToggleAllCharactersUnlock>(true).toggleState(true);
+        Assert.Equal(new[] { true, true }, Robot.Select(c => c.isUnlocked));
+
+        EventManager.TriggerEvent(ValvorioEvent.Back);
+        Host.RunSeconds(1f);
+        Assert.Same(GameState.optionsState, ValvorioGame.Instance.currentState);
+        Restart();
+        Scene.BootToMenu();
+        Assert.True(CharacterSelector.characters.All(c => c.isUnlocked));
+    }
+
+    [Fact]
+    public void ResetSavesAsksFirstThenTheNextBootWipesTheSave()
+    {
+        Scene.BootToMenu();
+        DialogContent.Add();
+        CoinWallet.giveCoinsGeneric(100);
+        CoinWallet.save();
+        var reset = new GameObject("Reset").AddComponent<UIDispatcherResetSaves>();
+        reset.UI_input();
+        DialogContent.Open<ValvorioDialogUI>().UI_onNegativePress();
+        Host.RunSeconds(0.5f);
+        Assert.Equal(0, PlayerPrefs.GetInt(UIDispatcherResetSaves.PREF_KEY_DEBUG_DELETE_SAVE));
+        reset.UI_input();
+        DialogContent.Open<ValvorioDialogUI>().UI_onPositivePress();
+        Assert.Equal(1, PlayerPrefs.GetInt(UIDispatcherResetSaves.PREF_KEY_DEBUG_DELETE_SAVE));
+        Assert.True(Application.quitRequested);
+
+        Restart();
+        Host.LoadScene(() => new GameObject("Wipe").AddComponent<DebugDeleteSaveData>());
+        Scene.Boot();
+        Host.RunFrames(5);
+        Assert.Equal(0, PlayerGameData.activeInstance.coinWallet.coins);
+        Assert.Same(GameState.playGameState, ValvorioGame.Instance.currentState);
+        Assert.Equal(0, PlayerPrefs.GetInt(UIDispatcherResetSaves.PREF_KEY_DEBUG_DELETE_SAVE));
+    }
+}

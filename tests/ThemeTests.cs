@@ -1,0 +1,78 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class ThemeTests : GameTest
+{
+    /// <summary>Test data: palettes with nine distinct colours, added to the made colour library.</summary>
+    static ColorPalette Palette(PaletteID id)
+    {
+        var palette = new ColorPalette { id = id, colors = Enumerable.Range(1, 9).Select(i => new Color(i / 10f, (int)id / 10f, 0f)).ToList() };
+        ColorLibrary.Instance.palettes.Add(palette);
+        ColorLibrary.rebuildDictionary();
+        return palette;
+    }
+
+    /// <summary>A themed widget as a menu holds it, woken once its sprite or label is set.</summary>
+    static T Widget<T>(Action<T> wire) where T : MonoBehaviour
+    {
+        var go = new GameObject(typeof(T).Name);
+        go.SetActive(false);
+        T widget = go.AddComponent<T>();
+        wire(widget);
+        go.SetActive(true);
+        return widget;
+    }
+
+    ValvorioColorSprite sprite;
+    ValvorioLabel label;
+    ValvorioIcon icon;
+
+    void Boot()
+    {
+        Scene.BootToMenu();
+        sprite = Widget<ValvorioColorSprite>(w => w.sprite = w.gameObject.AddComponent<UISprite>());
+        label = Widget<ValvorioLabel>(w => w.label = w.gameObject.AddComponent<UILabel>());
+        icon = Widget<ValvorioIcon>(w => w.icon = w.gameObject.AddComponent<UISprite>());
+    }
+
+    void AssertColours(ColorPalette palette)
+    {
+        Assert.Equal(palette.secondary, sprite.sprite.color);
+        Assert.Equal(palette.text, label.label.color);
+        Assert.Equal(palette.primary, icon.icon.color);
+    }
+
+    [Fact]
+    public void PaletteChangeRecoloursSpritesLabelsAndIconsAndWrapsToTheFirst()
+    {
+        Boot();
+        AssertColours(ThemeManager.currentPalette);
+        Assert.Equal(PaletteID.SmashyRed, ThemeManager.currentPalette.id);
+        ColorPalette grey = Palette(PaletteID.DarkGrey), first = Palette(PaletteID.Default);
+
+        EventManager.TriggerEvent(ValvorioEvent.Foo);
+        Assert.Same(grey, ThemeManager.currentPalette);
+        AssertColours(grey);
+        EventManager.TriggerEvent(ValvorioEvent.Foo);
+        AssertColours(first);
+    }
+
+    [Fact]
+    public void HiddenWidgetsCatchUpWhenShownAndAnIconIgnoringTheThemeKeepsItsColour()
+    {
+        Boot();
+        ColorPalette red = ThemeManager.currentPalette, grey = Palette(PaletteID.DarkGrey);
+        var plain = Widget<ValvorioIcon>(w => w.Set("ignoreThemeColor", true).icon = w.gameObject.AddComponent<UISprite>());
+        plain.icon.color = Color.black;
+        foreach (var w in new MonoBehaviour[] { sprite, label, icon }) w.gameObject.SetActive(false);
+
+        EventManager.TriggerEvent(ValvorioEvent.Foo);
+        AssertColours(red);
+        foreach (var w in new MonoBehaviour[] { sprite, label, icon }) w.gameObject.SetActive(true);
+        AssertColours(grey);
+        Assert.Equal(Color.black, plain.icon.color);
+    }
+}

@@ -1,0 +1,86 @@
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+public class TutorialTests : GameTest
+{
+    static UILabel Hint => ((EffectText)typeof(EffectText).GetField("Instance", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).m_label;
+
+    static void Attack() { Object.FindObjectOfType<HitCollider>().SendMessage("OnPress", true); }
+
+    static void Move() { Object.FindObjectOfType<PlayerMovement>().startMoving(Vector3.up); }
+
+    /// <summary>As the door's death raises it; the next room's activation (NextRoomDoor.die) needs room content the scene lacks.</summary>
+    static void BreakDoor(NextRoomDoor door)
+    {
+        ((System.Action<NextRoomDoor>)typeof(NextRoomDoor).GetField("doorBroken", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null))(door);
+    }
+
+    static void Escape() { Input.HostPress(KeyCode.Escape); Host.RunSeconds(1.5f); }
+
+    [Fact]
+    public void FirstRoundTeachesStepByStepAndTheBrokenDoorSavesCompletion()
+    {
+        Scene.Boot();
+        Host.RunFrames(10);
+        Assert.Equal("TAP TO SMASH", Hint.text);
+        Move();
+        Assert.Equal("TAP TO SMASH", Hint.text);
+        Attack();
+        Assert.Equal("MOVE TO WALK", Hint.text);
+        Move();
+        Assert.Equal("WALK & SMASH", Hint.text);
+        Attack();
+        Assert.Equal("SMASH IT ALL", Hint.text);
+        var door = Object.FindObjectOfType<NextRoomDoor>();
+        door.setOpenVisual();
+        Assert.Equal("SMASH THE DOOR", Hint.text);
+        Assert.False(GameInitialization.isTutorialCompleted);
+        BreakDoor(door);
+        Assert.True(GameInitialization.isTutorialCompleted);
+
+        Restart();
+        Scene.BootToMenu();
+        ValvorioGame.goToState(GameState.playGameState);
+        Host.RunSeconds(2f);
+        Assert.True(GameInitialization.isTutorialCompleted);
+        Assert.True(TutorialArrows.isLeftDisplayed && TutorialArrows.isRightDisplayed);
+        Attack();
+        Assert.False(TutorialArrows.isRightDisplayed);
+        Assert.NotEqual("TAP TO SMASH", Hint.text);
+    }
+
+    [Fact]
+    public void HintRepeatsAndAPauseResumesTheSameStep()
+    {
+        Scene.Boot();
+        Host.RunFrames(10);
+        Host.RunSeconds(4f);
+        Assert.False(Hint.gameObject.activeInHierarchy);
+        Host.RunSeconds(3f);
+        Assert.True(Hint.gameObject.activeInHierarchy);
+        Assert.Equal("TAP TO SMASH", Hint.text);
+
+        Attack();
+        Escape();
+        Assert.Same(GameState.pauseGameState, ValvorioGame.Instance.currentState);
+        Assert.False(Hint.gameObject.activeInHierarchy);
+        Escape();
+        Assert.Same(GameState.playGameState, ValvorioGame.Instance.currentState);
+        Assert.Equal("MOVE TO WALK", Hint.text);
+        Move();
+        Assert.Equal("WALK & SMASH", Hint.text);
+    }
+
+    [Fact]
+    public void DyingEndsTheLessonsWithoutSavingCompletion()
+    {
+        Scene.Boot();
+        Host.RunFrames(10);
+        Attack();
+        EventManager.TriggerEvent(ValvorioEvent.PlayerDeath);
+        Move();
+        Assert.Equal("MOVE TO WALK", Hint.text);
+        Assert.False(GameInitialization.isTutorialCompleted);
+    }
+}
