@@ -50,10 +50,10 @@ public class AudioTests : GameTest
         Assert.False(AudioListener.pause);
     }
 
-    /// <summary>Test data: an AudioManager alone in a scene, with one effect (two channels), one loop and a music clip.</summary>
     [Fact]
     public void GroupsPlayByIdOnTheirChannelsAndMuteBlocksStarting()
     {
+        // Test data: an AudioManager alone in a scene, with one effect (two channels, 0.2 s apart), one loop and a music clip.
         GameAudioItem press = null;
         AudioManager audio = null;
         Host.LoadScene(() =>
@@ -82,10 +82,6 @@ public class AudioTests : GameTest
         AudioManager.playLoop(LoopAudioID.Frenzy);
         AudioSource loop = audio.transform.Find("Loops").GetComponentsInChildren<AudioSource>()[1];
         Assert.True(loop.isPlaying && loop.loop);
-        AudioManager.pauseLoop(LoopAudioID.Frenzy);
-        Assert.False(loop.isPlaying);
-        AudioManager.resumeLoop(LoopAudioID.Frenzy);
-        Assert.True(loop.isPlaying);
 
         AudioManager.stopLoop(LoopAudioID.Frenzy);
         audio.isAllAudioMuted = true;

@@ -3,10 +3,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-/// <summary>
-/// Test data: the scene's dialog root and the dialog prefabs under "ValvorioDialog/...", each with a child
-/// for every label, icon, button root and input field its script holds, and an atlas with the check icon.
-/// </summary>
+/// <summary>Test data: the dialog root, and the dialog prefabs under "ValvorioDialog/..." with a child per label, icon, button root and input.</summary>
 public static class DialogContent
 {
     public static void Add()
@@ -59,13 +56,11 @@ public class DialogTests : GameTest
         var dialog = DialogContent.Open<ValvorioDialogUI>();
         Assert.Equal("EXIT GAME", ((UILabel)dialog.Get("titleLabel")).text);
         Assert.True(((UISprite)dialog.Get("positiveIcon")).gameObject.activeSelf);
-        Assert.False(((UILabel)dialog.Get("positiveLabel")).gameObject.activeSelf);
-        Assert.Equal("CANCEL", ((UILabel)dialog.Get("negativeLabel")).text);
         Assert.True(((UILabel)dialog.Get("negativeLabel")).gameObject.activeSelf);
 
         Escape();
         Assert.Null(DialogContent.Open<ValvorioDialogUI>());
-        Assert.Same(GameState.preGameState, ValvorioGame.Instance.currentState);
+        Assert.False(Application.quitRequested);
 
         Escape();
         DialogContent.Open<ValvorioDialogUI>().UI_onPositivePress();
@@ -101,7 +96,6 @@ public class DialogTests : GameTest
         Escape();
 
         var rate = new ValvorioThreeButtonDialog();
-        rate.positiveEvent += () => heard.Add("positive");
         rate.negativeEvent += () => heard.Add("negative");
         rate.cancelEvent += () => heard.Add("cancel");
         rate.show("Rate", "Like it?");

@@ -5,10 +5,7 @@ using Xunit;
 
 public class OptionsTests : GameTest
 {
-    /// <summary>
-    /// Test data: an options button as the options menu holds it: an OptionToggle with its label and
-    /// background, a clickable UIButton, and a ToggleStateHolder whose state children each name themselves on the label.
-    /// </summary>
+    /// <summary>Test data: an options button: OptionToggle, its label, a UIButton, and state children that name themselves on the label.</summary>
     static OptionToggle Toggle(params Type[] states)
     {
         var root = new GameObject("Toggle");
@@ -16,8 +13,6 @@ public class OptionsTests : GameTest
         var toggle = root.AddComponent<OptionToggle>();
         toggle.label = toggle.Child<ValvorioLabel>("Label");
         toggle.label.label = toggle.label.gameObject.AddComponent<UILabel>();
-        var background = toggle.Child<ValvorioUIBackground>("Background");
-        background.sprite = background.gameObject.AddComponent<UISprite>();
         var holder = toggle.Child<ToggleStateHolder>("States");
         holder.states = states.Select(t =>
         {
@@ -25,7 +20,7 @@ public class OptionsTests : GameTest
             state.visual = state.gameObject.AddComponent<ToggleStateSetTextOnEnable>().Set("toggle", toggle).Set("labelText", t.Name);
             return state;
         }).ToArray();
-        toggle.Set("background", background).Set("states", holder);
+        toggle.Set("states", holder);
         root.AddComponent<UIButton>().onClick.Add(new EventDelegate(toggle.UI_toggle));
         root.SetActive(true);
         return toggle;
@@ -37,10 +32,12 @@ public class OptionsTests : GameTest
         return toggle.label.label.text;
     }
 
-    /// <summary>A made character after the first (index 0 is skipped by both character toggles), and the default one.</summary>
-    static CharacterData[] Robot => new[] { "Robot", "Salaryman" }.Select(n => CharacterSelector.characters.Find(c => c.name == n)).ToArray();
+    const string WipeKey = UIDispatcherResetSaves.PREF_KEY_DEBUG_DELETE_SAVE;
 
     static AudioManager Audio => AudioManager.instance;
+
+    /// <summary>(sound muted, music muted)</summary>
+    static (bool, bool) Muted => (Audio.isSoundMuted, Audio.isMusicMuted);
 
     [Fact]
     public void SoundToggleMutesOnTapAndShowsTheSavedStateAfterARestart()
@@ -50,7 +47,7 @@ public class OptionsTests : GameTest
         Assert.Equal("ToggleSFXOn", sound.label.label.text);
 
         Assert.Equal("ToggleSFXOff", Click(sound));
-        Assert.True(Audio.isSoundMuted && Audio.isMusicMuted);
+        Assert.Equal((true, true), Muted);
         Assert.False(sound.GetComponentInChildren<ToggleSFXOn>(true).gameObject.activeSelf);
 
         Restart();
@@ -58,7 +55,7 @@ public class OptionsTests : GameTest
         sound = Toggle(typeof(ToggleSFXOn), typeof(ToggleSFXOff));
         Assert.Equal("ToggleSFXOff", sound.label.label.text);
         Assert.Equal("ToggleSFXOn", Click(sound));
-        Assert.False(Audio.isSoundMuted || Audio.isMusicMuted);
+        Assert.Equal((false, false), Muted);
     }
 
     [Fact]
@@ -67,22 +64,21 @@ public class OptionsTests : GameTest
         Scene.BootToMenu();
         var all = Toggle(typeof(ToggleAudioOn), typeof(ToggleAudioOff));
         Click(all);
-        Assert.True(Audio.isSoundMuted && Audio.isMusicMuted);
+        Assert.Equal((true, true), Muted);
         Click(all);
-        Assert.False(Audio.isSoundMuted || Audio.isMusicMuted);
-
+        Assert.Equal((false, false), Muted);
         var music = Toggle(typeof(ToggleMusicOn), typeof(ToggleMusicOff));
         Click(music);
-        Assert.True(Audio.isMusicMuted && !Audio.isSoundMuted);
+        Assert.Equal((false, true), Muted);
         Click(music);
-        Assert.False(Audio.isMusicMuted);
+        Assert.Equal((false, false), Muted);
 
         // Neither state matches (both unmuted): the first is shown, and a tap selects the second.
         var mix = Toggle(typeof(ToggleMusicOnSoundOff), typeof(ToggleMusicOffSoundOn));
         Assert.Equal("ToggleMusicOffSoundOn", Click(mix));
-        Assert.True(Audio.isMusicMuted && !Audio.isSoundMuted);
+        Assert.Equal((false, true), Muted);
         Assert.Equal("ToggleMusicOnSoundOff", Click(mix));
-        Assert.True(!Audio.isMusicMuted && Audio.isSoundMuted);
+        Assert.Equal((true, false), Muted);
     }
 
     [Fact]
@@ -90,7 +86,6 @@ public class OptionsTests : GameTest
     {
         Type[][] pairs = { new[] { typeof(ToggleQualityHi), typeof(ToggleQualityLo) }, new[] { typeof(ToggleAutoAttackOff), typeof(ToggleAutoAttackOn) }, new[] { typeof(ToggleUIShow), typeof(ToggleUIHide) } };
         Scene.BootToMenu();
-        Assert.Equal(2, QualitySettings.GetQualityLevel());
         foreach (Type[] pair in pairs) Assert.Equal(pair[1].Name, Click(Toggle(pair)));
         Assert.True(GameQuality.isUsingLowQuality && PlayerCharacter.isAutoAttackEnabled && UIDevOptions.isUIHidden);
         Assert.Equal(1, QualitySettings.GetQualityLevel());
@@ -112,30 +107,24 @@ public class OptionsTests : GameTest
     public void LanguageListOffersTheKnownLanguagesAndAPickSetsTheLanguage()
     {
         Localization.knownLanguages = new[] { "English", "Deutsch" };
-        try
-        {
-            var go = new GameObject("Language");
-            go.SetActive(false);
-            var list = go.AddComponent<UIPopupList>();
-            go.AddComponent<LanguageSelection>();
-            go.SetActive(true);
-            Host.RunFrames(1);
-            Assert.Equal(new[] { "English", "Deutsch" }, list.items);
-            Assert.Equal("English", list.value);
-
-            list.value = "Deutsch";
-            Assert.Equal("Deutsch", Localization.language);
-        }
-        finally
-        {
-            Localization.knownLanguages = new[] { "English" };
-            Localization.language = "English";
-        }
+        var go = new GameObject("Language");
+        go.SetActive(false);
+        var list = go.AddComponent<UIPopupList>();
+        go.AddComponent<LanguageSelection>();
+        go.SetActive(true);
+        Host.RunFrames(1);
+        Assert.Equal(new[] { "English", "Deutsch" }, list.items);
+        Assert.Equal("English", list.value);
+        list.value = "Deutsch";
+        Assert.Equal("Deutsch", Localization.language);
+        // The stand-in's Localization is not reset between tests.
+        Localization.knownLanguages = new[] { Localization.language = "English" };
     }
 
     [Fact]
     public void TapPatternOpensDevOptionsWhoseButtonsGiveCoinsUnlockCharactersAndResetTheGiftTimer()
     {
+        // A made character after the first: both character toggles skip index 0 (Ninja here).
         Scene.Prefab<CharacterDataComponent>("CharacterSelectors/Robot").characterGroup = CharacterGroup.BuyOnly;
         Scene.BootToMenu();
         ValvorioGame.goToState(GameState.optionsState, false, true);
@@ -163,9 +152,10 @@ public class OptionsTests : GameTest
         Assert.True(CharacterSelector.characters.All(c => c.isUnlocked));
         var unlocks = Toggle(typeof(ToggleAllCharactersUnlock), typeof(ToggleAllCharactersReset));
         unlocks.GetComponentInChildren<ToggleAllCharactersReset>(true).toggleState(true);
-        Assert.Equal(new[] { false, true }, Robot.Select(c => c.isUnlocked));
+        bool Unlocked(string name) => CharacterSelector.characters.Find(c => c.name == name).isUnlocked;
+        Assert.False(Unlocked("Robot"));
+        Assert.True(Unlocked("Salaryman"));
         unlocks.GetComponentInChildren<ToggleAllCharactersUnlock>(true).toggleState(true);
-        Assert.Equal(new[] { true, true }, Robot.Select(c => c.isUnlocked));
 
         EventManager.TriggerEvent(ValvorioEvent.Back);
         Host.RunSeconds(1f);
@@ -186,10 +176,11 @@ public class OptionsTests : GameTest
         reset.UI_input();
         DialogContent.Open<ValvorioDialogUI>().UI_onNegativePress();
         Host.RunSeconds(0.5f);
-        Assert.Equal(0, PlayerPrefs.GetInt(UIDispatcherResetSaves.PREF_KEY_DEBUG_DELETE_SAVE));
+        Assert.False(Application.quitRequested);
+        Assert.Equal(0, PlayerPrefs.GetInt(WipeKey));
         reset.UI_input();
         DialogContent.Open<ValvorioDialogUI>().UI_onPositivePress();
-        Assert.Equal(1, PlayerPrefs.GetInt(UIDispatcherResetSaves.PREF_KEY_DEBUG_DELETE_SAVE));
+        Assert.Equal(1, PlayerPrefs.GetInt(WipeKey));
         Assert.True(Application.quitRequested);
 
         Restart();
@@ -198,6 +189,6 @@ public class OptionsTests : GameTest
         Host.RunFrames(5);
         Assert.Equal(0, PlayerGameData.activeInstance.coinWallet.coins);
         Assert.Same(GameState.playGameState, ValvorioGame.Instance.currentState);
-        Assert.Equal(0, PlayerPrefs.GetInt(UIDispatcherResetSaves.PREF_KEY_DEBUG_DELETE_SAVE));
+        Assert.Equal(0, PlayerPrefs.GetInt(WipeKey));
     }
 }

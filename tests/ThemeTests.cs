@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -30,14 +29,6 @@ public class ThemeTests : GameTest
     ValvorioLabel label;
     ValvorioIcon icon;
 
-    void Boot()
-    {
-        Scene.BootToMenu();
-        sprite = Widget<ValvorioColorSprite>(w => w.sprite = w.gameObject.AddComponent<UISprite>());
-        label = Widget<ValvorioLabel>(w => w.label = w.gameObject.AddComponent<UILabel>());
-        icon = Widget<ValvorioIcon>(w => w.icon = w.gameObject.AddComponent<UISprite>());
-    }
-
     void AssertColours(ColorPalette palette)
     {
         Assert.Equal(palette.secondary, sprite.sprite.color);
@@ -46,33 +37,28 @@ public class ThemeTests : GameTest
     }
 
     [Fact]
-    public void PaletteChangeRecoloursSpritesLabelsAndIconsAndWrapsToTheFirst()
+    public void PaletteChangeRecoloursShownWidgetsAndHiddenOnesWhenShownAndWrapsToTheFirst()
     {
-        Boot();
-        AssertColours(ThemeManager.currentPalette);
+        Scene.BootToMenu();
+        sprite = Widget<ValvorioColorSprite>(w => w.sprite = w.gameObject.AddComponent<UISprite>());
+        label = Widget<ValvorioLabel>(w => w.label = w.gameObject.AddComponent<UILabel>());
+        icon = Widget<ValvorioIcon>(w => w.icon = w.gameObject.AddComponent<UISprite>());
+        var plain = Widget<ValvorioIcon>(w => w.Set("ignoreThemeColor", true).icon = w.gameObject.AddComponent<UISprite>());
+        plain.icon.color = Color.black;
         Assert.Equal(PaletteID.SmashyRed, ThemeManager.currentPalette.id);
+        AssertColours(ThemeManager.currentPalette);
         ColorPalette grey = Palette(PaletteID.DarkGrey), first = Palette(PaletteID.Default);
 
         EventManager.TriggerEvent(ValvorioEvent.Foo);
         Assert.Same(grey, ThemeManager.currentPalette);
         AssertColours(grey);
-        EventManager.TriggerEvent(ValvorioEvent.Foo);
-        AssertColours(first);
-    }
-
-    [Fact]
-    public void HiddenWidgetsCatchUpWhenShownAndAnIconIgnoringTheThemeKeepsItsColour()
-    {
-        Boot();
-        ColorPalette red = ThemeManager.currentPalette, grey = Palette(PaletteID.DarkGrey);
-        var plain = Widget<ValvorioIcon>(w => w.Set("ignoreThemeColor", true).icon = w.gameObject.AddComponent<UISprite>());
-        plain.icon.color = Color.black;
-        foreach (var w in new MonoBehaviour[] { sprite, label, icon }) w.gameObject.SetActive(false);
-
-        EventManager.TriggerEvent(ValvorioEvent.Foo);
-        AssertColours(red);
-        foreach (var w in new MonoBehaviour[] { sprite, label, icon }) w.gameObject.SetActive(true);
-        AssertColours(grey);
         Assert.Equal(Color.black, plain.icon.color);
+
+        MonoBehaviour[] widgets = { sprite, label, icon };
+        foreach (var w in widgets) w.gameObject.SetActive(false);
+        EventManager.TriggerEvent(ValvorioEvent.Foo);
+        AssertColours(grey);
+        foreach (var w in widgets) w.gameObject.SetActive(true);
+        AssertColours(first);
     }
 }

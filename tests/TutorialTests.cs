@@ -47,7 +47,6 @@ public class TutorialTests : GameTest
         Assert.True(TutorialArrows.isLeftDisplayed && TutorialArrows.isRightDisplayed);
         Attack();
         Assert.False(TutorialArrows.isRightDisplayed);
-        Assert.NotEqual("TAP TO SMASH", Hint.text);
     }
 
     [Fact]

@@ -18,7 +18,7 @@ namespace UnityEngine
         /// <summary>Unscaled seconds that one frame lasts.</summary>
         public static float frameStep = 1f / 30f;
 
-        /// <summary>Destroys every object without messages and resets time, Resources, input and PlayerPrefs' cache.</summary>
+        /// <summary>Destroys every object without messages and resets time, Resources, input, PlayerPrefs' cache and the quit request.</summary>
         public static void Reset()
         {
             foreach (GameObject go in allObjects.ToArray())
@@ -34,6 +34,7 @@ namespace UnityEngine
             Time.Reset();
             Input.Reset();
             PlayerPrefs.Reload();
+            Application.quitRequested = false;
             Camera.main = null;
             fixedTimeAccumulator = 0f;
         }
