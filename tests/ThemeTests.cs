@@ -1,0 +1,64 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class ThemeTests : GameTest
+{
+    /// <summary>Test data: palettes with nine distinct colours, added to the made colour library.</summary>
+    static ColorPalette Palette(PaletteID id)
+    {
+        var palette = new ColorPalette { id = id, colors = Enumerable.Range(1, 9).Select(i => new Color(i / 10f, (int)id / 10f, 0f)).ToList() };
+        ColorLibrary.Instance.palettes.Add(palette);
+        ColorLibrary.rebuildDictionary();
+        return palette;
+    }
+
+    /// <summary>A themed widget as a menu holds it, woken once its sprite or label is set.</summary>
+    static T Widget<T>(Action<T> wire) where T : MonoBehaviour
+    {
+        var go = new GameObject(typeof(T).Name);
+        go.SetActive(false);
+        T widget = go.AddComponent<T>();
+        wire(widget);
+        go.SetActive(true);
+        return widget;
+    }
+
+    ValvorioColorSprite sprite;
+    ValvorioLabel label;
+    ValvorioIcon icon;
+
+    void AssertColours(ColorPalette palette)
+    {
+        Assert.Equal(palette.secondary, sprite.sprite.color);
+        Assert.Equal(palette.text, label.label.color);
+        Assert.Equal(palette.primary, icon.icon.color);
+    }
+
+    [Fact]
+    public void PaletteChangeRecoloursShownWidgetsAndHiddenOnesWhenShownAndWrapsToTheFirst()
+    {
+        Scene.BootToMenu();
+        sprite = Widget<ValvorioColorSprite>(w => w.sprite = w.gameObject.AddComponent<UISprite>());
+        label = Widget<ValvorioLabel>(w => w.label = w.gameObject.AddComponent<UILabel>());
+        icon = Widget<ValvorioIcon>(w => w.icon = w.gameObject.AddComponent<UISprite>());
+        var plain = Widget<ValvorioIcon>(w => w.Set("ignoreThemeColor", true).icon = w.gameObject.AddComponent<UISprite>());
+        plain.icon.color = Color.black;
+        Assert.Equal(PaletteID.SmashyRed, ThemeManager.currentPalette.id);
+        AssertColours(ThemeManager.currentPalette);
+        ColorPalette grey = Palette(PaletteID.DarkGrey), first = Palette(PaletteID.Default);
+
+        EventManager.TriggerEvent(ValvorioEvent.Foo);
+        Assert.Same(grey, ThemeManager.currentPalette);
+        AssertColours(grey);
+        Assert.Equal(Color.black, plain.icon.color);
+
+        MonoBehaviour[] widgets = { sprite, label, icon };
+        foreach (var w in widgets) w.gameObject.SetActive(false);
+        EventManager.TriggerEvent(ValvorioEvent.Foo);
+        AssertColours(grey);
+        foreach (var w in widgets) w.gameObject.SetActive(true);
+        AssertColours(first);
+    }
+}
