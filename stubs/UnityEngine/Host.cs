@@ -33,6 +33,7 @@ namespace UnityEngine
             Resources.Clear();
             Time.Reset();
             Input.Reset();
+            Physics2D.hostHit = null;
             PlayerPrefs.Reload();
             Camera.main = null;
             fixedTimeAccumulator = 0f;

@@ -1,5 +1,6 @@
 // Stand-in for Unity's physics (the Unity engine is not rebuilt; nothing is simulated): bodies and colliders
-// keep what the scripts set; casts and overlaps find nothing, so contact messages come only from a caller.
+// keep what the scripts set; casts and overlaps find nothing (a 2D cast hits what a test names in Physics2D.hostHit),
+// so contact messages come only from a caller.
 using System;
 
 namespace UnityEngine
@@ -324,6 +325,9 @@ namespace UnityEngine
 
     public static class Physics2D
     {
-        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance = Mathf.Infinity, int layerMask = Physics.DefaultRaycastLayers) { return new RaycastHit2D(); }
+        /// <summary>Host only: the 2D collider that the coming casts hit (null: they find nothing), as a test's finger on it.</summary>
+        public static Collider2D hostHit;
+
+        public static RaycastHit2D Raycast(Vector2 origin, Vector2 direction, float distance = Mathf.Infinity, int layerMask = Physics.DefaultRaycastLayers) { return new RaycastHit2D { collider = hostHit }; }
     }
 }
