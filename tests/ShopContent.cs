@@ -1,0 +1,201 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+
+/// <summary>
+/// Test data for the shop screens (characters, weapons, super weapons, upgrades): the card and visual
+/// prefabs their UIs load, the menu panels holding them, and the one-button dialog their refusals show.
+/// </summary>
+public static class ShopContent
+{
+    /// <summary>
+    /// A menu panel as the scene holds it: a scroll view with a centring grid, under a root whose
+    /// InitializeTarget runs the UI's initialize once the game is initialized. Built hidden, then shown.
+    /// </summary>
+    public static T Panel<T>(System.Action<T, UIScrollView, UIGrid, UICenterOnChild> setup) where T : MonoBehaviour
+    {
+        var root = new GameObject(typeof(T).Name);
+        root.SetActive(false);
+        var view = root.transform.Child<UIScrollView>("View");
+        view.gameObject.AddComponent<UIPanel>();
+        var grid = view.Child<UIGrid>("Grid");
+        var centerer = grid.gameObject.AddComponent<UICenterOnChild>();
+        T ui = view.gameObject.AddComponent<T>();
+        setup(ui, view, grid, centerer);
+        var init = root.AddComponent<InitializeTarget>();
+        init.whenToInitialize = InitializeTarget.InitializationTime.AfterGameInitializeCompletes;
+        init.targetsToInitialize = new UnityEngine.Events.UnityEvent();
+        init.targetsToInitialize.AddListener(() => ui.SendMessage("initialize"));
+        root.SetActive(true);
+        return ui;
+    }
+
+    public static SlideCardHost CardHost(UIScrollView view, UICenterOnChild centerer)
+    {
+        var host = view.gameObject.AddComponent<SlideCardHost>();
+        host.scrollView = view;
+        host.centerer = centerer;
+        return host;
+    }
+
+    public static ValvorioLabel Label(Component parent, string name)
+    {
+        var label = parent.Child<ValvorioLabel>(name);
+        label.label = label.gameObject.AddComponent<UILabel>();
+        return label;
+    }
+
+    /// <summary>A renderer with its own shader, set as the component's cachedRenderer and defaultShader.</summary>
+    public static Renderer Look(Component c, bool cache = true)
+    {
+        var r = c.gameObject.AddComponent<MeshRenderer>();
+        r.sharedMaterial = new Material(Shader.Find("Default"));
+        if (cache) c.Set("cachedRenderer", r).Set("defaultShader", r.sharedMaterial.shader);
+        return r;
+    }
+
+    public static Shader ShaderOf(Component c) { return c.GetComponent<Renderer>().material.shader; }
+
+    static SlideCard Slide(Component card)
+    {
+        var slide = card.gameObject.AddComponent<SlideCard>();
+        slide.cachedTransform = card.transform;
+        slide.Set("scrollViewDragger", card.gameObject.AddComponent<UIDragScrollView>());
+        card.Set("backgroundPanel", card.gameObject.AddComponent<UISprite>()).Set("slideCard", slide);
+        return slide;
+    }
+
+    /// <summary>A card with a level bar (super weapons, upgrades).</summary>
+    static void LevelCard(Component card, string costIcon)
+    {
+        Slide(card);
+        var bar = card.Child<ValvorioProgressBar>("Level");
+        bar.Set("bar", bar.gameObject.AddComponent<UIProgressBar>()).Set("definedSteps", new[] { 0f, 0.3f, 0.6f, 1f });
+        card.Set("myTransform", card.transform).Set("visualParent", card.Child<Transform>("Visual")).Set("titleLabel", Label(card, "Title"))
+            .Set("levelBar", bar).Set("costLabel", Label(card, "Cost")).Set(costIcon, card.Child<MeshRenderer>("Icon"));
+    }
+
+    /// <summary>Weapon data for Katana (a normal weapon, not owned at first), a visual for it and the bat, and the weapon card.</summary>
+    public static void Weapons()
+    {
+        var katana = Scene.Prefab<WeaponData>("WeaponData/Katana");
+        katana.weaponID = WeaponID.Katana;
+        katana.displayName = "Katana";
+        var held = Scene.Prefab<Weapon>(PlayerWeaponSelector.KATANA);
+        held.attacks = new[] { new Attack { damage = 20 } };
+        held.Child<FrenzyWeaponCollideAttack>("FrenzyCollider").gameObject.AddComponent<BoxCollider>();
+        foreach (WeaponID id in new[] { WeaponID.BatBaseball, WeaponID.Katana })
+            Look(Scene.Prefab<WeaponVisual>("WeaponVisuals/" + id)).GetComponent<WeaponVisual>().weaponID = id;
+        var card = Scene.Prefab<WeaponCard>("WeaponCard");
+        card.myTransform = card.transform;
+        card.Set("backgroundPanel", card.gameObject.AddComponent<UISprite>()).Set("visualParent", card.Child<Transform>("Visual"))
+            .Set("titleLabel", Label(card, "Title")).Set("costLabel", Label(card, "Cost")).Set("dragScrollView", card.gameObject.AddComponent<UIDragScrollView>());
+    }
+
+    public static WeaponSelectUI WeaponPanel()
+    {
+        return Panel<WeaponSelectUI>((ui, view, grid, centerer) => ui.Set("grid", grid).Set("scrollView", view).Set("centerer", centerer));
+    }
+
+    public static WeaponCard WeaponCard(WeaponID id) { return Object.FindObjectsOfType<WeaponCard>().Single(c => c.weaponID == id); }
+
+    /// <summary>The booted characters' selector prefabs get a pose model with a lock look and a held weapon; a character card.</summary>
+    public static void Characters()
+    {
+        foreach (GameObject selector in Resources.LoadAll<GameObject>("CharacterSelectors"))
+        {
+            var materialLock = selector.AddComponent<MaterialSetLocked>();
+            materialLock.Set("cachedRenderers", new[] { Look(materialLock, false) }).Set("originalShader", materialLock.GetComponent<Renderer>().sharedMaterial.shader);
+            selector.AddComponent<CharacterSelectorModel>().materialLock = materialLock;
+            Look(selector.transform.Child<WeaponVisual>("Weapon"));
+        }
+        var card = Scene.Prefab<CharacterSelectorCard>("CharacterCard");
+        card.Set("myTransform", card.transform).Set("backgroundPanel", card.gameObject.AddComponent<UISprite>());
+        card.dragScrollView = card.gameObject.AddComponent<UIDragScrollView>();
+        card.modelParent = card.Child<Transform>("Model");
+        card.topLabel = Label(card, "Top");
+        card.bottomLabel = Label(card, "Bottom");
+    }
+
+    public static CharacterSelectUI CharacterPanel()
+    {
+        return Panel<CharacterSelectUI>((ui, view, grid, centerer) =>
+            ui.Set("grid", grid).Set("scrollView", view).Set("centerer", centerer).Set("focusedCharacter", view.Child<FocusedCharacter>("Focus")));
+    }
+
+    public static CharacterSelectorCard CharacterCard(string name) { return Object.FindObjectsOfType<CharacterSelectorCard>().Single(c => c.poseModel.name == name); }
+
+    /// <summary>Visuals for Hammer (the default) and Bolt, and the super weapon card.</summary>
+    public static void SuperWeapons()
+    {
+        foreach (var (id, score) in new[] { (WeaponID.Hammer, 1), (WeaponID.Bolt, 0) })
+        {
+            var visual = Scene.Prefab<SuperWeaponVisual>("SuperWeaponVisuals/" + id);
+            visual.weaponId = id;
+            visual.sortingScore = score;
+            Look(visual);
+        }
+        LevelCard(Scene.Prefab<SuperWeaponCard>("SuperWeaponCard"), "costVisualRenderer");
+    }
+
+    public static SuperWeaponSelectUI SuperWeaponPanel()
+    {
+        return Panel<SuperWeaponSelectUI>((ui, view, grid, centerer) =>
+        {
+            ui.cardHost = CardHost(view, centerer);
+            ui.Set("grid", grid).Set("scrollView", view).Set("centerer", centerer);
+        });
+    }
+
+    public static SuperWeaponCard SuperCard(WeaponID id) { return Object.FindObjectsOfType<SuperWeaponCard>().Single(c => c.data.weaponID == id); }
+
+    /// <summary>Visuals for the Freeze and Speed upgrades, the upgrade card and the coin doubler card.</summary>
+    public static void Upgrades()
+    {
+        foreach (var (p, score) in new[] { (Powerup.Freeze, 0), (Powerup.Speed, 1) })
+        {
+            var visual = Scene.Prefab<UpgradeVisual>("UpgradeVisuals/" + p);
+            visual.powerup = p;
+            visual.sortingScore = score;
+        }
+        LevelCard(Scene.Prefab<UpgradeCard>("UpgradeCard"), "costCoinRenderer");
+        var doubler = Scene.Prefab<CoinDoublerCard>("CoinDoublerCard");
+        Slide(doubler);
+        doubler.Set("costLabel", Label(doubler, "Cost"));
+    }
+
+    public static UpgradeShopUI UpgradePanel()
+    {
+        return Panel<UpgradeShopUI>((ui, view, grid, centerer) =>
+        {
+            ui.cardHost = CardHost(view, centerer);
+            ui.Set("grid", grid).Set("scrollView", view).Set("centerer", centerer);
+        });
+    }
+
+    public static UpgradeCard UpgradeCard(Powerup p) { return Object.FindObjectsOfType<UpgradeCard>().Single(c => c.data.powerup == p); }
+
+    /// <summary>The one-button dialog prefab and the scene's dialog root.</summary>
+    public static void Dialogs()
+    {
+        var dialog = Scene.Prefab<ValvorioOneButtonDialogUI>("ValvorioDialog/ValvorioOneButtonDialogUI");
+        dialog.Set("titleLabel", dialog.Child<UILabel>("Title")).Set("descriptionLabel", dialog.Child<UILabel>("Text"))
+            .Set("buttonLabel", dialog.Child<UILabel>("Button")).Set("buttonIcon", dialog.Child<UISprite>("Icon")).Set("spriteAtlas", dialog.gameObject.AddComponent<UIAtlas>());
+        new GameObject("Dialogs").AddComponent<ValvorioDialogUIRoot>();
+    }
+
+    /// <summary>The titles of the notes shown so far, oldest first.</summary>
+    public static List<string> Notes()
+    {
+        return Object.FindObjectsOfType<ValvorioOneButtonDialogUI>().Select(d => ((UILabel)d.Get("titleLabel")).text).ToList();
+    }
+
+    /// <summary>Goes from the menu to character select, then to the given shop tab (tabs switch at once).</summary>
+    public static void OpenShop(ValvorioEvent tab)
+    {
+        EventManager.TriggerEvent(ValvorioEvent.CharacterSelect);
+        Host.RunSeconds(1f);
+        if (tab != ValvorioEvent.CharacterSelect) EventManager.TriggerEvent(tab);
+        Host.RunSeconds(0.5f);
+    }
+}
