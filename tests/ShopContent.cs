@@ -9,24 +9,24 @@ using UnityEngine;
 public static class ShopContent
 {
     /// <summary>
-    /// A menu panel as the scene holds it: a scroll view with a centring grid, under a root whose
-    /// InitializeTarget runs the UI's initialize once the game is initialized. Built hidden, then shown.
+    /// A menu panel as the scene holds it: a scroll view with a centring grid, whose UI's initialize an
+    /// InitializeTarget runs once the game is initialized.
     /// </summary>
     public static T Panel<T>(System.Action<T, UIScrollView, UIGrid, UICenterOnChild> setup) where T : MonoBehaviour
     {
-        var root = new GameObject(typeof(T).Name);
-        root.SetActive(false);
-        var view = root.transform.Child<UIScrollView>("View");
+        var view = new GameObject(typeof(T).Name).AddComponent<UIScrollView>();
         view.gameObject.AddComponent<UIPanel>();
         var grid = view.Child<UIGrid>("Grid");
         var centerer = grid.gameObject.AddComponent<UICenterOnChild>();
         T ui = view.gameObject.AddComponent<T>();
         setup(ui, view, grid, centerer);
-        var init = root.AddComponent<InitializeTarget>();
-        init.whenToInitialize = InitializeTarget.InitializationTime.AfterGameInitializeCompletes;
-        init.targetsToInitialize = new UnityEngine.Events.UnityEvent();
-        init.targetsToInitialize.AddListener(() => ui.SendMessage("initialize"));
-        root.SetActive(true);
+        var initializer = new GameObject("Initializer");
+        initializer.SetActive(false);
+        var target = initializer.AddComponent<InitializeTarget>();
+        target.whenToInitialize = InitializeTarget.InitializationTime.AfterGameInitializeCompletes;
+        target.targetsToInitialize = new UnityEngine.Events.UnityEvent();
+        target.targetsToInitialize.AddListener((UnityEngine.Events.UnityAction)System.Delegate.CreateDelegate(typeof(UnityEngine.Events.UnityAction), ui, "initialize"));
+        initializer.SetActive(true);
         return ui;
     }
 
@@ -117,10 +117,15 @@ public static class ShopContent
         card.bottomLabel = Label(card, "Bottom");
     }
 
-    public static CharacterSelectUI CharacterPanel()
+    /// <summary>The character panel; its centre tracking starts when the view shows, after the cards are built.</summary>
+    public static void CharacterPanel()
     {
-        return Panel<CharacterSelectUI>((ui, view, grid, centerer) =>
-            ui.Set("grid", grid).Set("scrollView", view).Set("centerer", centerer).Set("focusedCharacter", view.Child<FocusedCharacter>("Focus")));
+        var focus = new GameObject("Focus");
+        focus.SetActive(false);
+        focus.AddComponent<FocusedCharacter>();
+        Panel<CharacterSelectUI>((ui, view, grid, centerer) =>
+            ui.Set("grid", grid).Set("scrollView", view).Set("centerer", centerer).Set("focusedCharacter", focus.GetComponent<FocusedCharacter>()));
+        focus.SetActive(true);
     }
 
     public static CharacterSelectorCard CharacterCard(string name) { return Object.FindObjectsOfType<CharacterSelectorCard>().Single(c => c.poseModel.name == name); }

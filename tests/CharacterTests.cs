@@ -1,0 +1,107 @@
+using UnityEngine;
+using Xunit;
+
+public class CharacterTests : GameTest
+{
+    static CharacterData Ninja { get { return CharacterSelector.getCharacterData("Ninja"); } }
+
+    static void Boot()
+    {
+        Scene.BootToMenu();
+        ShopContent.Characters();
+        ShopContent.Dialogs();
+        ShopContent.CharacterPanel();
+    }
+
+    [Fact]
+    public void ALockedCharacterIsRefusedAndAnUnlockedOneIsSelectedAndSaved()
+    {
+        Boot();
+        ShopContent.OpenShop(ValvorioEvent.CharacterSelect);
+        Assert.Same(GameState.characterSelectState, ValvorioGame.Instance.currentState);
+        CharacterSelectorCard salaryman = ShopContent.CharacterCard("Salaryman"), ninja = ShopContent.CharacterCard("Ninja");
+        Assert.Same(salaryman, FocusedCharacter.centermostCard);
+        Assert.Equal("SELECTED", salaryman.bottomLabel.label.text);
+        Assert.Same(MaterialSetLocked.lockedShader, ShopContent.ShaderOf(ninja.poseModel));
+
+        ninja.UI_onFullClick(); // a tap on another card centres it
+        Host.RunSeconds(0.5f);
+        Assert.Same(ninja, FocusedCharacter.centermostCard);
+        ninja.UI_onFullClick(); // a tap on the centred card plays it: locked, no store product
+        Assert.Equal(new[] { "CHARACTER LOCKED" }, ShopContent.Notes());
+        Assert.Equal("Salaryman", CharacterSelector.selectedCharacter);
+
+        Ninja.isUnlocked = true; // as the prize machine unlocks it
+        CharacterSelector.save();
+        int changes = 0;
+        CharacterSelector.characterChangedEvent += () => changes++;
+        ninja.UI_onFullClick();
+        ninja.UI_onFullClick(); // the selected one again: no change
+        Assert.Equal(1, changes);
+        Assert.Equal("Ninja", CharacterSelector.selectedCharacter);
+        Assert.Equal("SELECTED", ninja.bottomLabel.label.text);
+        Assert.NotSame(MaterialSetLocked.lockedShader, ShopContent.ShaderOf(ninja.poseModel));
+
+        Restart();
+        Boot();
+        Assert.True(Ninja.isUnlocked);
+        Assert.Equal("Ninja", CharacterSelector.selectedCharacter);
+        Host.RunSeconds(0.5f);
+        Assert.Same(ShopContent.CharacterCard("Ninja"), FocusedCharacter.centermostCard); // the panel opens on the selection
+    }
+
+    [Fact]
+    public void SavedNamesWithoutACharacterFallBackToTheDefault()
+    {
+        var saved = DataContainer.create<CharacterSelectionContainer>("sc");
+        saved.data = "Ghost";
+        saved.unlockedCharacters = new[] { "Ghost" };
+        saved.save();
+
+        Scene.BootToMenu();
+
+        Assert.Equal(CharacterSelector.DEFAULT_CHARACTER, CharacterSelector.selectedCharacter);
+        Assert.False(Ninja.isUnlocked);
+        Assert.True(CharacterSelector.getCharacterData("Salaryman").isUnlocked);
+        Assert.Equal(new[] { "Salaryman" }, CharacterSelector.freeUnlockableCharacters.ConvertAll(c => c.name));
+    }
+
+    [Fact]
+    public void TheTrialGoesBackToPostGameOrOnToTheMenu()
+    {
+        Scene.BootToMenu();
+        ValvorioGame.goToState(GameState.postGameState, false, true);
+
+        EventManager.TriggerEvent(ValvorioEvent.CharacterTrial);
+        Host.RunSeconds(1f);
+        Assert.Same(GameState.characterTrialState, ValvorioGame.Instance.currentState);
+        EventManager.TriggerEvent(ValvorioEvent.Back);
+        Host.RunSeconds(1f);
+        Assert.Same(GameState.postGameState, ValvorioGame.Instance.currentState);
+
+        EventManager.TriggerEvent(ValvorioEvent.CharacterTrial);
+        Host.RunSeconds(1f);
+        EventManager.TriggerEvent(ValvorioEvent.Forward);
+        Host.RunSeconds(1f);
+        Assert.Same(GameState.preGameState, ValvorioGame.Instance.currentState);
+    }
+
+    [Fact]
+    public void ShopTabsSwitchAtOnceAndBackLeavesForTheMenu()
+    {
+        Scene.BootToMenu();
+        ShopContent.OpenShop(ValvorioEvent.CharacterSelect);
+        var states = new System.Collections.Generic.Dictionary<ValvorioEvent, GameState> {
+            { ValvorioEvent.CharacterSelect, GameState.characterSelectState }, { ValvorioEvent.WeaponSelect, GameState.weaponSelectState },
+            { ValvorioEvent.SuperWeaponSelect, GameState.superWeaponState }, { ValvorioEvent.UpgradeShop, GameState.upgradeShopState } };
+        var W = ValvorioEvent.WeaponSelect; var S = ValvorioEvent.SuperWeaponSelect; var U = ValvorioEvent.UpgradeShop; var C = ValvorioEvent.CharacterSelect;
+        foreach (ValvorioEvent tab in new[] { W, S, U, C, S, W, U, S, C, U, W, C }) // every tab from every other
+        {
+            EventManager.TriggerEvent(tab);
+            Assert.Same(states[tab], ValvorioGame.Instance.currentState);
+        }
+        EventManager.TriggerEvent(ValvorioEvent.Back);
+        Host.RunSeconds(1f);
+        Assert.Same(GameState.preGameState, ValvorioGame.Instance.currentState);
+    }
+}
