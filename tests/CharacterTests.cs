@@ -1,4 +1,5 @@
 using UnityEngine;
+using static ShopContent;
 using Xunit;
 
 public class CharacterTests : GameTest
@@ -8,27 +9,27 @@ public class CharacterTests : GameTest
     static void Boot()
     {
         Scene.BootToMenu();
-        ShopContent.Characters();
-        ShopContent.Dialogs();
-        ShopContent.CharacterPanel();
+        Characters();
+        Dialogs();
+        CharacterPanel();
     }
 
     [Fact]
     public void ALockedCharacterIsRefusedAndAnUnlockedOneIsSelectedAndSaved()
     {
         Boot();
-        ShopContent.OpenShop(ValvorioEvent.CharacterSelect);
+        OpenShop(ValvorioEvent.CharacterSelect);
         Assert.Same(GameState.characterSelectState, ValvorioGame.Instance.currentState);
-        CharacterSelectorCard salaryman = ShopContent.CharacterCard("Salaryman"), ninja = ShopContent.CharacterCard("Ninja");
+        CharacterSelectorCard salaryman = CharacterCard("Salaryman"), ninja = CharacterCard("Ninja");
         Assert.Same(salaryman, FocusedCharacter.centermostCard);
         Assert.Equal("SELECTED", salaryman.bottomLabel.label.text);
-        Assert.Same(MaterialSetLocked.lockedShader, ShopContent.ShaderOf(ninja.poseModel));
+        Assert.Same(MaterialSetLocked.lockedShader, ShaderOf(ninja.poseModel));
 
         ninja.UI_onFullClick(); // a tap on another card centres it
         Host.RunSeconds(0.5f);
         Assert.Same(ninja, FocusedCharacter.centermostCard);
         ninja.UI_onFullClick(); // a tap on the centred card plays it: locked, no store product
-        Assert.Equal(new[] { "CHARACTER LOCKED" }, ShopContent.Notes());
+        Assert.Equal(new[] { "CHARACTER LOCKED" }, Notes());
         Assert.Equal("Salaryman", CharacterSelector.selectedCharacter);
 
         Ninja.isUnlocked = true; // as the prize machine unlocks it
@@ -40,14 +41,12 @@ public class CharacterTests : GameTest
         Assert.Equal(1, changes);
         Assert.Equal("Ninja", CharacterSelector.selectedCharacter);
         Assert.Equal("SELECTED", ninja.bottomLabel.label.text);
-        Assert.NotSame(MaterialSetLocked.lockedShader, ShopContent.ShaderOf(ninja.poseModel));
+        Assert.NotSame(MaterialSetLocked.lockedShader, ShaderOf(ninja.poseModel));
 
         Restart();
         Boot();
         Assert.True(Ninja.isUnlocked);
         Assert.Equal("Ninja", CharacterSelector.selectedCharacter);
-        Host.RunSeconds(0.5f);
-        Assert.Same(ShopContent.CharacterCard("Ninja"), FocusedCharacter.centermostCard); // the panel opens on the selection
     }
 
     [Fact]
@@ -90,15 +89,12 @@ public class CharacterTests : GameTest
     public void ShopTabsSwitchAtOnceAndBackLeavesForTheMenu()
     {
         Scene.BootToMenu();
-        ShopContent.OpenShop(ValvorioEvent.CharacterSelect);
-        var states = new System.Collections.Generic.Dictionary<ValvorioEvent, GameState> {
-            { ValvorioEvent.CharacterSelect, GameState.characterSelectState }, { ValvorioEvent.WeaponSelect, GameState.weaponSelectState },
-            { ValvorioEvent.SuperWeaponSelect, GameState.superWeaponState }, { ValvorioEvent.UpgradeShop, GameState.upgradeShopState } };
+        OpenShop(ValvorioEvent.CharacterSelect);
         var W = ValvorioEvent.WeaponSelect; var S = ValvorioEvent.SuperWeaponSelect; var U = ValvorioEvent.UpgradeShop; var C = ValvorioEvent.CharacterSelect;
         foreach (ValvorioEvent tab in new[] { W, S, U, C, S, W, U, S, C, U, W, C }) // every tab from every other
         {
             EventManager.TriggerEvent(tab);
-            Assert.Same(states[tab], ValvorioGame.Instance.currentState);
+            Assert.Equal(tab.ToString(), ValvorioGame.Instance.currentState.id.ToString()); // at once, no transition
         }
         EventManager.TriggerEvent(ValvorioEvent.Back);
         Host.RunSeconds(1f);

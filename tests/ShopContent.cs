@@ -2,24 +2,25 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
-/// <summary>
-/// Test data for the shop screens (characters, weapons, super weapons, upgrades): the card and visual
-/// prefabs their UIs load, the menu panels holding them, and the one-button dialog their refusals show.
-/// </summary>
+/// <summary>Test data for the shop screens: the card and visual prefabs their UIs load, their menu panels, the note dialog.</summary>
 public static class ShopContent
 {
-    /// <summary>
-    /// A menu panel as the scene holds it: a scroll view with a centring grid, whose UI's initialize an
-    /// InitializeTarget runs once the game is initialized.
-    /// </summary>
-    public static T Panel<T>(System.Action<T, UIScrollView, UIGrid, UICenterOnChild> setup) where T : MonoBehaviour
+    /// <summary>A menu panel: a scroll view, a centring grid, a card host if asked; an InitializeTarget runs its initialize.</summary>
+    public static T Panel<T>(bool slideCards = false, System.Action<T> setup = null) where T : MonoBehaviour
     {
         var view = new GameObject(typeof(T).Name).AddComponent<UIScrollView>();
         view.gameObject.AddComponent<UIPanel>();
         var grid = view.Child<UIGrid>("Grid");
         var centerer = grid.gameObject.AddComponent<UICenterOnChild>();
-        T ui = view.gameObject.AddComponent<T>();
-        setup(ui, view, grid, centerer);
+        T ui = view.gameObject.AddComponent<T>().Set("grid", grid).Set("scrollView", view).Set("centerer", centerer);
+        if (slideCards)
+        {
+            var host = view.gameObject.AddComponent<SlideCardHost>();
+            host.scrollView = view;
+            host.centerer = centerer;
+            ui.Set("cardHost", host);
+        }
+        if (setup != null) setup(ui);
         var initializer = new GameObject("Initializer");
         initializer.SetActive(false);
         var target = initializer.AddComponent<InitializeTarget>();
@@ -30,14 +31,6 @@ public static class ShopContent
         return ui;
     }
 
-    public static SlideCardHost CardHost(UIScrollView view, UICenterOnChild centerer)
-    {
-        var host = view.gameObject.AddComponent<SlideCardHost>();
-        host.scrollView = view;
-        host.centerer = centerer;
-        return host;
-    }
-
     public static ValvorioLabel Label(Component parent, string name)
     {
         var label = parent.Child<ValvorioLabel>(name);
@@ -45,7 +38,7 @@ public static class ShopContent
         return label;
     }
 
-    /// <summary>A renderer with its own shader, set as the component's cachedRenderer and defaultShader.</summary>
+    /// <summary>A renderer with a shader of its own, set as the cachedRenderer and defaultShader.</summary>
     public static Renderer Look(Component c, bool cache = true)
     {
         var r = c.gameObject.AddComponent<MeshRenderer>();
@@ -53,6 +46,10 @@ public static class ShopContent
         if (cache) c.Set("cachedRenderer", r).Set("defaultShader", r.sharedMaterial.shader);
         return r;
     }
+
+    public static string Cost(Component card) { return ((ValvorioLabel)card.Get("costLabel")).label.text; }
+
+    public static void Tap(Component slideCard) { slideCard.GetComponent<SlideCard>().UI_onFullClick(); }
 
     public static Shader ShaderOf(Component c) { return c.GetComponent<Renderer>().material.shader; }
 
@@ -75,15 +72,13 @@ public static class ShopContent
             .Set("levelBar", bar).Set("costLabel", Label(card, "Cost")).Set(costIcon, card.Child<MeshRenderer>("Icon"));
     }
 
-    /// <summary>Weapon data for Katana (a normal weapon, not owned at first), a visual for it and the bat, and the weapon card.</summary>
+    /// <summary>Katana (a normal weapon, not owned at first): data and held weapon; visuals for it and the bat; the card.</summary>
     public static void Weapons()
     {
         var katana = Scene.Prefab<WeaponData>("WeaponData/Katana");
         katana.weaponID = WeaponID.Katana;
         katana.displayName = "Katana";
-        var held = Scene.Prefab<Weapon>(PlayerWeaponSelector.KATANA);
-        held.attacks = new[] { new Attack { damage = 20 } };
-        held.Child<FrenzyWeaponCollideAttack>("FrenzyCollider").gameObject.AddComponent<BoxCollider>();
+        HeldWeapon(PlayerWeaponSelector.KATANA);
         foreach (WeaponID id in new[] { WeaponID.BatBaseball, WeaponID.Katana })
             Look(Scene.Prefab<WeaponVisual>("WeaponVisuals/" + id)).GetComponent<WeaponVisual>().weaponID = id;
         var card = Scene.Prefab<WeaponCard>("WeaponCard");
@@ -92,14 +87,17 @@ public static class ShopContent
             .Set("titleLabel", Label(card, "Title")).Set("costLabel", Label(card, "Cost")).Set("dragScrollView", card.gameObject.AddComponent<UIDragScrollView>());
     }
 
-    public static WeaponSelectUI WeaponPanel()
+    /// <summary>A weapon the player's hand holds, as the bat in Scene.</summary>
+    public static void HeldWeapon(string path)
     {
-        return Panel<WeaponSelectUI>((ui, view, grid, centerer) => ui.Set("grid", grid).Set("scrollView", view).Set("centerer", centerer));
+        var held = Scene.Prefab<Weapon>(path);
+        held.attacks = new[] { new Attack { damage = 20 } };
+        held.Child<FrenzyWeaponCollideAttack>("FrenzyCollider").gameObject.AddComponent<BoxCollider>();
     }
 
     public static WeaponCard WeaponCard(WeaponID id) { return Object.FindObjectsOfType<WeaponCard>().Single(c => c.weaponID == id); }
 
-    /// <summary>The booted characters' selector prefabs get a pose model with a lock look and a held weapon; a character card.</summary>
+    /// <summary>Pose models (a lock look, a held weapon) on the booted characters' selector prefabs; the card.</summary>
     public static void Characters()
     {
         foreach (GameObject selector in Resources.LoadAll<GameObject>("CharacterSelectors"))
@@ -117,14 +115,13 @@ public static class ShopContent
         card.bottomLabel = Label(card, "Bottom");
     }
 
-    /// <summary>The character panel; its centre tracking starts when the view shows, after the cards are built.</summary>
+    /// <summary>The character panel; its centre tracking starts after the cards are built.</summary>
     public static void CharacterPanel()
     {
         var focus = new GameObject("Focus");
         focus.SetActive(false);
         focus.AddComponent<FocusedCharacter>();
-        Panel<CharacterSelectUI>((ui, view, grid, centerer) =>
-            ui.Set("grid", grid).Set("scrollView", view).Set("centerer", centerer).Set("focusedCharacter", focus.GetComponent<FocusedCharacter>()));
+        Panel<CharacterSelectUI>(false, ui => ui.Set("focusedCharacter", focus.GetComponent<FocusedCharacter>()));
         focus.SetActive(true);
     }
 
@@ -141,15 +138,6 @@ public static class ShopContent
             Look(visual);
         }
         LevelCard(Scene.Prefab<SuperWeaponCard>("SuperWeaponCard"), "costVisualRenderer");
-    }
-
-    public static SuperWeaponSelectUI SuperWeaponPanel()
-    {
-        return Panel<SuperWeaponSelectUI>((ui, view, grid, centerer) =>
-        {
-            ui.cardHost = CardHost(view, centerer);
-            ui.Set("grid", grid).Set("scrollView", view).Set("centerer", centerer);
-        });
     }
 
     public static SuperWeaponCard SuperCard(WeaponID id) { return Object.FindObjectsOfType<SuperWeaponCard>().Single(c => c.data.weaponID == id); }
@@ -169,15 +157,6 @@ public static class ShopContent
         doubler.Set("costLabel", Label(doubler, "Cost"));
     }
 
-    public static UpgradeShopUI UpgradePanel()
-    {
-        return Panel<UpgradeShopUI>((ui, view, grid, centerer) =>
-        {
-            ui.cardHost = CardHost(view, centerer);
-            ui.Set("grid", grid).Set("scrollView", view).Set("centerer", centerer);
-        });
-    }
-
     public static UpgradeCard UpgradeCard(Powerup p) { return Object.FindObjectsOfType<UpgradeCard>().Single(c => c.data.powerup == p); }
 
     /// <summary>The one-button dialog prefab and the scene's dialog root.</summary>
@@ -195,7 +174,7 @@ public static class ShopContent
         return Object.FindObjectsOfType<ValvorioOneButtonDialogUI>().Select(d => ((UILabel)d.Get("titleLabel")).text).ToList();
     }
 
-    /// <summary>Goes from the menu to character select, then to the given shop tab (tabs switch at once).</summary>
+    /// <summary>From the menu to character select, then to the given tab.</summary>
     public static void OpenShop(ValvorioEvent tab)
     {
         EventManager.TriggerEvent(ValvorioEvent.CharacterSelect);

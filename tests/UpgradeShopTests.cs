@@ -1,0 +1,78 @@
+using UnityEngine;
+using static ShopContent;
+using Xunit;
+
+public class UpgradeShopTests : GameTest
+{
+    static UpgradeClass Freeze { get { return UpgradeManager.getData(Powerup.Freeze); } }
+    static TokenWallet Wallet { get { return PlayerGameData.activeInstance.tokenWallet; } }
+
+    static void Boot()
+    {
+        Upgrades();
+        Scene.BootToMenu();
+        Dialogs();
+        Panel<UpgradeShopUI>(true);
+    }
+
+    [Fact]
+    public void ABoughtUpgradeRaisesItsLevelAndPriceAndIsSaved()
+    {
+        Boot();
+        Wallet.tokens = 300; // what the player holds
+        OpenShop(ValvorioEvent.UpgradeShop);
+        UpgradeCard freeze = UpgradeCard(Powerup.Freeze);
+        Tap(freeze); // centres it
+        Host.RunSeconds(0.5f);
+        Assert.Same(freeze, UpgradeShopUI.centeredUpgradeCard);
+        Assert.Equal("100", Cost(freeze));
+        int upgrades = 0;
+        UpgradeClass.newUpgradeEvent += () => upgrades++;
+
+        Tap(freeze); // Play buys the next level
+        Assert.Equal(1, Freeze.currentLevel);
+        Assert.Equal(200, Wallet.tokens);
+        Assert.Equal("200", Cost(freeze));
+        Assert.Equal(1, ((ValvorioProgressBar)freeze.Get("levelBar")).step);
+        Assert.Equal(1, upgrades);
+        Tap(freeze); // the exact price is enough
+        Assert.Equal(2, Freeze.currentLevel);
+        Assert.Equal(0, Wallet.tokens);
+        Assert.Equal("300", Cost(freeze));
+        Tap(freeze);
+        Assert.Equal(new[] { "NOT ENOUGH TOKENS" }, Notes());
+        Assert.Equal(2, Freeze.currentLevel);
+
+        Restart();
+        Boot();
+        Assert.Equal(2, Freeze.currentLevel);
+        Assert.Equal(0, Wallet.tokens);
+    }
+
+    [Fact]
+    public void TheDoublerCardLeadsAndNothingIsSoldOnceItIsActiveOrAnUpgradeIsMaxed()
+    {
+        Boot();
+        Wallet.tokens = 1000;
+        OpenShop(ValvorioEvent.UpgradeShop);
+        var doubler = Object.FindObjectOfType<CoinDoublerCard>();
+        Assert.Null(UpgradeShopUI.centeredUpgradeCard); // the doubler card is centred first
+        Tap(doubler); // Play on it asks the store, which has no product
+        Assert.Equal(new[] { "STORE ERROR" }, Notes());
+        CoinDoubler.isEnabled = true; // as its purchase does
+        Assert.Equal("ACTIVE", Cost(doubler));
+        Tap(doubler);
+        Assert.Single(Notes());
+
+        for (int i = 0; i < 3; i++) Freeze.levelUp();
+        UpgradeCard freeze = UpgradeCard(Powerup.Freeze);
+        Tap(freeze);
+        Host.RunSeconds(0.5f);
+        Assert.Equal("MAXIMUM", Cost(freeze));
+        Assert.False(((Renderer)freeze.Get("costCoinRenderer")).enabled);
+        Tap(freeze);
+        Assert.Equal(3, Freeze.currentLevel);
+        Assert.Equal(1000, Wallet.tokens);
+        Assert.Single(Notes());
+    }
+}
