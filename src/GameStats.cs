@@ -75,11 +75,12 @@ public static class GameStats
     }
 
     /// <summary>
-    /// Adds the finished round to the lifetime totals. Saving is not done here.
+    /// Adds the finished round to the lifetime totals and saves them.
     /// </summary>
     private static void recordCumulativeStats()
     {
         cumulativeStats.roomsPassed += RoundStats.passedRoomCount;
         cumulativeStats.enemiesKilled += RoundStats.enemiesDestroyedByPlayer;
+        cumulativeStats.save();
     }
 }
