@@ -9,6 +9,15 @@ namespace UnityEngine
     {
         GameObject owner;
         internal bool awoken;
+        /// <summary>True between the OnEnable the component was sent and its OnDisable: each is sent once a turn.</summary>
+        internal bool enableSent;
+
+        internal void SendEnabled(bool value)
+        {
+            if (enableSent == value) return;
+            enableSent = value;
+            Messages.Call(this, value ? "OnEnable" : "OnDisable");
+        }
 
         internal void Attach(GameObject go) { owner = go; }
 
@@ -76,13 +85,13 @@ namespace UnityEngine
         {
             if (destroyed) return;
             if (this is Transform) { owner.OnEngineDestroy(); return; }
-            DestroyComponent(owner.inScene && owner.activeInHierarchy);
+            DestroyComponent();
         }
 
         /// <summary>Runs OnDisable and OnDestroy (as far as the component got) and removes it from its owner.</summary>
-        internal void DestroyComponent(bool live)
+        internal void DestroyComponent()
         {
-            if (live && this is Behaviour b && b.enabled) Messages.Call(this, "OnDisable");
+            SendEnabled(false);
             if (this is MonoBehaviour mb) mb.StopAllCoroutines();
             if (awoken) Messages.Call(this, "OnDestroy");
             destroyed = true;
@@ -101,8 +110,7 @@ namespace UnityEngine
             {
                 if (isEnabled == value) return;
                 isEnabled = value;
-                if (awoken && gameObject.inScene && gameObject.activeInHierarchy)
-                    Messages.Call(this, value ? "OnEnable" : "OnDisable");
+                if (awoken && (!value || (gameObject.inScene && gameObject.activeInHierarchy))) SendEnabled(value);
             }
         }
 

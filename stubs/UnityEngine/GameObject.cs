@@ -217,9 +217,8 @@ namespace UnityEngine
         {
             foreach (Transform child in transform.children.ToArray()) child.gameObject.OnEngineDestroy();
             if (destroyed) return;
-            bool live = inScene && activeInHierarchy;
             foreach (Component c in components.ToArray())
-                if (!c.destroyed) c.DestroyComponent(live);
+                if (!c.destroyed) c.DestroyComponent();
             destroyed = true;
             if (transform.parent != null) transform.parent.children.Remove(transform);
             Host.Unregister(this);

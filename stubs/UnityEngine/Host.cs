@@ -18,7 +18,7 @@ namespace UnityEngine
         /// <summary>Unscaled seconds that one frame lasts.</summary>
         public static float frameStep = 1f / 30f;
 
-        /// <summary>Destroys every object without messages and resets time, Resources, input, PlayerPrefs' cache and the quit request.</summary>
+        /// <summary>Destroys every object without messages and resets time, Resources, input, PlayerPrefs' cache and the engine's settings.</summary>
         public static void Reset()
         {
             foreach (GameObject go in allObjects.ToArray())
@@ -36,6 +36,9 @@ namespace UnityEngine
             Physics2D.hostHit = null;
             PlayerPrefs.Reload();
             Application.quitRequested = false;
+            AudioListener.pause = false;
+            QualitySettings.SetQualityLevel(2);
+            Shader.globalColors.Clear();
             Camera.main = null;
             fixedTimeAccumulator = 0f;
         }
@@ -184,12 +187,14 @@ namespace UnityEngine
                 if (component is MonoBehaviour) Messages.Call(component, "Awake");
             }
             if (component is Behaviour b && b.enabled && !component.destroyed && component.gameObject.activeInHierarchy)
-                Messages.Call(component, "OnEnable");
+                component.SendEnabled(true);
         }
 
         /// <summary>Runs Awake/OnEnable or OnDisable down the subtree of an object that became live or stopped being live.</summary>
         internal static void HierarchyActivationChanged(GameObject go, bool live)
         {
+            // The children as they stand before the components wake: one moved away by an Awake still wakes.
+            Transform[] children = go.transform.children.ToArray();
             foreach (Component c in go.components.ToArray())
             {
                 if (c.destroyed) continue;
@@ -199,12 +204,12 @@ namespace UnityEngine
                 }
                 else
                 {
-                    if (c is Behaviour b && b.enabled && c.awoken) Messages.Call(c, "OnDisable");
+                    c.SendEnabled(false);
                     if (c is MonoBehaviour mb) mb.StopAllCoroutines();
                 }
             }
-            foreach (Transform child in go.transform.children.ToArray())
-                if (child.gameObject.activeSelf) HierarchyActivationChanged(child.gameObject, live);
+            foreach (Transform child in children)
+                if (!child.destroyed && child.gameObject.activeSelf) HierarchyActivationChanged(child.gameObject, live);
         }
     }
 }
