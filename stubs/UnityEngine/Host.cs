@@ -18,7 +18,7 @@ namespace UnityEngine
         /// <summary>Unscaled seconds that one frame lasts.</summary>
         public static float frameStep = 1f / 30f;
 
-        /// <summary>Destroys every object without messages and resets time, Resources, input and PlayerPrefs' cache.</summary>
+        /// <summary>Destroys every object without messages and resets time, Resources, input, the host's physics world and PlayerPrefs' cache.</summary>
         public static void Reset()
         {
             foreach (GameObject go in allObjects.ToArray())
@@ -35,6 +35,7 @@ namespace UnityEngine
             Input.Reset();
             PlayerPrefs.Reload();
             Camera.main = null;
+            Physics.HostWorld.Clear();
             fixedTimeAccumulator = 0f;
         }
 

@@ -1,6 +1,8 @@
 // Stand-in for Unity's physics (the Unity engine is not rebuilt; nothing is simulated): bodies and colliders
 // keep what the scripts set; casts and overlaps find nothing, so contact messages come only from a caller.
+// Host-only: colliders a host puts in Physics.HostWorld are found by the sphere overlaps (OverlapSphere, CheckSphere).
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -305,9 +307,14 @@ namespace UnityEngine
             return new RaycastHit[0];
         }
 
+        /// <summary>Host-only (not Unity's surface): colliders a host puts in the world. The sphere overlaps find those
+        /// that live, are enabled and active, lie on a layer of the mask and whose bounds meet the sphere.</summary>
+        public static readonly List<Collider> HostWorld = new List<Collider>();
+
         public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = AllLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
         {
-            return new Collider[0];
+            return HostWorld.FindAll(c => c != null && c.enabled && c.gameObject.activeInHierarchy && (layerMask & (1 << c.gameObject.layer)) != 0
+                && (c.bounds.ClosestPoint(position) - position).sqrMagnitude <= radius * radius).ToArray();
         }
 
         public static Collider[] OverlapBox(Vector3 center, Vector3 halfExtents, Quaternion orientation = default(Quaternion), int layerMask = AllLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
@@ -315,7 +322,10 @@ namespace UnityEngine
             return new Collider[0];
         }
 
-        public static bool CheckSphere(Vector3 position, float radius, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal) { return false; }
+        public static bool CheckSphere(Vector3 position, float radius, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
+        {
+            return OverlapSphere(position, radius, layerMask).Length > 0;
+        }
 
         public static void IgnoreCollision(Collider collider1, Collider collider2, bool ignore = true) { }
 
