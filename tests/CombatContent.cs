@@ -38,6 +38,15 @@ public static class Combat
         return Enumerable.Range(0, pool.childCount).Select(i => pool.GetChild(i).gameObject).Where(g => g.name == name && g.activeSelf).ToArray();
     }
 
+    /// <summary>A weapon prefab under the path the weapon selector loads for that weapon.</summary>
+    public static Weapon WeaponPrefab(WeaponID id)
+    {
+        var weapon = Scene.Prefab<Weapon>(((System.Collections.Generic.Dictionary<WeaponID, string>)Static<PlayerWeaponSelector>("weaponPrefabPaths"))[id]);
+        weapon.attacks = new[] { new Attack { damage = 10 } };
+        weapon.Child<FrenzyWeaponCollideAttack>("FrenzyCollider").gameObject.AddComponent<BoxCollider>();
+        return weapon;
+    }
+
     public static object Static<T>(string field)
     {
         return typeof(T).GetField(field, BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public).GetValue(null);
