@@ -1,6 +1,7 @@
 // Stand-in for Unity's physics (the Unity engine is not rebuilt; nothing is simulated): bodies and colliders
 // keep what the scripts set; casts and overlaps find nothing, so contact messages come only from a caller.
-// Host-only: colliders a host puts in Physics.HostWorld are found by the sphere overlaps (OverlapSphere, CheckSphere).
+// Host-only: colliders a host puts in Physics.HostWorld are found by the sphere overlaps (OverlapSphere, CheckSphere);
+// a CharacterController is grounded only when the host says so (HostSetGrounded), there being no floor.
 using System;
 using System.Collections.Generic;
 
@@ -171,6 +172,9 @@ namespace UnityEngine
         public Vector3 velocity { get; private set; }
 
         public bool isGrounded { get; private set; }
+
+        /// <summary>Host only (not Unity's surface): stands the controller on a floor, or not.</summary>
+        public void HostSetGrounded(bool grounded) { isGrounded = grounded; }
 
         public float radius { get; set; } = 0.5f;
 
