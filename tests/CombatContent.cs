@@ -1,12 +1,20 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
 
-/// <summary>Test data for the combat jobs (props, damage, enemies, power-ups, drops): made props and small helpers.</summary>
+/// <summary>Test data and helpers for the combat jobs (props, enemies, power-ups, drops).</summary>
 public static class Combat
 {
-    /// <summary>A breakable prop as the room prefabs have it: body and box on the damage layer (13), in the physics world, with the given deaths.</summary>
+    /// <summary>Boots a first launch and lets the round run in.</summary>
+    public static void Round()
+    {
+        Scene.Boot();
+        Host.RunFrames(30);
+    }
+
+    /// <summary>A breakable prop as the rooms have them: body and box on the damage layer (13), in the physics world, with these deaths.</summary>
     public static PropHealth Prop(Vector3 at, int health, params Type[] deaths)
     {
         var go = new GameObject("Prop") { layer = 13 };
@@ -20,31 +28,24 @@ public static class Combat
         return prop;
     }
 
-    /// <summary>Gives a PropPiecesDeath one DeathPiece child per name.</summary>
+    /// <summary>Gives the prop's PropPiecesDeath one DeathPiece child per pooled piece name.</summary>
     public static void Pieces(this PropHealth prop, params string[] names)
     {
-        prop.GetComponent<PropPiecesDeath>().Set("pieces", names.Select(n =>
-        {
-            var piece = prop.Child<DeathPiece>(n);
-            piece.piece = n;
-            return piece;
-        }).ToArray());
+        prop.GetComponent<PropPiecesDeath>().Set("pieces", names.Select(n => { var p = prop.Child<DeathPiece>(n); p.piece = n; return p; }).ToArray());
     }
 
     /// <summary>The pooled pieces of that name now lent out (active under the pool).</summary>
     public static GameObject[] Lent(string name)
     {
-        Transform pool = GameObject.Find("BreakPool").transform;
-        return Enumerable.Range(0, pool.childCount).Select(i => pool.GetChild(i).gameObject).Where(g => g.name == name && g.activeSelf).ToArray();
+        return GameObject.Find("BreakPool").GetComponentsInChildren<Transform>(true).Select(t => t.gameObject).Where(g => g.name == name && g.activeSelf).ToArray();
     }
 
     /// <summary>A weapon prefab under the path the weapon selector loads for that weapon.</summary>
-    public static Weapon WeaponPrefab(WeaponID id)
+    public static void WeaponPrefab(WeaponID id)
     {
-        var weapon = Scene.Prefab<Weapon>(((System.Collections.Generic.Dictionary<WeaponID, string>)Static<PlayerWeaponSelector>("weaponPrefabPaths"))[id]);
+        var weapon = Scene.Prefab<Weapon>(((Dictionary<WeaponID, string>)Static<PlayerWeaponSelector>("weaponPrefabPaths"))[id]);
         weapon.attacks = new[] { new Attack { damage = 10 } };
         weapon.Child<FrenzyWeaponCollideAttack>("FrenzyCollider").gameObject.AddComponent<BoxCollider>();
-        return weapon;
     }
 
     public static object Static<T>(string field)

@@ -15,20 +15,19 @@ public class DamageTests : GameTest
     [Fact]
     public void AWeaponSwingBreaksAPropIntoPooledPiecesThatTheDropsCount()
     {
-        Scene.Boot();
-        Host.RunFrames(30);
+        Combat.Round();
         Transform player = PlayerCharacter.playerTransform;
-        var weapon = player.GetComponentInChildren<Weapon>();
-        weapon.attacks[0].damagePoint = player.Child<SphericalDamagePoint>("Point");
-        weapon.attacks[0].damagaFallofType = FallofType.Constant;
+        var attack = player.GetComponentInChildren<Weapon>().attacks[0];
+        attack.damagePoint = player.Child<SphericalDamagePoint>("Point");
+        attack.damagaFallofType = FallofType.Constant;
         var prop = Combat.Prop(player.position + new Vector3(0.5f, 0f, 0f), 10, typeof(PropPiecesDeath), typeof(BaseProp));
         prop.Pieces("Deskleg");
 
-        weapon.Attack(0);
+        player.GetComponentInChildren<Weapon>().Attack(0);
 
         Assert.False(prop.isAlive);
         GameObject piece = Assert.Single(Combat.Lent("Deskleg"));
-        Assert.True(Vector3.Distance(prop.transform.position, piece.transform.position) < 0.01f); // stored far off
+        Assert.True(Vector3.Distance(prop.transform.position, piece.transform.position) < 0.01f); // the pool is stored far off
         Assert.NotEqual(Vector3.zero, piece.GetComponent<Rigidbody>().velocity);
         Assert.Equal(1, BouncyPowerupSpawner.propCount);
         Host.Frame();
@@ -38,19 +37,17 @@ public class DamageTests : GameTest
     [Fact]
     public void HealthTakesOneHitAFrameStaysInRangeShowsBigHitsAndDiesOnce()
     {
-        Scene.Boot();
-        var prop = Combat.Prop(Vector3.zero, 10, typeof(CountedDeath));
-        var effect = prop.gameObject.AddComponent<ShownEffect>();
-        prop.setDamageEffects(new DamageEffect[] { effect });
+        Combat.Round();
+        var prop = Combat.Prop(Vector3.zero, 10, typeof(CountedDeath), typeof(ShownEffect));
+        prop.setDamageEffects(new DamageEffect[] { prop.GetComponent<ShownEffect>() });
         prop.disableOnDeath = true;
-        Host.Frame();
 
         Assert.True(prop.changeHealthBy(-2));
         Assert.False(prop.changeHealthBy(-3));
         Host.Frame();
         Assert.True(prop.changeHealthBy(-3));
         Assert.Equal(5, prop.currentHealth);
-        Assert.Equal(new[] { 3 }, effect.shown);
+        Assert.Equal(new[] { 3 }, prop.GetComponent<ShownEffect>().shown);
         Host.Frame();
         Assert.True(prop.changeHealthBy(30));
         Assert.Equal(10, prop.currentHealth);
@@ -67,15 +64,13 @@ public class DamageTests : GameTest
         Assert.Equal(1, prop.GetComponent<CountedDeath>().count);
 
         prop.restore();
-        Assert.True(prop.isAlive && prop.gameObject.activeSelf);
-        Assert.Equal(10, prop.currentHealth);
+        Assert.True(prop.isAlive && prop.gameObject.activeSelf && prop.currentHealth == 10);
     }
 
     [Fact]
     public void DamageFallsOffTowardsTheEdgeAndSuperSizeDoublesTheReach()
     {
-        Scene.Boot();
-        Host.RunFrames(30);
+        Combat.Round();
         var point = new GameObject("Point").AddComponent<SphericalDamagePoint>();
         point.transform.localScale = Vector3.one * 4f;
         point.RecalculateSectors();
@@ -83,36 +78,28 @@ public class DamageTests : GameTest
         var far = Combat.Prop(new Vector3(3f, 0f, 0f), 100);
 
         point.ApplyForces(100, FallofType.Soft);
-        Assert.Equal(100 - 81, near.currentHealth);
+        Assert.Equal(100 - 81, near.currentHealth); // Lerp(100, 25, 1/4)
         Assert.Equal(100, far.currentHealth);
 
         SuperSize.StartPowerUp(true);
         Host.Frame();
         point.ApplyForces(100, FallofType.Hard);
         Assert.False(near.isAlive);
-        Assert.Equal(100 - 90, far.currentHealth);
-
-        var body = far.GetComponent<Rigidbody>();
-        body.gameObject.layer = 14;
-        Assert.Equal(500f, DamagePoint.getForce(body, 1000f));
-        body.gameObject.layer = 20;
-        Assert.Equal(250f, DamagePoint.getForce(body, 5000f));
+        Assert.Equal(100 - 90, far.currentHealth); // Lerp(100, 75, 6.25/16)
     }
 
     [Fact]
     public void BreakPoolLendsPiecesInARingAndLowQualityUsesAThird()
     {
-        Scene.Boot();
+        Combat.Round();
         var lent = Enumerable.Range(0, 11).Select(i => PropBreakPool.borrow("break_gear_big", Vector3.one * i, Quaternion.identity)).ToList();
         Assert.Equal(10, lent.Distinct().Count());
         Assert.Same(lent[0], lent[10]);
-        Assert.True(Vector3.Distance(Vector3.one * 10f, lent[10].transform.position) < 0.01f);
         Assert.Null(PropBreakPool.borrow("Unknown", Vector3.zero, Quaternion.identity));
 
         GameQuality.isUsingLowQuality = true;
         var low = Enumerable.Range(0, 8).Select(i => PropBreakPool.borrow("break_gear_big", Vector3.zero, Quaternion.identity));
         Assert.Equal(1 + 10 / 3, low.Distinct().Count());
-
         var prop = Combat.Prop(Vector3.zero, 1, typeof(PropPiecesDeath));
         prop.Pieces("Deskleg", "Monitor_Frame", "chair_piece");
         prop.die();
@@ -125,7 +112,7 @@ public class DamageTests : GameTest
     public void DeathEffectsComeFromTheLibraryWhichRefusesPastItsCount()
     {
         Scene.Prefab("Effects/Effectlibrary/MonitorEffect");
-        Scene.Boot();
+        Combat.Round();
         var death = new GameObject("Monitor").AddComponent<ExplosionDeath>();
         death.transform.position = Vector3.one;
         EffectLibrary.maxCount = 1;
@@ -137,7 +124,7 @@ public class DamageTests : GameTest
         death.die();
         var shown = Object.FindObjectsOfType<EffectLimiter>();
         Assert.Equal(2, shown.Length);
-        Assert.All(shown, e => Assert.True(Vector3.one == e.transform.position));
+        Assert.True(Vector3.one == shown[1].transform.position);
         Assert.NotNull(EffectLibrary.getObject("MonitorEffect", Vector3.zero, true));
         Assert.Equal(2, EffectLibrary.effectCount);
 

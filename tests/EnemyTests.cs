@@ -4,49 +4,47 @@ using Xunit;
 
 public class EnemyTests : GameTest
 {
-    /// <summary>An enemy prefab as the game's have it: body, health, movement, alert and (for a chaser) attack, wired as serialized.</summary>
-    static GameObject EnemyPrefab(string path, System.Type movement)
+    static Transform player;
+
+    /// <summary>An enemy prefab wired as the game's: body, health, movement, alert and, for chasers, an attack.</summary>
+    static GameObject Enemy(string path, System.Type movement)
     {
         GameObject go = Scene.Prefab(path, typeof(CharacterController), typeof(BaseEnemy), typeof(EnemyHealth), movement, typeof(EnemyAlert));
         go.layer = 14;
-        go.GetComponent<CharacterController>().HostSetGrounded(true);
+        var body = go.GetComponent<CharacterController>();
+        body.HostSetGrounded(true);
         var health = go.GetComponent<EnemyHealth>();
-        go.GetComponent<BaseEnemy>().Set("controller", go.GetComponent<CharacterController>()).Set("healthComponent", health).Set("enemyAlert", go.GetComponent<EnemyAlert>());
-        go.GetComponent(movement).Set("health", health).Set("enemy", go.GetComponent<BaseEnemy>()).Set("enemyController", go.GetComponent<CharacterController>());
+        go.GetComponent<BaseEnemy>().Set("controller", body).Set("healthComponent", health).Set("enemyAlert", go.GetComponent<EnemyAlert>());
+        go.GetComponent(movement).Set("health", health).Set("enemy", go.GetComponent<BaseEnemy>()).Set("enemyController", body);
         go.GetComponent<EnemyAlert>().Set("health", health);
         if (movement != typeof(ExplosiveEnemyMovement))
             go.AddComponent<EnemyAttack>().Set("health", health).Set("caster", go.AddComponent<SphereCaster>()).Set("damageOriginToReport", ValvorioAnalytics.CauseOfDeath.BullBot);
         return go;
     }
 
-    static Transform player;
-
-    /// <summary>Boots into a round with the player on the layer enemies attack (10), in the physics world when it can be hit.</summary>
-    static void Round(bool hittable = true)
+    /// <summary>A round with Enemy/Enemy of that movement; the player is on the layer enemies hit (10), in the physics world if hittable.</summary>
+    static void Round(System.Type movement, bool hittable = true)
     {
-        Scene.Boot();
-        Host.RunFrames(30);
+        if (movement != null) Enemy("Enemy/Enemy", movement);
+        Combat.Round();
         player = PlayerCharacter.playerTransform;
         player.gameObject.layer = 10;
         if (hittable) Physics.HostWorld.Add(player.GetComponent<CharacterController>());
     }
 
-    static EnemyHealth Spawn(string path, Vector3 offset)
+    static EnemyHealth Spawn(float x, float z, string path = "Enemy/Enemy")
     {
-        return ((GameObject)Object.Instantiate(Resources.Load(path), player.position + offset, Quaternion.identity)).GetComponent<EnemyHealth>();
+        return ((GameObject)Object.Instantiate(Resources.Load(path), player.position + new Vector3(x, 0f, z), Quaternion.identity)).GetComponent<EnemyHealth>();
     }
 
     [Fact]
     public void EnemiesFromTheWeightedBagChaseThePlayerAndACatchEndsTheRound()
     {
-        EnemyPrefab("Enemy/Enemy", typeof(DefaultMovement));
-        Round();
+        Round(typeof(DefaultMovement));
 
         for (int i = 0; i < 5; i++) EnemySpawner.spawnEnemy(player.position - new Vector3(0f, 0f, 6f));
         var names = Object.FindObjectsOfType<GameObject>().Select(g => g.name).ToList();
-        Assert.Equal(2, names.Count(n => n == "Enemy(Clone)"));
-        Assert.Equal(2, names.Count(n => n == "Enemy2(Clone)"));
-        Assert.Equal(1, names.Count(n => n == "ExplosiveEnemy(Clone)"));
+        Assert.Equal(new[] { 2, 2, 1 }, new[] { "Enemy", "Enemy2", "ExplosiveEnemy" }.Select(n => names.Count(m => m == n + "(Clone)")));
         var enemy = Object.FindObjectOfType<BaseEnemy>().transform;
         Host.RunSeconds(0.6f);
         Assert.Equal(2, EnemyAlert.alertingCount);
@@ -61,10 +59,9 @@ public class EnemyTests : GameTest
     [Fact]
     public void AHitStunsAnEnemyOutOfItsAlertUntilItHeals()
     {
-        EnemyPrefab("Enemy/Enemy", typeof(DefaultMovement));
-        Round(false);
-        var hit = Spawn("Enemy/Enemy", new Vector3(0f, 0f, -12f));
-        var other = Spawn("Enemy/Enemy", new Vector3(4f, 0f, -12f));
+        Round(typeof(DefaultMovement), false);
+        var hit = Spawn(0f, -12f);
+        var other = Spawn(4f, -12f);
         int damage = 0;
         hit.damageTaken += d => damage = d;
         Host.RunSeconds(0.6f);
@@ -89,12 +86,11 @@ public class EnemyTests : GameTest
     [Fact]
     public void InFrenzyEnemiesStandHarmlessAndDieInOneHitThatCountsAsAKill()
     {
-        EnemyPrefab("Enemy/Enemy", typeof(DefaultMovement));
-        Round();
+        Round(typeof(DefaultMovement));
         int kills = 0;
         EnemyHealth.enemyKilledByPlayerEvent += () => kills++;
-        var enemy = Spawn("Enemy/Enemy", new Vector3(0f, 0f, -3f));
-        var other = Spawn("Enemy/Enemy", new Vector3(0f, 0f, 3f));
+        var enemy = Spawn(0f, -3f);
+        var other = Spawn(0f, 3f);
         Frenzy.ForceFrenzyEnter();
         Vector3 at = enemy.transform.position;
         Host.RunSeconds(2f);
@@ -110,9 +106,8 @@ public class EnemyTests : GameTest
     [Fact]
     public void ASpeedyEnemyTurnsToFaceThePlayerBeforeItCharges()
     {
-        EnemyPrefab("Enemy/Enemy", typeof(SpeedyMovement));
-        Round(false);
-        var enemy = Spawn("Enemy/Enemy", new Vector3(0f, 0f, 8f)).transform;
+        Round(typeof(SpeedyMovement), false);
+        var enemy = Spawn(0f, 8f).transform;
         Vector3 at = enemy.position;
         Host.RunSeconds(1.15f);
         Assert.True(at == enemy.position);
@@ -125,21 +120,21 @@ public class EnemyTests : GameTest
     [Fact]
     public void AHitExplosiveEnemyBlowsUpAfterItsFuseAndKillsThePlayerInRange()
     {
-        GameObject prefab = EnemyPrefab("Enemy/ExplosiveEnemy", typeof(ExplosiveEnemyMovement));
+        GameObject prefab = Enemy("Enemy/ExplosiveEnemy", typeof(ExplosiveEnemyMovement));
         var anim = prefab.AddComponent<ExplosiveEnemyAnimation>();
         anim.scaleCurve = AnimationCurve.Linear(0f, 1f, 1f, 2f);
         var explosion = prefab.transform.Child<EnemyExplosion>("Explosion");
         var particles = explosion.gameObject.AddComponent<ParticleSystem>();
-        var off = particles.emission;
-        off.enabled = false;
+        var emission = particles.emission;
+        emission.enabled = false; // until it explodes
         explosion.Set("enemyHealth", prefab.GetComponent<EnemyHealth>()).Set("explosion", particles).Set("enemyAnim", anim).Set("alert", prefab.GetComponent<EnemyAlert>());
         prefab.GetComponent<ExplosiveEnemyMovement>().Set("enemyExplosion", explosion);
         Scene.Prefab("Effects/Effectlibrary/Explosion3");
-        Round();
+        Round(null);
         int kills = 0;
         EnemyHealth.enemyKilledByPlayerEvent += () => kills++;
-        var enemy = Spawn("Enemy/ExplosiveEnemy", new Vector3(0f, 0f, -8f));
-        var emission = enemy.GetComponentInChildren<ParticleSystem>(true).emission;
+        var enemy = Spawn(0f, -8f, "Enemy/ExplosiveEnemy");
+        emission = enemy.GetComponentInChildren<ParticleSystem>(true).emission;
         Host.RunSeconds(0.6f);
         Assert.Equal(1, EnemyAlert.alertingCount);
 

@@ -6,10 +6,11 @@ public class PowerupTests : GameTest
 {
     public PowerupTests()
     {
-        Scene.Boot();
-        Host.RunFrames(30);
+        Combat.Round();
         foreach (WeaponID id in new[] { WeaponID.HammerNuke, WeaponID.Bolt, WeaponID.Shotgun }) Combat.WeaponPrefab(id);
     }
+
+    static EffectText Text { get { return (EffectText)Combat.Static<EffectText>("Instance"); } }
 
     [Fact]
     public void AFreezePowerUpSlowsTimeAndEndsOnItsTimer()
@@ -22,7 +23,7 @@ public class PowerupTests : GameTest
         PowerupFreeze.StartPowerUp();
         Assert.Equal(1f / 8f, Time.timeScale);
         Assert.Equal(fixedStep / 8f, Time.fixedDeltaTime);
-        var text = ((EffectText)Combat.Static<EffectText>("Instance"));
+        var text = Text;
         Assert.Equal("FREEZE TIME", text.m_label.text);
         Host.RunSeconds(3f);
         Assert.False(text.gameObject.activeSelf);
@@ -85,7 +86,7 @@ public class PowerupTests : GameTest
         PowerupSpeed.durationLevel = 3;
         PowerupStarmode.StartPowerUp();
         Assert.True(PowerupStarmode.isEnabled && PowerupSpeed.isEnabled && SuperSize.isEnabled);
-        Assert.Equal("STAR TIME", ((EffectText)Combat.Static<EffectText>("Instance")).m_label.text);
+        Assert.Equal("STAR TIME", Text.m_label.text);
         Host.RunSeconds(5.8f);
         Assert.True(PowerupStarmode.isEnabled && PowerupSpeed.isEnabled && SuperSize.isEnabled);
         Host.RunSeconds(0.4f);
@@ -100,7 +101,7 @@ public class PowerupTests : GameTest
         PowerupSuperWeapon.modeStartedEvent += started.Add;
         PowerupSuperWeapon.modeEndedEvent += () => ended++;
         PowerupSuperWeapon.durations[WeaponID.Bolt] = 2;
-        var text = (EffectText)Combat.Static<EffectText>("Instance");
+        var text = Text;
 
         PowerupSuperWeapon.StartPowerUp(WeaponID.HammerNuke);
         Assert.Equal("HAMMER TIME", text.m_label.text);
