@@ -18,7 +18,7 @@ namespace UnityEngine
         /// <summary>Unscaled seconds that one frame lasts.</summary>
         public static float frameStep = 1f / 30f;
 
-        /// <summary>Destroys every object without messages and resets time, Resources, input, PlayerPrefs' cache and the engine's settings.</summary>
+        /// <summary>Destroys every object without messages and resets time, Resources, input, the host's physics world, PlayerPrefs' cache and the engine's settings.</summary>
         public static void Reset()
         {
             foreach (GameObject go in allObjects.ToArray())
@@ -40,6 +40,7 @@ namespace UnityEngine
             QualitySettings.SetQualityLevel(2);
             Shader.globalColors.Clear();
             Camera.main = null;
+            Physics.HostWorld.Clear();
             fixedTimeAccumulator = 0f;
         }
 

@@ -1,7 +1,10 @@
 // Stand-in for Unity's physics (the Unity engine is not rebuilt; nothing is simulated): bodies and colliders
-// keep what the scripts set; casts and overlaps find nothing (a 2D cast hits what a test names in Physics2D.hostHit),
-// so contact messages come only from a caller.
+// keep what the scripts set; casts and overlaps find nothing, so contact messages come only from a caller.
+// Host-only: colliders a host puts in Physics.HostWorld are found by the sphere overlaps (OverlapSphere, CheckSphere);
+// a 2D cast hits what a host names in Physics2D.hostHit; a CharacterController is grounded only when the host
+// says so (HostSetGrounded), there being no floor.
 using System;
+using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -171,6 +174,9 @@ namespace UnityEngine
 
         public bool isGrounded { get; private set; }
 
+        /// <summary>Host only (not Unity's surface): stands the controller on a floor, or not.</summary>
+        public void HostSetGrounded(bool grounded) { isGrounded = grounded; }
+
         public float radius { get; set; } = 0.5f;
 
         public float height { get; set; } = 2f;
@@ -306,9 +312,14 @@ namespace UnityEngine
             return new RaycastHit[0];
         }
 
+        /// <summary>Host-only (not Unity's surface): colliders a host puts in the world. The sphere overlaps find those
+        /// that live, are enabled and active, lie on a layer of the mask and whose bounds meet the sphere.</summary>
+        public static readonly List<Collider> HostWorld = new List<Collider>();
+
         public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask = AllLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
         {
-            return new Collider[0];
+            return HostWorld.FindAll(c => c != null && c.enabled && c.gameObject.activeInHierarchy && (layerMask & (1 << c.gameObject.layer)) != 0
+                && (c.bounds.ClosestPoint(position) - position).sqrMagnitude <= radius * radius).ToArray();
         }
 
         public static Collider[] OverlapBox(Vector3 center, Vector3 halfExtents, Quaternion orientation = default(Quaternion), int layerMask = AllLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
@@ -316,7 +327,10 @@ namespace UnityEngine
             return new Collider[0];
         }
 
-        public static bool CheckSphere(Vector3 position, float radius, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal) { return false; }
+        public static bool CheckSphere(Vector3 position, float radius, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
+        {
+            return OverlapSphere(position, radius, layerMask).Length > 0;
+        }
 
         public static void IgnoreCollision(Collider collider1, Collider collider2, bool ignore = true) { }
 
