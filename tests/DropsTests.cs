@@ -92,20 +92,8 @@ public class DropsTests : GameTest
     [Fact]
     public void EachRoomGivesUpToTenCoinsAndUnusedOnesDrainOnlyOnceTheReserveFloods()
     {
-        Host.AddResource("FloorMaterials/Floor", new Material(Shader.Find("Floor")));
         Scene.Prefab<CollectableBouncyCoin>("CollectableCoin");
         Combat.Round();
-        // What a room body's activation looks up: a decoration style, the floor's renderer, extinguishers.
-        foreach (var body in Object.FindObjectsOfType<RoomBody>().Append(Resources.Load<RoomBody>("NewRoomParts/RoomBody")))
-        {
-            var style = body.Child<RoomDecorator>("Style");
-            style.decorations = new RoomDecoration[0];
-            body.GetComponentInChildren<MasterDecorator>().Set("decorators", new[] { style });
-            var floor = body.GetComponentInChildren<FloorMaterialReplace>();
-            floor.Set("m_renderer", floor.gameObject.AddComponent<MeshRenderer>());
-            var extinguishers = body.GetComponentInChildren<Extinguishers>();
-            extinguishers.Set("extinguishers", new[] { extinguishers.Child<PropHealth>("Extinguisher").gameObject });
-        }
         var breaking = new GameObject("Broken");
         Func<Room> enterNext = () =>
         {

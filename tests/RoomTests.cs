@@ -15,18 +15,7 @@ public class RoomTests : GameTest
     /// </summary>
     internal static void Boot(int startRoomProps = 0, int roomProps = 0, System.Action addToScene = null)
     {
-        Host.AddResource("FloorMaterials/Carpet", new Material(Shader.Find("Carpet")));
         Scene.Boot();
-        foreach (RoomBody body in Object.FindObjectsOfType<RoomBody>())
-        {
-            body.GetComponentInChildren<MasterDecorator>().Set("decorators", new[] { body.Child<RoomDecorator>("Plants").Set("decorations", new RoomDecoration[0]) });
-            body.GetComponentInChildren<FloorMaterialReplace>().Set("m_renderer", body.Child<MeshRenderer>("FloorMesh"));
-            body.GetComponentInChildren<Extinguishers>().Set("extinguishers", Enumerable.Range(0, 3).Select(i => body.Child<PropHealth>("Extinguisher").gameObject).ToArray());
-            ((Component)body.Get("endPoint")).transform.localPosition = new Vector3(0f, 0f, 30f);
-            var health = body.door.GetComponent<PropHealth>();
-            health.setDeathComponents(new AbstractDeath[] { body.door });
-            health.disableOnDeath = true;
-        }
         GameObject prop = Scene.Prefab("Props/Box", typeof(PropValue), typeof(PropHealth), typeof(BaseProp), typeof(MeshRenderer));
         prop.GetComponent<PropHealth>().setDeathComponents(new AbstractDeath[] { prop.GetComponent<BaseProp>() });
         AddProps(Room.LOADER_PATH_START_ROOM, startRoomProps, prop);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 
@@ -78,11 +79,16 @@ public static class Scene
         }
     }
 
-    /// <summary>A room body (door, extinguishers, decorator, floor), a start room and a room with no props.</summary>
+    /// <summary>
+    /// A room body 30 units long: its door (which breaks into the next room and is disabled, to be
+    /// reused), three extinguishers, a decoration, a floor and its material; a start room, a room and a
+    /// special room, with no props.
+    /// </summary>
     public static void AddRoomContent()
     {
         var body = Prefab<RoomBody>("NewRoomParts/RoomBody");
         var door = body.Child<PropHealth>("Door");
+        door.disableOnDeath = true;
         door.gameObject.AddComponent<PropLayeringObject>();
         door.gameObject.AddComponent<MeshRenderer>();
         var doorMaterial = door.gameObject.AddComponent<DoorMaterialSelector>();
@@ -91,10 +97,15 @@ public static class Scene
         doorScript.Set("doorMaterial", doorMaterial).Set("panelObject", new GameObject("Panel"));
         ((GameObject)doorScript.Get("panelObject")).transform.SetParent(door.transform);
         body.door = doorScript;
-        body.Child<Extinguishers>("Extinguishers");
-        body.Child<MasterDecorator>("Decorator");
-        body.Child<FloorMaterialReplace>("Floor");
+        door.Set("deathComponents", new AbstractDeath[] { doorScript });
+        var extinguishers = body.Child<Extinguishers>("Extinguishers");
+        extinguishers.Set("extinguishers", new[] { 0, 1, 2 }.Select(i => extinguishers.Child<PropHealth>("Extinguisher").gameObject).ToArray());
+        body.Child<MasterDecorator>("Decorator").Set("decorators", new[] { body.Child<RoomDecorator>("Plants") });
+        var floor = body.Child<FloorMaterialReplace>("Floor");
+        floor.Set("m_renderer", floor.gameObject.AddComponent<MeshRenderer>());
+        Host.AddResource("FloorMaterials/Carpet", new Material(Shader.Find("Carpet")));
         body.Set("endPoint", body.Child<RoomEndPoint>("End"));
+        ((Component)body.Get("endPoint")).transform.localPosition = new Vector3(0f, 0f, 30f);
         foreach (string path in new[] { Room.LOADER_PATH_START_ROOM, Room.LOADER_PATH_FOLDER_ROOT + "/Room", "RoomLoaderFolder/-SPECIALS/Special" })
         {
             var room = Prefab<Room>(path);

@@ -7,19 +7,7 @@ public class ScoreTests : GameTest
     /// <summary>A later launch straight into a round, on room bodies that can be entered past the first room.</summary>
     static void StartRound()
     {
-        Host.AddResource("FloorMaterials/Plain", new Material(Shader.Find("Floor")));
         Scene.BootToMenu();
-        foreach (RoomBody body in Object.FindObjectsOfType<RoomBody>())
-        {
-            var plain = body.Child<RoomDecorator>("PlainDecor");
-            plain.decorations = new RoomDecoration[0];
-            body.GetComponentInChildren<MasterDecorator>().Set("decorators", new[] { plain });
-            var floor = body.GetComponentInChildren<FloorMaterialReplace>();
-            floor.Set("m_renderer", floor.gameObject.AddComponent<MeshRenderer>());
-            var extinguishers = new GameObject[3];
-            for (int i = 0; i < 3; i++) extinguishers[i] = body.Child<PropHealth>("Extinguisher" + i).gameObject;
-            body.GetComponentInChildren<Extinguishers>().Set("extinguishers", extinguishers);
-        }
         ValvorioGame.goToState(GameState.playGameState);
         Host.RunFrames(3);
     }
