@@ -10,7 +10,7 @@ public class CharacterTests : GameTest
     {
         Scene.BootToMenu();
         Characters();
-        Dialogs();
+        DialogContent.Add();
         CharacterPanel();
     }
 

@@ -3,38 +3,6 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Test data: the dialog root, and the dialog prefabs under "ValvorioDialog/..." with a child per label, icon, button root and input.</summary>
-public static class DialogContent
-{
-    public static void Add()
-    {
-        new GameObject("Dialogs").AddComponent<ValvorioDialogUIRoot>();
-        var atlas = new GameObject("Atlas").AddComponent<UIAtlas>();
-        atlas.spriteList.Add(new UISpriteData { name = "UI-Icon-Check" });
-        Make<ValvorioDialogUI>("ValvorioTwoButtonDialogUI", atlas);
-        Make<ValvorioOneButtonDialogUI>("ValvorioOneButtonDialogUI", atlas);
-        Make<ValvorioThreeButtonDialogUI>("ValvorioThreeButtonDialogUI", atlas);
-        Make<ValvorioWaitDialogUI>("ValvorioWaitDialogUI", atlas);
-        Make<ValvorioInputDialogUI>("ValvorioInputDialogUI", atlas);
-    }
-
-    static void Make<T>(string name, UIAtlas atlas) where T : Component
-    {
-        T ui = Scene.Prefab<T>(ValvorioDialogPrefabs.COMMON_PATH + name);
-        foreach (FieldInfo f in typeof(T).GetFields(BindingFlags.Instance | BindingFlags.NonPublic))
-        {
-            if (f.FieldType == typeof(UILabel)) f.SetValue(ui, ui.Child<UILabel>(f.Name));
-            else if (f.FieldType == typeof(UISprite)) f.SetValue(ui, ui.Child<UISprite>(f.Name));
-            else if (f.FieldType == typeof(GameObject)) f.SetValue(ui, ui.Child<Transform>(f.Name).gameObject);
-            else if (f.FieldType == typeof(UIAtlas)) f.SetValue(ui, atlas);
-            else if (f.FieldType == typeof(UIInput)) f.SetValue(ui, ui.Child<UIInput>(f.Name).Set("label", ui.Child<UILabel>("Typed")));
-        }
-    }
-
-    /// <summary>The open dialog of that kind (its buttons call its UI_on...Press methods).</summary>
-    public static T Open<T>() where T : Object { return Object.FindObjectOfType<T>(); }
-}
-
 public class DialogTests : GameTest
 {
     readonly List<string> heard = new List<string>();

@@ -159,15 +159,6 @@ public static class ShopContent
 
     public static UpgradeCard UpgradeCard(Powerup p) { return Object.FindObjectsOfType<UpgradeCard>().Single(c => c.data.powerup == p); }
 
-    /// <summary>The one-button dialog prefab and the scene's dialog root.</summary>
-    public static void Dialogs()
-    {
-        var dialog = Scene.Prefab<ValvorioOneButtonDialogUI>("ValvorioDialog/ValvorioOneButtonDialogUI");
-        dialog.Set("titleLabel", dialog.Child<UILabel>("Title")).Set("descriptionLabel", dialog.Child<UILabel>("Text"))
-            .Set("buttonLabel", dialog.Child<UILabel>("Button")).Set("buttonIcon", dialog.Child<UISprite>("Icon")).Set("spriteAtlas", dialog.gameObject.AddComponent<UIAtlas>());
-        new GameObject("Dialogs").AddComponent<ValvorioDialogUIRoot>();
-    }
-
     /// <summary>The titles of the notes shown so far, oldest first.</summary>
     public static List<string> Notes()
     {

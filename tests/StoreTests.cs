@@ -15,12 +15,8 @@ public class StoreTests : GameTest
         var ninja = Scene.Prefab<CharacterDataComponent>("CharacterSelectors/Ninja");
         ninja.id = CharacterID.Ninja;
         ninja.characterGroup = CharacterGroup.BuyOnly;
-        var note = Scene.Prefab<ValvorioOneButtonDialogUI>("ValvorioDialog/ValvorioOneButtonDialogUI");
-        note.Set("titleLabel", note.Child<UILabel>("Title")).Set("descriptionLabel", note.Child<UILabel>("Description"))
-            .Set("buttonLabel", note.Child<UILabel>("Label")).Set("buttonIcon", note.Child<UISprite>("Icon"))
-            .Set("spriteAtlas", note.gameObject.AddComponent<UIAtlas>());
+        DialogContent.Add();
         new GameObject("BackStack").AddComponent<BackStack>();
-        new GameObject("Dialogs").AddComponent<ValvorioDialogUIRoot>();
 
         WeaponManager.initialize();
         CharacterSelector.load();

@@ -13,7 +13,7 @@ public class SuperWeaponTests : GameTest
     {
         SuperWeapons();
         Scene.BootToMenu();
-        Dialogs();
+        DialogContent.Add();
         Panel<SuperWeaponSelectUI>(true);
     }
 

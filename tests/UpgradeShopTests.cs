@@ -11,7 +11,7 @@ public class UpgradeShopTests : GameTest
     {
         Upgrades();
         Scene.BootToMenu();
-        Dialogs();
+        DialogContent.Add();
         Panel<UpgradeShopUI>(true);
     }
 

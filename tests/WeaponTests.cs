@@ -10,7 +10,7 @@ public class WeaponTests : GameTest
     {
         Weapons();
         Scene.BootToMenu();
-        Dialogs();
+        DialogContent.Add();
         Panel<WeaponSelectUI>();
     }
 
