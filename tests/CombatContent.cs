@@ -43,9 +43,7 @@ public static class Combat
     /// <summary>A weapon prefab under the path the weapon selector loads for that weapon.</summary>
     public static void WeaponPrefab(WeaponID id)
     {
-        var weapon = Scene.Prefab<Weapon>(((Dictionary<WeaponID, string>)Static<PlayerWeaponSelector>("weaponPrefabPaths"))[id]);
-        weapon.attacks = new[] { new Attack { damage = 10 } };
-        weapon.Child<FrenzyWeaponCollideAttack>("FrenzyCollider").gameObject.AddComponent<BoxCollider>();
+        Scene.HeldWeapon(((Dictionary<WeaponID, string>)Static<PlayerWeaponSelector>("weaponPrefabPaths"))[id]);
     }
 
     public static object Static<T>(string field)

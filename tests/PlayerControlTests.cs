@@ -108,9 +108,7 @@ public class PlayerControlTests : GameTest
     [Fact]
     public void AWeaponChangeAskedMidAttackWaitsForTheAttackToEndAndTheWeaponDecidesMovement()
     {
-        var hammer = Scene.Prefab<Weapon>(PlayerWeaponSelector.HAMMER);
-        hammer.attacks = new[] { new Attack { canMove = false } };
-        hammer.Child<FrenzyWeaponCollideAttack>("FrenzyCollider").gameObject.AddComponent<BoxCollider>();
+        Scene.HeldWeapon(PlayerWeaponSelector.HAMMER).attacks[0].canMove = false;
         Play();
         var animator = character.GetComponentInChildren<Animator>();
         var attackState = new AttackStateController();

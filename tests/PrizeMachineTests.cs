@@ -16,9 +16,7 @@ public class PrizeMachineTests : GameTest
         var katana = Scene.Prefab<WeaponData>("WeaponData/Katana");
         katana.weaponID = WeaponID.Katana;
         katana.displayName = "Katana";
-        var blade = Scene.Prefab<Weapon>(PlayerWeaponSelector.KATANA);
-        blade.attacks = new[] { new Attack { damage = 10 } };
-        blade.Child<FrenzyWeaponCollideAttack>("FrenzyCollider").gameObject.AddComponent<BoxCollider>();
+        Scene.HeldWeapon(PlayerWeaponSelector.KATANA);
         Scene.BootToMenu();
     }
 

@@ -136,9 +136,16 @@ public static class Scene
         knob.sprite = Sprite.Create(new Texture2D(200, 200), new Rect(0f, 0f, 200f, 200f), Vector2.zero);
         joystick.Set("visualTransform", knob.transform).Set("flashColor", knob.gameObject.AddComponent<SpriteColorFlash>()).Set("m_collider", joystick.gameObject.AddComponent<Collider2D>());
         knob.GetComponent<SpriteColorFlash>().srenderer = knob;
-        var bat = Prefab<Weapon>(PlayerWeaponSelector.BAT_BASEBALL);
-        bat.attacks = new[] { new Attack { damage = 10 } };
-        bat.Child<FrenzyWeaponCollideAttack>("FrenzyCollider").gameObject.AddComponent<BoxCollider>();
+        HeldWeapon(PlayerWeaponSelector.BAT_BASEBALL);
+    }
+
+    /// <summary>A weapon the player's hand holds, under the path the weapon selector loads: one attack, a frenzy collider.</summary>
+    public static Weapon HeldWeapon(string path)
+    {
+        var held = Prefab<Weapon>(path);
+        held.attacks = new[] { new Attack { damage = 10 } };
+        held.Child<FrenzyWeaponCollideAttack>("FrenzyCollider").gameObject.AddComponent<BoxCollider>();
+        return held;
     }
 
     /// <summary>A made prefab with the given components on its root.</summary>

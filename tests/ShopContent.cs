@@ -78,21 +78,13 @@ public static class ShopContent
         var katana = Scene.Prefab<WeaponData>("WeaponData/Katana");
         katana.weaponID = WeaponID.Katana;
         katana.displayName = "Katana";
-        HeldWeapon(PlayerWeaponSelector.KATANA);
+        Scene.HeldWeapon(PlayerWeaponSelector.KATANA);
         foreach (WeaponID id in new[] { WeaponID.BatBaseball, WeaponID.Katana })
             Look(Scene.Prefab<WeaponVisual>("WeaponVisuals/" + id)).GetComponent<WeaponVisual>().weaponID = id;
         var card = Scene.Prefab<WeaponCard>("WeaponCard");
         card.myTransform = card.transform;
         card.Set("backgroundPanel", card.gameObject.AddComponent<UISprite>()).Set("visualParent", card.Child<Transform>("Visual"))
             .Set("titleLabel", Label(card, "Title")).Set("costLabel", Label(card, "Cost")).Set("dragScrollView", card.gameObject.AddComponent<UIDragScrollView>());
-    }
-
-    /// <summary>A weapon the player's hand holds, as the bat in Scene.</summary>
-    public static void HeldWeapon(string path)
-    {
-        var held = Scene.Prefab<Weapon>(path);
-        held.attacks = new[] { new Attack { damage = 20 } };
-        held.Child<FrenzyWeaponCollideAttack>("FrenzyCollider").gameObject.AddComponent<BoxCollider>();
     }
 
     public static WeaponCard WeaponCard(WeaponID id) { return Object.FindObjectsOfType<WeaponCard>().Single(c => c.weaponID == id); }

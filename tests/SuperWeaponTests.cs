@@ -93,7 +93,7 @@ public class SuperWeaponTests : GameTest
         int ended = 0;
         SuperWeaponButton.superWeaponEnded += () => ended++;
 
-        HeldWeapon(PlayerWeaponSelector.HAMMER);
+        Scene.HeldWeapon(PlayerWeaponSelector.HAMMER);
         EventManager.TriggerEvent(ValvorioEvent.Play);
         Host.frameStep = Time.fixedDeltaTime = 0.3f; // long waits in fewer frames (a frame in play costs some 20 ms here)
         try
