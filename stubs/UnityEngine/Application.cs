@@ -21,8 +21,6 @@ namespace UnityEngine
 
         public static bool isPlaying { get { return true; } }
 
-        public static bool isMobilePlatform { get { return false; } }
-
         public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
 
         public static int targetFrameRate { get; set; } = -1;
@@ -54,8 +52,6 @@ namespace UnityEngine
         public static float unscaledTime { get; private set; }
 
         public static float realtimeSinceStartup { get { return unscaledTime; } }
-
-        public static float timeSinceLevelLoad { get { return time; } }
 
         public static int frameCount { get; private set; }
 
@@ -101,9 +97,5 @@ namespace UnityEngine
         public static void LogException(Exception exception) { Console.WriteLine("Exception: " + exception); }
 
         public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-
-        public static void Break() { }
     }
 }

@@ -5,10 +5,6 @@ namespace UnityEngine
     public class AudioClip : Object
     {
         public float length { get; set; } = 1f;
-
-        public int samples { get { return (int)(length * frequency); } }
-
-        public int frequency { get; set; } = 44100;
     }
 
     public class AudioSource : Behaviour
@@ -27,8 +23,6 @@ namespace UnityEngine
 
         public bool playOnAwake { get; set; } = true;
 
-        public float spatialBlend { get; set; }
-
         public int priority { get; set; } = 128;
 
         public float time { get; set; }
@@ -46,21 +40,11 @@ namespace UnityEngine
 
         public void Play() { startedAt = Time.unscaledTime; }
 
-        public void PlayDelayed(float delay) { Play(); }
-
-        public void PlayOneShot(AudioClip clip) { }
-
-        public void PlayOneShot(AudioClip clip, float volumeScale) { }
-
         public void Stop() { startedAt = -1f; }
 
         public void Pause() { startedAt = -1f; }
 
         public void UnPause() { Play(); }
-
-        public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { }
-
-        public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume) { }
     }
 
     public class AudioListener : Behaviour

@@ -18,8 +18,6 @@ namespace UnityEngine.Events
 
         public void RemoveListener(UnityAction call) { listeners.Remove(call); }
 
-        public void RemoveAllListeners() { listeners.Clear(); }
-
         public void Invoke()
         {
             foreach (UnityAction call in listeners.ToArray()) call();
@@ -34,8 +32,6 @@ namespace UnityEngine.Events
         public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
 
         public void RemoveListener(UnityAction<T0> call) { listeners.Remove(call); }
-
-        public void RemoveAllListeners() { listeners.Clear(); }
 
         public void Invoke(T0 arg0)
         {

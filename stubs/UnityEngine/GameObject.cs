@@ -38,8 +38,6 @@ namespace UnityEngine
 
         public int layer { get; set; }
 
-        public bool isStatic { get; set; }
-
         public bool activeSelf { get { return active; } }
 
         public bool activeInHierarchy
@@ -199,13 +197,6 @@ namespace UnityEngine
                 return null;
             }
             return Host.SceneObjects().FirstOrDefault(g => g.name == name && g.activeInHierarchy);
-        }
-
-        public static GameObject FindWithTag(string tag) { return FindGameObjectWithTag(tag); }
-
-        public static GameObject FindGameObjectWithTag(string tag)
-        {
-            return Host.SceneObjects().FirstOrDefault(g => g.tag == tag && g.activeInHierarchy);
         }
 
         public static GameObject[] FindGameObjectsWithTag(string tag)

@@ -12,8 +12,6 @@ namespace UnityEngine
 
         public Vector2 position { get; set; }
 
-        public Vector2 deltaPosition { get; set; }
-
         public TouchPhase phase { get; set; }
 
         public int tapCount { get; set; }
@@ -41,10 +39,6 @@ namespace UnityEngine
 
         public static Vector3 mousePosition { get; private set; }
 
-        public static bool multiTouchEnabled { get; set; } = true;
-
-        public static bool anyKey { get { return held.Count > 0; } }
-
         public static bool anyKeyDown { get { return downFrame == Time.frameCount && down.Count > 0; } }
 
         public static bool GetKey(KeyCode key) { return held.Contains(key); }
@@ -58,8 +52,6 @@ namespace UnityEngine
         public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
 
         public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
-
-        public static float GetAxis(string axisName) { return 0f; }
 
         /// <summary>Host only: the key goes down in the coming frame and stays held until HostRelease.</summary>
         public static void HostPress(KeyCode key)

@@ -35,9 +35,7 @@ namespace UnityEngine
         public static float Max(params float[] values) { float m = values[0]; foreach (float v in values) if (v > m) m = v; return m; }
         public static int Max(int a, int b) { return a > b ? a : b; }
         public static float Floor(float f) { return (float)Math.Floor(f); }
-        public static float Ceil(float f) { return (float)Math.Ceiling(f); }
         public static float Round(float f) { return (float)Math.Round(f); }
-        public static int FloorToInt(float f) { return (int)Math.Floor(f); }
         public static int CeilToInt(float f) { return (int)Math.Ceiling(f); }
         public static int RoundToInt(float f) { return (int)Math.Round(f); }
         public static float Clamp(float value, float min, float max) { return value < min ? min : value > max ? max : value; }
@@ -45,11 +43,9 @@ namespace UnityEngine
         public static float Clamp01(float value) { return Clamp(value, 0f, 1f); }
         public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
         public static float LerpUnclamped(float a, float b, float t) { return a + (b - a) * t; }
-        public static float InverseLerp(float a, float b, float value) { return a != b ? Clamp01((value - a) / (b - a)) : 0f; }
         public static float Repeat(float t, float length) { return Clamp(t - Floor(t / length) * length, 0f, length); }
         public static float PingPong(float t, float length) { t = Repeat(t, length * 2f); return length - Abs(t - length); }
         public static float DeltaAngle(float current, float target) { float d = Repeat(target - current, 360f); return d > 180f ? d - 360f : d; }
-        public static bool Approximately(float a, float b) { return Abs(b - a) < Max(1E-06f * Max(Abs(a), Abs(b)), Epsilon * 8f); }
 
         public static float MoveTowards(float current, float target, float maxDelta)
         {
@@ -61,13 +57,6 @@ namespace UnityEngine
             float delta = DeltaAngle(current, target);
             if (-maxDelta < delta && delta < maxDelta) return target;
             return MoveTowards(current, current + delta, maxDelta);
-        }
-
-        public static float SmoothStep(float from, float to, float t)
-        {
-            t = Clamp01(t);
-            t = -2f * t * t * t + 3f * t * t;
-            return to * t + from * (1f - t);
         }
     }
 
@@ -94,16 +83,6 @@ namespace UnityEngine
             {
                 Vector3 v;
                 do v = new Vector3(Range(-1f, 1f), Range(-1f, 1f), Range(-1f, 1f)); while (v.sqrMagnitude > 1f);
-                return v;
-            }
-        }
-
-        public static Vector2 insideUnitCircle
-        {
-            get
-            {
-                Vector2 v;
-                do v = new Vector2(Range(-1f, 1f), Range(-1f, 1f)); while (v.sqrMagnitude > 1f);
                 return v;
             }
         }

@@ -20,11 +20,7 @@ namespace UnityEngine
             set { objectName = value; }
         }
 
-        public HideFlags hideFlags { get; set; }
-
         internal void NewIdentity() { instanceId = nextInstanceId++; objectName = ""; }
-
-        public int GetInstanceID() { return instanceId; }
 
         public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 
@@ -127,7 +123,4 @@ namespace UnityEngine
             return found.ToArray();
         }
     }
-
-    [Flags]
-    public enum HideFlags { None = 0, HideInHierarchy = 1, HideInInspector = 2, DontSaveInEditor = 4, NotEditable = 8, DontSave = 52, HideAndDontSave = 61 }
 }

@@ -38,18 +38,12 @@ namespace UnityEngine
 
         public float playbackSpeed { get; set; } = 1f;
 
-        public float gravityModifier { get; set; }
-
-        public ParticleSystemSimulationSpace simulationSpace { get; set; }
-
         public float time { get; set; }
 
         public bool isPlaying
         {
             get { return playStartedAt >= 0f && (loop || Time.time - playStartedAt < duration); }
         }
-
-        public bool isStopped { get { return !isPlaying && particleCount == 0; } }
 
         public bool isPaused { get { return false; } }
 
@@ -115,15 +109,11 @@ namespace UnityEngine
 
         public void Emit(Particle particle) { Emit(particle.position, particle.velocity, particle.startSize, particle.startLifetime, particle.startColor); }
 
-        public int GetParticles(Particle[] particles) { return Math.Min(particles.Length, particleCount); }
-
         public void SetParticles(Particle[] particles, int size)
         {
             particleDeaths.Clear();
             for (int i = 0; i < size; i++) particleDeaths.Add(Time.time + particles[i].remainingLifetime);
         }
-
-        public void Simulate(float t) { }
 
         IEnumerable<ParticleSystem> Children()
         {
@@ -208,8 +198,6 @@ namespace UnityEngine
 
             public MinMaxCurve rate { get { return system.emissionRate; } set { system.emissionRate = value; } }
 
-            public MinMaxCurve rateOverTime { get { return system.emissionRate; } set { system.emissionRate = value; } }
-
             public int burstCount { get { return system.bursts.Length; } }
 
             public int GetBursts(Burst[] bursts)
@@ -243,8 +231,6 @@ namespace UnityEngine
             public bool loop { get { return system.loop; } set { system.loop = value; } }
 
             public int maxParticles { get { return system.maxParticles; } set { system.maxParticles = value; } }
-
-            public float simulationSpeed { get { return system.playbackSpeed; } set { system.playbackSpeed = value; } }
         }
     }
 
@@ -264,30 +250,10 @@ namespace UnityEngine
 
         public bool enabled { get; set; } = true;
 
-        public float minSize { get; set; } = 0.1f;
-
-        public float maxSize { get; set; } = 0.1f;
-
-        public float minEnergy { get; set; } = 3f;
-
-        public float maxEnergy { get; set; } = 3f;
-
-        public float minEmission { get; set; } = 50f;
-
-        public float maxEmission { get; set; } = 50f;
-
-        public Vector3 worldVelocity { get; set; }
-
-        public Vector3 localVelocity { get; set; }
-
-        public Vector3 rndVelocity { get; set; }
-
         public int particleCount { get { return emitted; } }
 
         public void Emit() { emitted++; }
 
         public void Emit(int count) { emitted += count; }
-
-        public void ClearParticles() { emitted = 0; }
     }
 }

@@ -10,17 +10,6 @@ namespace UnityEngine
 {
     public enum ForceMode { Force = 0, Acceleration = 5, Impulse = 1, VelocityChange = 2 }
 
-    public enum RigidbodyInterpolation { None = 0, Interpolate = 1, Extrapolate = 2 }
-
-    public enum CollisionDetectionMode { Discrete = 0, Continuous = 1, ContinuousDynamic = 2 }
-
-    [Flags]
-    public enum RigidbodyConstraints
-    {
-        None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeRotationX = 16, FreezeRotationY = 32,
-        FreezeRotationZ = 64, FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126
-    }
-
     public enum QueryTriggerInteraction { UseGlobal = 0, Ignore = 1, Collide = 2 }
 
     public class Rigidbody : Component
@@ -33,23 +22,9 @@ namespace UnityEngine
 
         public float drag { get; set; }
 
-        public float angularDrag { get; set; } = 0.05f;
-
         public bool isKinematic { get; set; }
 
         public bool useGravity { get; set; } = true;
-
-        public bool detectCollisions { get; set; } = true;
-
-        public bool freezeRotation { get; set; }
-
-        public RigidbodyConstraints constraints { get; set; }
-
-        public RigidbodyInterpolation interpolation { get; set; }
-
-        public CollisionDetectionMode collisionDetectionMode { get; set; }
-
-        public float maxAngularVelocity { get; set; } = 7f;
 
         public Vector3 centerOfMass { get; set; }
 
@@ -73,10 +48,6 @@ namespace UnityEngine
 
         public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
 
-        public void MovePosition(Vector3 position) { transform.position = position; }
-
-        public void MoveRotation(Quaternion rotation) { transform.rotation = rotation; }
-
         public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
 
         public void AddForce(Vector3 force, ForceMode mode)
@@ -93,8 +64,6 @@ namespace UnityEngine
 
         public void AddForce(float x, float y, float z) { AddForce(new Vector3(x, y, z)); }
 
-        public void AddRelativeForce(Vector3 force, ForceMode mode = ForceMode.Force) { AddForce(transform.TransformDirection(force), mode); }
-
         public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force) { if (!isKinematic) angularVelocity += torque / mass; }
 
         public void AddExplosionForce(float explosionForce, Vector3 explosionPosition, float explosionRadius, float upwardsModifier = 0f, ForceMode mode = ForceMode.Force)
@@ -105,12 +74,6 @@ namespace UnityEngine
             float falloff = explosionRadius > 0f ? 1f - distance / explosionRadius : 1f;
             AddForce((away.normalized + Vector3.up * upwardsModifier).normalized * explosionForce * falloff, mode);
         }
-
-        public void Sleep() { velocity = Vector3.zero; angularVelocity = Vector3.zero; }
-
-        public void WakeUp() { }
-
-        public bool IsSleeping() { return velocity == Vector3.zero && angularVelocity == Vector3.zero; }
     }
 
     public class Collider : Component
@@ -123,14 +86,10 @@ namespace UnityEngine
 
         public virtual Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
 
-        public PhysicMaterial material { get; set; }
-
         public Vector3 ClosestPoint(Vector3 position) { return bounds.ClosestPoint(position); }
 
         public Vector3 ClosestPointOnBounds(Vector3 position) { return ClosestPoint(position); }
     }
-
-    public class PhysicMaterial : Object { }
 
     public class BoxCollider : Collider
     {
@@ -146,22 +105,6 @@ namespace UnityEngine
         public Vector3 center { get; set; }
 
         public float radius { get; set; } = 0.5f;
-    }
-
-    public class CapsuleCollider : Collider
-    {
-        public Vector3 center { get; set; }
-
-        public float radius { get; set; } = 0.5f;
-
-        public float height { get; set; } = 2f;
-    }
-
-    public class MeshCollider : Collider
-    {
-        public Mesh sharedMesh { get; set; }
-
-        public bool convex { get; set; }
     }
 
     [Flags]
@@ -183,22 +126,12 @@ namespace UnityEngine
 
         public Vector3 center { get; set; }
 
-        public float slopeLimit { get; set; } = 45f;
-
-        public float stepOffset { get; set; } = 0.3f;
-
         public CollisionFlags Move(Vector3 motion)
         {
             if (!enabled) return CollisionFlags.None;
             transform.position += motion;
             velocity = Time.deltaTime > 0f ? motion / Time.deltaTime : Vector3.zero;
             return CollisionFlags.None;
-        }
-
-        public bool SimpleMove(Vector3 speed)
-        {
-            Move(speed * Time.deltaTime);
-            return false;
         }
     }
 
@@ -223,8 +156,6 @@ namespace UnityEngine
         public Transform transform { get { return collider != null ? collider.transform : null; } }
 
         public Rigidbody rigidbody { get { return collider != null ? collider.attachedRigidbody : null; } }
-
-        public Vector3 relativeVelocity { get; set; }
 
         public ContactPoint[] contacts { get; set; } = new ContactPoint[0];
     }
@@ -298,8 +229,6 @@ namespace UnityEngine
             return false;
         }
 
-        public static RaycastHit[] RaycastAll(Vector3 origin, Vector3 direction, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers) { return new RaycastHit[0]; }
-
         public static RaycastHit[] SphereCastAll(Vector3 origin, float radius, Vector3 direction, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers, QueryTriggerInteraction queryTriggerInteraction = QueryTriggerInteraction.UseGlobal)
         {
             return new RaycastHit[0];
@@ -331,10 +260,6 @@ namespace UnityEngine
         {
             return OverlapSphere(position, radius, layerMask).Length > 0;
         }
-
-        public static void IgnoreCollision(Collider collider1, Collider collider2, bool ignore = true) { }
-
-        public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true) { }
     }
 
     public static class Physics2D

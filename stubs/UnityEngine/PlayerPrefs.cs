@@ -42,14 +42,6 @@ namespace UnityEngine
             File.WriteAllLines(FilePath, Values.Select(p => p.Key + "\t" + p.Value));
         }
 
-        public static bool HasKey(string key) { return Values.ContainsKey(key); }
-
-        public static void DeleteKey(string key)
-        {
-            Values.Remove(key);
-            Save();
-        }
-
         public static void DeleteAll()
         {
             Values.Clear();
@@ -83,12 +75,6 @@ namespace UnityEngine
         public static string GetString(string key, string defaultValue = "")
         {
             return Values.TryGetValue(key, out string v) ? v : defaultValue;
-        }
-
-        public static void SetString(string key, string value)
-        {
-            Values[key] = value;
-            Save();
         }
     }
 }

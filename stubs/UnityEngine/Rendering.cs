@@ -12,8 +12,6 @@ namespace UnityEngine
         public static Shader Find(string name) { return new Shader { name = name }; }
 
         public static void SetGlobalColor(string propertyName, Color color) { globalColors[propertyName] = color; }
-
-        public static int PropertyToID(string name) { return name.GetHashCode(); }
     }
 
     public class Material : Object
@@ -39,12 +37,6 @@ namespace UnityEngine
 
         public Vector2 mainTextureOffset { get; set; }
 
-        public Vector2 mainTextureScale { get; set; } = Vector2.one;
-
-        public int renderQueue { get; set; }
-
-        public bool HasProperty(string propertyName) { return properties.ContainsKey(propertyName); }
-
         public void SetColor(string propertyName, Color value) { properties[propertyName] = value; }
 
         public Color GetColor(string propertyName) { return properties.TryGetValue(propertyName, out object v) && v is Color c ? c : Color.white; }
@@ -58,12 +50,6 @@ namespace UnityEngine
         public Texture GetTexture(string propertyName) { return properties.TryGetValue(propertyName, out object v) ? v as Texture : null; }
 
         public void SetTextureOffset(string propertyName, Vector2 offset) { properties[propertyName + "_ST"] = offset; }
-
-        public void SetVector(string propertyName, Vector4 value) { properties[propertyName] = value; }
-
-        public void EnableKeyword(string keyword) { properties[keyword] = true; }
-
-        public void DisableKeyword(string keyword) { properties.Remove(keyword); }
     }
 
     public class Texture : Object
@@ -71,10 +57,6 @@ namespace UnityEngine
         public virtual int width { get; set; } = 1;
 
         public virtual int height { get; set; } = 1;
-
-        public FilterMode filterMode { get; set; }
-
-        public TextureWrapMode wrapMode { get; set; }
     }
 
     public class Texture2D : Texture
@@ -83,16 +65,8 @@ namespace UnityEngine
 
         internal Texture2D() { }
 
-        public void SetPixel(int x, int y, Color color) { }
-
-        public Color GetPixel(int x, int y) { return Color.white; }
-
         public void Apply() { }
     }
-
-    public enum FilterMode { Point = 0, Bilinear = 1, Trilinear = 2 }
-
-    public enum TextureWrapMode { Repeat = 0, Clamp = 1 }
 
     public class Sprite : Object
     {
@@ -116,8 +90,6 @@ namespace UnityEngine
     {
         public Vector3[] vertices { get; set; } = new Vector3[0];
 
-        public int[] triangles { get; set; } = new int[0];
-
         public Vector2[] uv { get; set; } = new Vector2[0];
 
         public Color[] colors { get; set; } = new Color[0];
@@ -129,12 +101,6 @@ namespace UnityEngine
         public Bounds bounds { get; set; }
 
         public int vertexCount { get { return vertices.Length; } }
-
-        public void RecalculateBounds() { }
-
-        public void RecalculateNormals() { }
-
-        public void Clear() { vertices = new Vector3[0]; triangles = new int[0]; }
     }
 
     public class MeshFilter : Component
@@ -154,16 +120,6 @@ namespace UnityEngine
         public bool isVisible { get { return enabled && gameObject.activeInHierarchy; } }
 
         public Bounds bounds { get { return new Bounds(transform.position, transform.lossyScale); } }
-
-        public int sortingOrder { get; set; }
-
-        public int sortingLayerID { get; set; }
-
-        public string sortingLayerName { get; set; } = "Default";
-
-        public bool receiveShadows { get; set; }
-
-        public Rendering.ShadowCastingMode shadowCastingMode { get; set; }
 
         public Material sharedMaterial
         {
@@ -212,18 +168,7 @@ namespace UnityEngine
         public Sprite sprite { get; set; }
 
         public Color color { get; set; } = Color.white;
-
-        public bool flipX { get; set; }
     }
-
-    public class LineRenderer : Renderer { }
-
-    public class TrailRenderer : Renderer
-    {
-        public float time { get; set; } = 5f;
-    }
-
-    public enum CameraClearFlags { Skybox = 1, Color = 2, SolidColor = 2, Depth = 3, Nothing = 4 }
 
     public class Camera : Behaviour
     {
@@ -251,25 +196,13 @@ namespace UnityEngine
 
         public bool orthographic { get; set; }
 
-        public float nearClipPlane { get; set; } = 0.3f;
-
         public float farClipPlane { get; set; } = 1000f;
 
         public float aspect { get { return (float)Screen.width / Screen.height; } }
 
-        public Color backgroundColor { get; set; }
-
-        public CameraClearFlags clearFlags { get; set; }
-
-        public int cullingMask { get; set; } = -1;
-
         public float depth { get; set; }
 
         public Rect rect { get; set; } = new Rect(0f, 0f, 1f, 1f);
-
-        public int pixelWidth { get { return Screen.width; } }
-
-        public int pixelHeight { get { return Screen.height; } }
 
         /// <summary>A perspective projection of the world point onto the screen (x, y in pixels, z the depth).</summary>
         public Vector3 WorldToScreenPoint(Vector3 position)
@@ -301,8 +234,6 @@ namespace UnityEngine
             return ViewportToWorldPoint(new Vector3(position.x / Screen.width, position.y / Screen.height, position.z));
         }
 
-        public Vector3 ScreenToViewportPoint(Vector3 position) { return new Vector3(position.x / Screen.width, position.y / Screen.height, position.z); }
-
         public Ray ScreenPointToRay(Vector3 position)
         {
             Vector3 far = ScreenToWorldPoint(new Vector3(position.x, position.y, farClipPlane));
@@ -321,22 +252,11 @@ namespace UnityEngine
         public Vector3 GetPoint(float distance) { return origin + direction * distance; }
     }
 
-    public class Light : Behaviour
-    {
-        public Color color { get; set; } = Color.white;
-
-        public float intensity { get; set; } = 1f;
-    }
-
     public static class Screen
     {
         public static int width { get; set; } = 1080;
 
         public static int height { get; set; } = 1920;
-
-        public static float dpi { get; set; } = 420f;
-
-        public static int sleepTimeout { get; set; }
     }
 
     public static class QualitySettings
@@ -358,24 +278,6 @@ namespace UnityEngine
 
         public static void DrawCube(Vector3 center, Vector3 size) { }
 
-        public static void DrawWireCube(Vector3 center, Vector3 size) { }
-
-        public static void DrawSphere(Vector3 center, float radius) { }
-
-        public static void DrawWireSphere(Vector3 center, float radius) { }
-
         public static void DrawLine(Vector3 from, Vector3 to) { }
     }
-
-    public static class SystemInfo
-    {
-        public static string deviceUniqueIdentifier { get { return "stand-in-device"; } }
-
-        public static int systemMemorySize { get { return 4096; } }
-    }
-}
-
-namespace UnityEngine.Rendering
-{
-    public enum ShadowCastingMode { Off = 0, On = 1, TwoSided = 2, ShadowsOnly = 3 }
 }

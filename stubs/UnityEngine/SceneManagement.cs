@@ -5,15 +5,11 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name { get { return SceneManager.activeSceneName; } }
-
-        public bool isLoaded { get { return true; } }
     }
 
     public static class SceneManager
     {
         internal static string activeSceneName = "";
-
-        public static Scene GetActiveScene() { return new Scene(); }
 
         public static void LoadScene(string sceneName)
         {

@@ -17,8 +17,6 @@ namespace UnityEngine
 
         public Vector3 localScale { get; set; } = Vector3.one;
 
-        public bool hasChanged { get; set; }
-
         public Transform parent
         {
             get { return parentTransform; }
@@ -131,8 +129,6 @@ namespace UnityEngine
 
         public Vector3 InverseTransformDirection(Vector3 direction) { return Quaternion.Inverse(rotation) * direction; }
 
-        public Vector3 TransformVector(Vector3 vector) { return TransformPoint(vector) - TransformPoint(Vector3.zero); }
-
         public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
 
         public void Translate(Vector3 translation, Space relativeTo)
@@ -171,13 +167,6 @@ namespace UnityEngine
             else rotation = delta * rotation;
         }
 
-        public void RotateAround(Vector3 point, Vector3 axis, float angle)
-        {
-            Quaternion delta = Quaternion.AngleAxis(angle, axis);
-            position = point + delta * (position - point);
-            rotation = delta * rotation;
-        }
-
         public void LookAt(Transform target) { LookAt(target.position, Vector3.up); }
 
         public void LookAt(Transform target, Vector3 worldUp) { LookAt(target.position, worldUp); }
@@ -206,15 +195,6 @@ namespace UnityEngine
 
         public Transform FindChild(string name) { return Find(name); }
 
-        public bool IsChildOf(Transform parent)
-        {
-            for (Transform t = this; t != null; t = t.parentTransform)
-                if (t == parent) return true;
-            return false;
-        }
-
-        public int GetSiblingIndex() { return parentTransform == null ? 0 : parentTransform.children.IndexOf(this); }
-
         public void SetSiblingIndex(int index)
         {
             if (parentTransform == null) return;
@@ -225,11 +205,6 @@ namespace UnityEngine
         public void SetAsFirstSibling() { SetSiblingIndex(0); }
 
         public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-
-        public void DetachChildren()
-        {
-            foreach (Transform child in children.ToArray()) child.SetParent(null, true);
-        }
     }
 
     public enum Space { World = 0, Self = 1 }
