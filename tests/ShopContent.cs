@@ -2,9 +2,12 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 
-/// <summary>Test data for the shop screens: the card and visual prefabs their UIs load, their menu panels, the note dialog.</summary>
+/// <summary>Test data for the shop screens: the card and visual prefabs their UIs load, and their menu panels.</summary>
 public static class ShopContent
 {
+    /// <summary>The player's tokens, which the shops take.</summary>
+    public static TokenWallet Wallet { get { return PlayerGameData.activeInstance.tokenWallet; } }
+
     /// <summary>A menu panel: a scroll view, a centring grid, a card host if asked; an InitializeTarget runs its initialize.</summary>
     public static T Panel<T>(bool slideCards = false, System.Action<T> setup = null) where T : MonoBehaviour
     {

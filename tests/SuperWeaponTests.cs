@@ -7,7 +7,6 @@ public class SuperWeaponTests : GameTest
 {
     static SuperWeaponData Hammer { get { return SuperWeaponManager.getData(WeaponID.Hammer); } }
     static SuperWeaponData Bolt { get { return SuperWeaponManager.getData(WeaponID.Bolt); } }
-    static TokenWallet Wallet { get { return PlayerGameData.activeInstance.tokenWallet; } }
 
     static void Boot()
     {

@@ -5,7 +5,6 @@ using Xunit;
 public class UpgradeShopTests : GameTest
 {
     static UpgradeClass Freeze { get { return UpgradeManager.getData(Powerup.Freeze); } }
-    static TokenWallet Wallet { get { return PlayerGameData.activeInstance.tokenWallet; } }
 
     static void Boot()
     {
