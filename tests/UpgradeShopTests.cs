@@ -30,6 +30,7 @@ public class UpgradeShopTests : GameTest
 
         Tap(freeze); // Play buys the next level
         Assert.Equal(1, Freeze.currentLevel);
+        Assert.Equal(1, PowerupFreeze.durationLevel); // the power-up lasts longer
         Assert.Equal(200, Wallet.tokens);
         Assert.Equal("200", Cost(freeze));
         Assert.Equal(1, ((ValvorioProgressBar)freeze.Get("levelBar")).step);
@@ -45,6 +46,7 @@ public class UpgradeShopTests : GameTest
         Restart();
         Boot();
         Assert.Equal(2, Freeze.currentLevel);
+        Assert.Equal(2, PowerupFreeze.durationLevel);
         Assert.Equal(0, Wallet.tokens);
     }
 
