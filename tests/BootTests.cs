@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -6,8 +8,11 @@ public class BootTests : GameTest
     [Fact]
     public void FirstLaunchGoesStraightToPlayAndLaterLaunchesToTheMenu()
     {
+        TextWriter console = Console.Out;
+        var log = new StringWriter();
+        Console.SetOut(log); // the log, as the start prints it
         Scene.Boot();
-        Host.RunFrames(5);
+        Host.RunFrames(300);
 
         Assert.Same(TopGameState.anyGameState, TopGameState.Instance.currentState);
         Assert.Same(GameState.playGameState, ValvorioGame.Instance.currentState);
@@ -16,8 +21,10 @@ public class BootTests : GameTest
 
         Restart();
         Scene.Boot();
-        Host.RunFrames(5);
+        Host.RunFrames(300);
+        Console.SetOut(console);
 
+        Assert.DoesNotContain("Exception", log.ToString());
         Assert.Same(TopGameState.anyMenuState, TopGameState.Instance.currentState);
         Assert.Same(GameState.preGameState, ValvorioGame.Instance.currentState);
         Assert.Equal(2, GameInitialization.gameStartCount);
