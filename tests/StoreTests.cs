@@ -60,7 +60,7 @@ public class StoreTests : GameTest
     }
 
     [Fact]
-    public void PaidPurchaseGrantsCoinsAnUnlockAndTheDoubler()
+    public void PaidPurchaseGrantsCoinsAnUnlockAndTheDoublerAndStaysOnRecord()
     {
         OpenStore();
         CoinWallet wallet = PlayerGameData.activeInstance.coinWallet;
@@ -73,6 +73,10 @@ public class StoreTests : GameTest
         CharacterSelector.load();
         Assert.True(CharacterSelector.getCharacterData("Ninja").isUnlocked);
         Assert.True(CoinDoubler.isEnabled);
+        Assert.True(ValvorioUnibillStore.hasPlayerMadeAnyPurchasesEver());
+        // The store keeps its record: the next start still counts the purchases.
+        Restart();
+        OpenStore();
         Assert.True(ValvorioUnibillStore.hasPlayerMadeAnyPurchasesEver());
     }
 }

@@ -6,12 +6,15 @@
 // - initiatePurchase ends in onPurchaseFailed, unless the host has called HostMarkPaid for that product:
 //   then that one purchase completes with onPurchaseCompleteEvent and counts in GetPurchaseCount.
 // - restoreTransactions restores nothing new: it raises onTransactionsRestored(true), and purchase
-//   counts stay what this run's completed purchases made them.
-// Everything is kept in memory. InventoryPath, HostMarkPaid and Reset are host-only (not Unibill's own
+//   counts stay what the record holds.
+// The record of completed purchases (a line "productId<tab>count" each) is kept in UnibillPurchases.txt
+// under Application.persistentDataPath: Initialise reads it back, each completed purchase writes it,
+// clearTransactions empties it. InventoryPath, HostMarkPaid and Reset are host-only (not Unibill's own
 // surface): the example and the tests use them.
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 
 public static class Unibiller
@@ -34,6 +37,8 @@ public static class Unibiller
     public static event Action<bool> onTransactionsRestored;
 
     public static bool Initialised { get; private set; }
+
+    static string RecordPath { get { return Path.Combine(Application.persistentDataPath, "UnibillPurchases.txt"); } }
 
     /// <summary>Errors of the last Initialise (empty after a clean one).</summary>
     public static UnibillError[] Errors { get { return errors; } }
@@ -61,6 +66,10 @@ public static class Unibiller
     {
         string path = InventoryPath;
         UnibillState state;
+        purchaseCounts.Clear();
+        if (File.Exists(RecordPath))
+            foreach (string[] record in File.ReadAllLines(RecordPath).Select(line => line.Split('\t')))
+                purchaseCounts[record[0]] = int.Parse(record[1]);
         try
         {
             items = PurchasableItem.ReadCatalogue(File.ReadAllText(path));
@@ -89,6 +98,7 @@ public static class Unibiller
             int count;
             purchaseCounts.TryGetValue(productId, out count);
             purchaseCounts[productId] = item.consumable ? count + 1 : 1;
+            WriteRecord();
             Debug.Log("Unibill: purchase of " + productId + " completed (marked paid by the host)");
             if (onPurchaseCompleteEvent != null) onPurchaseCompleteEvent(new Unibill.PurchaseEvent(item));
             return;
@@ -115,6 +125,7 @@ public static class Unibiller
     public static void clearTransactions()
     {
         purchaseCounts.Clear();
+        WriteRecord();
         Debug.Log("Unibill: local transactions cleared");
     }
 
@@ -124,7 +135,7 @@ public static class Unibiller
         paidMarks.Add(productId);
     }
 
-    /// <summary>Host-only: back to a fresh, uninitialised store: no products, purchases, marks, errors or subscribers. InventoryPath is kept.</summary>
+    /// <summary>Host-only: back to a fresh, uninitialised store, as a new process finds it: no products, marks, errors or subscribers, no purchases until Initialise reads the record back. InventoryPath is kept.</summary>
     public static void Reset()
     {
         items = new PurchasableItem[0];
@@ -136,6 +147,11 @@ public static class Unibiller
         onPurchaseCompleteEvent = null;
         onPurchaseFailed = null;
         onTransactionsRestored = null;
+    }
+
+    static void WriteRecord()
+    {
+        File.WriteAllLines(RecordPath, purchaseCounts.Select(p => p.Key + "\t" + p.Value));
     }
 
     static PurchasableItem Find(string productId)
