@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using UnityEngine;
@@ -34,7 +35,7 @@ public abstract class GameTest : IDisposable
     protected static void Restart()
     {
         Host.Reset();
-        ResetStatics(typeof(GameInitialization).Assembly);
+        ResetStatics(typeof(GameInitialization).Assembly, typeof(Localization));
         Unibiller.Reset();
         UnityEngine.Advertisements.Advertisement.Reset();
         AppLovin.Reset();
@@ -43,11 +44,11 @@ public abstract class GameTest : IDisposable
         Pribetor.CloudOnce.Cloud.Reset();
     }
 
-    /// <summary>As a new process has them: every static field at its default, then every static initializer run again.</summary>
-    static unsafe void ResetStatics(Assembly assembly)
+    /// <summary>As a new process has them: every static field of the assembly and of the stand-ins given at its default, then every static initializer run again.</summary>
+    static unsafe void ResetStatics(Assembly assembly, params Type[] standIns)
     {
         const BindingFlags statics = BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
-        Type[] types = Array.FindAll(assembly.GetTypes(), t => !t.ContainsGenericParameters);
+        Type[] types = assembly.GetTypes().Where(t => !t.ContainsGenericParameters).Concat(standIns).ToArray();
         foreach (Type type in types) RuntimeHelpers.RunClassConstructor(type.TypeHandle);
         foreach (Type type in types)
             foreach (FieldInfo field in type.GetFields(statics))

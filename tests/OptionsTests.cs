@@ -105,21 +105,27 @@ public class OptionsTests : GameTest
     }
 
     [Fact]
-    public void LanguageListOffersTheKnownLanguagesAndAPickSetsTheLanguage()
+    public void LanguageListOffersTheKnownLanguagesAndKeepsThePick()
     {
-        Localization.knownLanguages = new[] { "English", "Deutsch" };
-        var go = new GameObject("Language");
-        go.SetActive(false);
-        var list = go.AddComponent<UIPopupList>();
-        go.AddComponent<LanguageSelection>();
-        go.SetActive(true);
-        Host.RunFrames(1);
+        static UIPopupList LanguageList()
+        {
+            Localization.knownLanguages = new[] { "English", "Deutsch" };
+            var go = new GameObject("Language");
+            go.SetActive(false);
+            var list = go.AddComponent<UIPopupList>();
+            go.AddComponent<LanguageSelection>();
+            go.SetActive(true);
+            Host.RunFrames(1);
+            return list;
+        }
+        UIPopupList list = LanguageList();
         Assert.Equal(new[] { "English", "Deutsch" }, list.items);
         Assert.Equal("English", list.value);
         list.value = "Deutsch";
         Assert.Equal("Deutsch", Localization.language);
-        // The stand-in's Localization is not reset between tests.
-        Localization.knownLanguages = new[] { Localization.language = "English" };
+        // The next start's list shows the pick.
+        Restart();
+        Assert.Equal("Deutsch", LanguageList().value);
     }
 
     [Fact]

@@ -76,5 +76,11 @@ namespace UnityEngine
         {
             return Values.TryGetValue(key, out string v) ? v : defaultValue;
         }
+
+        public static void SetString(string key, string value)
+        {
+            Values[key] = value;
+            Save();
+        }
     }
 }
