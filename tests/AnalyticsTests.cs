@@ -33,5 +33,7 @@ public class AnalyticsTests : GameTest
         Assert.Equal("Complete", progression.Status);
         Assert.Equal("default", progression.Name);
         Assert.Equal(score, progression.Value);
+        // As the SDK: the facade hands the event to the game's GA_Progression, which calls the wrapper.
+        Assert.Equal("GA_Progression", progression.Caller);
     }
 }

@@ -1,7 +1,8 @@
 // Stand-in for the GameAnalytics Unity SDK's native wrapper (GameAnalyticsSDK.Wrapper.GA_Wrapper, not
-// rebuilt): the calls the game's GA_* event classes and the GameAnalytics stand-in make. Nothing is
-// sent: each event is kept in Events, in order, and logged with Debug.Log. Events, RecordedEvent and
-// Reset are host-only (not the SDK's own surface).
+// rebuilt): the calls the game's GA_* event classes make (the GameAnalytics facade stand-in hands each
+// event to them). Nothing is sent: each event is kept in Events, in order, with the class that called
+// the wrapper, and logged with Debug.Log. Events, RecordedEvent and Reset are host-only (not the SDK's
+// own surface).
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -22,6 +23,8 @@ namespace GameAnalyticsSDK.Wrapper
             public double? Value;
             /// <summary>Business only: "cartType receipt store signature" as given; null otherwise.</summary>
             public string Detail;
+            /// <summary>The class whose code called the wrapper (the game's GA_Design, GA_Progression...).</summary>
+            public string Caller;
 
             public override string ToString()
             {
@@ -80,7 +83,9 @@ namespace GameAnalyticsSDK.Wrapper
 
         static void Record(string kind, string status, string name, double? value, string detail)
         {
-            var recorded = new RecordedEvent { Kind = kind, Status = status, Name = name, Value = value, Detail = detail };
+            // Frame 0 is Record, 1 the wrapper's Add* call, 2 its caller.
+            string caller = new System.Diagnostics.StackFrame(2).GetMethod().DeclaringType.Name;
+            var recorded = new RecordedEvent { Kind = kind, Status = status, Name = name, Value = value, Detail = detail, Caller = caller };
             Events.Add(recorded);
             Debug.Log("GameAnalytics: " + recorded);
         }

@@ -1,36 +1,32 @@
-// Stand-in for the GameAnalytics Unity SDK (not rebuilt): GameAnalyticsSDK.GameAnalytics with the event
-// calls the game's ValvorioAnalytics makes, and the enums the game passes. No data leaves the process:
-// every call goes on to the GA_Wrapper stand-in, which keeps the event in GA_Wrapper.Events and logs it.
-// (The game's own GameAnalyticsSDK.Events.GA_* classes also call GA_Wrapper; they stay in src/.)
+// Stand-in for the GameAnalytics Unity SDK's facade (not rebuilt): GameAnalyticsSDK.GameAnalytics with the
+// event calls the game's ValvorioAnalytics makes. No data leaves the process: as the SDK's facade does,
+// each call hands the event to the game's own event class (GameAnalyticsSDK.Events.GA_Design,
+// GA_Progression, GA_Resource in src/), which passes it to the GA_Wrapper stand-in; that keeps the event
+// in GA_Wrapper.Events and logs it. Because it calls the game's classes, this file is compiled into
+// src/Game.csproj (as Unity compiles a plug-in's scripts with the game's), not into stubs/Stubs.csproj;
+// the enums the wrapper takes stay in the stand-ins' build (GAEnums.cs).
 namespace GameAnalyticsSDK
 {
-    public enum GAProgressionStatus { Complete }
-
-    public enum GAResourceFlowType { Source, Sink }
-
-    /// <summary>Passed through by the game's GA_Error; no value is named by the game's scripts.</summary>
-    public enum GAErrorSeverity { }
-
     public static class GameAnalytics
     {
         public static void NewDesignEvent(string eventName)
         {
-            Wrapper.GA_Wrapper.AddDesignEvent(eventName);
+            Events.GA_Design.NewEvent(eventName);
         }
 
         public static void NewDesignEvent(string eventName, float eventValue)
         {
-            Wrapper.GA_Wrapper.AddDesignEvent(eventName, eventValue);
+            Events.GA_Design.NewEvent(eventName, eventValue);
         }
 
         public static void NewProgressionEvent(GAProgressionStatus progressionStatus, string progression01, int score)
         {
-            Wrapper.GA_Wrapper.AddProgressionEventWithScore(progressionStatus, progression01, null, null, score);
+            Events.GA_Progression.NewEvent(progressionStatus, progression01, score);
         }
 
         public static void NewResourceEvent(GAResourceFlowType flowType, string currency, float amount, string itemType, string itemId)
         {
-            Wrapper.GA_Wrapper.AddResourceEvent(flowType, currency, amount, itemType, itemId);
+            Events.GA_Resource.NewEvent(flowType, currency, amount, itemType, itemId);
         }
     }
 }
