@@ -41,8 +41,7 @@ public class CharacterSelector : MonoBehaviour
 	{
 		get
 		{
-			// Stops before index 0, so the first loaded character is never checked.
-			for(int loop = characters.Count - 1; loop > 0; loop--)
+			for(int loop = characters.Count - 1; loop > -1; loop--)
 			{
 				if(!characters[loop].isUnlocked)
 					return false;
@@ -54,9 +53,8 @@ public class CharacterSelector : MonoBehaviour
 	{
 		get
 		{
-			// Also skips index 0; true when no other character besides DEFAULT_CHARACTER is
-			// unlocked.
-			for(int loop = characters.Count - 1; loop > 0; loop--)
+			// True when no character besides DEFAULT_CHARACTER is unlocked.
+			for(int loop = characters.Count - 1; loop > -1; loop--)
 			{
 				if(characters[loop].isUnlocked && characters[loop].name != DEFAULT_CHARACTER)
 					return false;

@@ -2,8 +2,8 @@ public class ToggleAllCharactersReset : ToggleState
 {
 	protected override void applyLogic()
 	{
-		// Index 0 is never touched, and the named character keeps its unlock.
-		for(int i= CharacterSelector.characters.Count-1; i > 0; i--)
+		// The named character keeps its unlock.
+		for(int i= CharacterSelector.characters.Count-1; i > -1; i--)
 		{
 			if(CharacterSelector.characters[i].name != "Salaryman")
 			{

@@ -2,8 +2,8 @@ public class ToggleAllCharactersUnlock : ToggleState
 {
 	protected override void applyLogic()
 	{
-		// Index 0 is skipped; every other character is unlocked and saved.
-		for(int i=CharacterSelector.characters.Count-1; i > 0; i--)
+		// Every character is unlocked and saved.
+		for(int i=CharacterSelector.characters.Count-1; i > -1; i--)
 		{
 			CharacterSelector.characters[i].isUnlocked = true;
 		}

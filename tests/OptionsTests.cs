@@ -125,8 +125,6 @@ public class OptionsTests : GameTest
     [Fact]
     public void TapPatternOpensDevOptionsWhoseButtonsGiveCoinsUnlockCharactersAndResetTheGiftTimer()
     {
-        // A made character after the first: both character toggles skip index 0 (Ninja here).
-        Scene.Prefab<CharacterDataComponent>("CharacterSelectors/Robot").characterGroup = CharacterGroup.BuyOnly;
         Scene.BootToMenu();
         ValvorioGame.goToState(GameState.optionsState, false, true);
         var title = new GameObject("Title").AddComponent<TapPatternTracker>();
@@ -154,7 +152,7 @@ public class OptionsTests : GameTest
         var unlocks = Toggle(typeof(ToggleAllCharactersUnlock), typeof(ToggleAllCharactersReset));
         unlocks.GetComponentInChildren<ToggleAllCharactersReset>(true).toggleState(true);
         bool Unlocked(string name) => CharacterSelector.characters.Find(c => c.name == name).isUnlocked;
-        Assert.False(Unlocked("Robot"));
+        Assert.False(Unlocked("Ninja"));
         Assert.True(Unlocked("Salaryman"));
         unlocks.GetComponentInChildren<ToggleAllCharactersUnlock>(true).toggleState(true);
 
@@ -213,6 +211,13 @@ public class OptionsTests : GameTest
 
         Apply(reset);
         Assert.True(reset.isCurrentState());
+        Assert.False(unlock.isCurrentState());
+
+        // The first character loaded (Ninja) alone away from the state is seen too.
+        CharacterSelector.characters[0].isUnlocked = true;
+        Assert.False(reset.isCurrentState());
+        Apply(unlock);
+        CharacterSelector.characters[0].isUnlocked = false;
         Assert.False(unlock.isCurrentState());
     }
 }
