@@ -2,10 +2,11 @@ public class ToggleRemindersOff : ToggleState
 {
 	protected override void applyLogic()
 	{
+		ReminderOptions.areRemindersOff = true;
 	}
 	
 	public override bool isCurrentState()
 	{
-		return false;
+		return ReminderOptions.areRemindersOff;
 	}
 }

@@ -2,10 +2,11 @@ public class ToggleRemindersOn : ToggleState
 {
 	protected override void applyLogic()
 	{
+		ReminderOptions.areRemindersOff = false;
 	}
 	
 	public override bool isCurrentState()
 	{
-		return true;
+		return !ReminderOptions.areRemindersOff;
 	}
 }

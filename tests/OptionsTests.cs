@@ -83,9 +83,10 @@ public class OptionsTests : GameTest
     }
 
     [Fact]
-    public void QualityAutoAttackAndUIHideTogglesAreSavedAndShownAfterARestart()
+    public void QualityAutoAttackUIHideAndRemindersTogglesAreSavedAndShownAfterARestart()
     {
-        Type[][] pairs = { new[] { typeof(ToggleQualityHi), typeof(ToggleQualityLo) }, new[] { typeof(ToggleAutoAttackOff), typeof(ToggleAutoAttackOn) }, new[] { typeof(ToggleUIShow), typeof(ToggleUIHide) } };
+        Type[][] pairs = { new[] { typeof(ToggleQualityHi), typeof(ToggleQualityLo) }, new[] { typeof(ToggleAutoAttackOff), typeof(ToggleAutoAttackOn) }, new[] { typeof(ToggleUIShow), typeof(ToggleUIHide) },
+            new[] { typeof(ToggleRemindersOn), typeof(ToggleRemindersOff) } };
         Scene.BootToMenu();
         foreach (Type[] pair in pairs) Assert.Equal(pair[1].Name, Click(Toggle(pair)));
         Assert.True(GameQuality.isUsingLowQuality && PlayerCharacter.isAutoAttackEnabled && UIDevOptions.isUIHidden);
