@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Upgrade card. Level and price refresh on data changes; label visibility and the coin icon follow
-/// centering.
+/// Upgrade card. Level, price and the coin icon refresh on data changes; label visibility and the
+/// coin icon follow centering.
 /// </summary>
 public class UpgradeCard : MonoBehaviour {
 	
@@ -79,6 +79,7 @@ public class UpgradeCard : MonoBehaviour {
 		else {
 			costLabel.setText(data.getPrice().ToString());
 		}
+		updateVisual();
 	}
 	
 	void updateVisual () {

@@ -41,10 +41,14 @@ public class UpgradeShopTests : GameTest
         Tap(freeze);
         Assert.Equal(new[] { "NOT ENOUGH TOKENS" }, Notes());
         Assert.Equal(2, Freeze.currentLevel);
+        Wallet.tokens = 300;
+        Tap(freeze); // the last level: the centred card's cost icon goes at once
+        Assert.Equal("MAXIMUM", Cost(freeze));
+        Assert.False(((Renderer)freeze.Get("costCoinRenderer")).enabled);
 
         Restart();
         Boot();
-        Assert.Equal(2, Freeze.currentLevel);
+        Assert.Equal(3, Freeze.currentLevel);
         Assert.Equal(0, Wallet.tokens);
     }
 
