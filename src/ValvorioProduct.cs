@@ -119,8 +119,8 @@ public abstract class ValvorioProduct
         }
 
         /// <summary>
-        /// Unlocks _id, not characterToUnlock. The state is saved before the selection screen is
-        /// refreshed.
+        /// Unlocks and selects _id, not characterToUnlock. The state is saved before the selection
+        /// screen is refreshed.
         /// </summary>
         public void unlock(CharacterID _id)
         {
@@ -134,7 +134,7 @@ public abstract class ValvorioProduct
             data.isUnlocked = true;
             CharacterSelector.save();
 
-            CharacterSelectorCard.selectFocusedCharacter();
+            CharacterSelector.select(data.name);
             FocusedCharacter.forcedUpdateCenterMostCardEvent();
         }
     }
@@ -199,8 +199,7 @@ public abstract class ValvorioProduct
             data.isOwned = true;
             WeaponManager.save();
 
-            // The selected weapon becomes whichever card is centermost, which need not be _id.
-            WeaponManager.selectedWeapon = WeaponSelectUI.centermostCard.weaponID;
+            WeaponManager.selectedWeapon = _id;
             WeaponSelectUI.forcedUpdateCenterMostCardEvent();
         }
     }

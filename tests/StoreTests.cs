@@ -60,18 +60,22 @@ public class StoreTests : GameTest
     }
 
     [Fact]
-    public void PaidPurchaseGrantsCoinsAnUnlockAndTheDoubler()
+    public void PaidPurchaseGrantsCoinsUnlocksThatSelectWhatTheyUnlockAndTheDoubler()
     {
         OpenStore();
         CoinWallet wallet = PlayerGameData.activeInstance.coinWallet;
 
         Buy(ValvorioUnibillStore.productsAvailable.OfType<ValvorioProduct.CoinPack>().Single(p => p.coinAmount == 275));
         Buy(ValvorioUnibillStore.findMatchingProduct(CharacterID.Ninja));
+        Buy(ValvorioUnibillStore.findMatchingProduct(WeaponID.Katana)); // the weapon screen was never opened
         Buy(ValvorioUnibillStore.findCoinDoublerProduct());
 
         Assert.Equal(275, wallet.coins);
         CharacterSelector.load();
         Assert.True(CharacterSelector.getCharacterData("Ninja").isUnlocked);
+        Assert.Equal("Ninja", CharacterSelector.selectedCharacter);
+        Assert.True(WeaponManager.getData(WeaponID.Katana).isOwned);
+        Assert.Equal(WeaponID.Katana, WeaponManager.selectedWeapon);
         Assert.True(CoinDoubler.isEnabled);
         Assert.True(ValvorioUnibillStore.hasPlayerMadeAnyPurchasesEver());
     }
