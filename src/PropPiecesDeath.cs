@@ -49,6 +49,10 @@ public class PropPiecesDeath : AbstractDeath {
 			}
 
 		}
+
+		if (!_visualOnly) {
+			SpawnCoin(transform.position);
+		}
 	}
 
 	private void SpawnCoin(Vector3 defaultPosition) {

@@ -90,11 +90,10 @@ public class DropsTests : GameTest
     }
 
     [Fact]
-    public void EachRoomGivesUpToTenCoinsAndUnusedOnesDrainOnlyOnceTheReserveFloods()
+    public void BrokenPropsGiveEachRoomUpToTenCoinsAndUnusedOnesDrainOnlyOnceTheReserveFloods()
     {
-        Scene.Prefab<CollectableBouncyCoin>("CollectableCoin");
         Combat.Round();
-        var breaking = new GameObject("Broken");
+        var breaking = new GameObject("Broken").AddComponent<PropPiecesDeath>().Set("pieces", new DeathPiece[0]);
         Func<Room> enterNext = () =>
         {
             Room next = Object.FindObjectsOfType<Room>().OrderBy(r => r.roomNumber).Last();
@@ -103,11 +102,13 @@ public class DropsTests : GameTest
         };
         Action<Room, int, int> breakMany = (room, coins, reserve) =>
         {
-            for (int i = 0; i < 200; i++) CoinManager.requestCoinSpawn(breaking);
+            for (int i = 0; i < 200; i++) breaking.die();
             Assert.Equal(coins, room.coinsSpawned);
             Assert.Equal(reserve, (int)Combat.Static<CoinManager>("reserve"));
         };
 
+        for (int i = 0; i < 20; i++) breaking.die(true); // a visual-only death (a room cleared away) gives none
+        Assert.Equal(0, Room.getLatestRoom().coinsSpawned);
         breaking.transform.position = new Vector3(2f, 0f, 5f);
         breakMany(Room.getLatestRoom(), 10, 0);
         // Each coin the budget allows appears one unit above the broken object.

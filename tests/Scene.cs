@@ -156,7 +156,7 @@ public static class Scene
         return go;
     }
 
-    /// <summary>The effect, pool and helper prefabs the round's setup loads.</summary>
+    /// <summary>The effect, pool and helper prefabs the round's setup loads, and the coin a broken prop drops.</summary>
     public static void AddEffectContent()
     {
         Type particles = typeof(ParticleSystem);
@@ -193,6 +193,7 @@ public static class Scene
         Prefab("Effects/DeathParticlePieces", typeof(ParticlePiecePool));
         Prefab("Breaks/BreakMeshes", typeof(BreakMeshes));
         Prefab("StarRain", particles);
+        Prefab("CollectableCoin", typeof(CollectableBouncyCoin));
         Prefab("ObjectCleaner", typeof(ObjectDestroyer));
         var effectText = Prefab<EffectText>("EffectText");
         effectText.m_label = effectText.gameObject.AddComponent<UILabel>();
