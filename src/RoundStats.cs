@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Per-round counters that are reset when the game state is entered and handed to listeners when it
-/// is exited.
+/// Per-round counters that are reset when a round starts (GameModule.gameStarting) and handed to
+/// listeners when the game state is exited.
 /// </summary>
 public static class RoundStats
 {
@@ -18,8 +18,8 @@ public static class RoundStats
 
     public static void initialize()
     {
-        TopGameState.anyGameState.enterStateEvent -= onRoundStart;
-        TopGameState.anyGameState.enterStateEvent += onRoundStart;
+        GameModule.gameStarting -= onRoundStart;
+        GameModule.gameStarting += onRoundStart;
         TopGameState.anyGameState.exitStateEvent -= onRoundEnd;
         TopGameState.anyGameState.exitStateEvent += onRoundEnd;
     }

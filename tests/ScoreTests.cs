@@ -50,7 +50,8 @@ public class ScoreTests : GameTest
     [Fact]
     public void RoomsAndKillsCountOnlyDuringARoundAndAddUpToSavedLifetimeTotals()
     {
-        StartRound();
+        Scene.Boot(); // a first launch: straight into its round
+        Host.RunFrames(3);
         BreakDoor();
         new GameObject("Enemy").AddComponent<EnemyHealth>().die();
         Assert.Equal(1, RoundStats.passedRoomCount);
