@@ -31,7 +31,7 @@ public class ValvorioLabel : MonoBehaviour
     }
 
     /// <summary>
-    /// Palette last applied in OnEnable. It is only compared on enable, so re-enabling under the
+    /// Palette last applied by themeSetup. It is only compared on enable, so re-enabling under the
     /// same palette id skips recolouring.
     /// </summary>
     private PaletteID? appliedPalette;
@@ -45,7 +45,6 @@ public class ValvorioLabel : MonoBehaviour
 
         if (!appliedPalette.HasValue || appliedPalette.Value != ThemeManager.currentPalette.id)
         {
-            appliedPalette = ThemeManager.currentPalette.id;
             themeSetup(ThemeManager.currentPalette);
         }
     }
@@ -97,6 +96,7 @@ public class ValvorioLabel : MonoBehaviour
     private void themeSetup(ColorPalette _palette)
     {
         label.color = _palette.text;
+        appliedPalette = _palette.id;
     }
 
     /// <summary>

@@ -37,7 +37,7 @@ public class ThemeTests : GameTest
     }
 
     [Fact]
-    public void PaletteChangeRecoloursShownWidgetsAndHiddenOnesWhenShownAndWrapsToTheFirst()
+    public void PaletteChangeRecoloursShownWidgetsAndHiddenOnesShownAgainAfterAFullCycle()
     {
         Scene.BootToMenu();
         sprite = Widget<ValvorioColorSprite>(w => w.sprite = w.gameObject.AddComponent<UISprite>());
@@ -45,9 +45,10 @@ public class ThemeTests : GameTest
         icon = Widget<ValvorioIcon>(w => w.icon = w.gameObject.AddComponent<UISprite>());
         var plain = Widget<ValvorioIcon>(w => w.Set("ignoreThemeColor", true).icon = w.gameObject.AddComponent<UISprite>());
         plain.icon.color = Color.black;
-        Assert.Equal(PaletteID.SmashyRed, ThemeManager.currentPalette.id);
-        AssertColours(ThemeManager.currentPalette);
-        ColorPalette grey = Palette(PaletteID.DarkGrey), first = Palette(PaletteID.Default);
+        ColorPalette red = ThemeManager.currentPalette, grey = Palette(PaletteID.DarkGrey);
+        Assert.Equal(PaletteID.SmashyRed, red.id);
+        AssertColours(red);
+        foreach (PaletteID id in new[] { PaletteID.Default, PaletteID.Monochrome, PaletteID.Disabled, PaletteID.Orange }) Palette(id);
 
         EventManager.TriggerEvent(ValvorioEvent.Foo);
         Assert.Same(grey, ThemeManager.currentPalette);
@@ -56,9 +57,10 @@ public class ThemeTests : GameTest
 
         MonoBehaviour[] widgets = { sprite, label, icon };
         foreach (var w in widgets) w.gameObject.SetActive(false);
-        EventManager.TriggerEvent(ValvorioEvent.Foo);
+        for (int i = 0; i < 5; i++) EventManager.TriggerEvent(ValvorioEvent.Foo); // past the last it wraps to the first, and on round to red
         AssertColours(grey);
         foreach (var w in widgets) w.gameObject.SetActive(true);
-        AssertColours(first);
+        Assert.Same(red, ThemeManager.currentPalette);
+        AssertColours(red);
     }
 }
