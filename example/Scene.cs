@@ -71,14 +71,10 @@ public static partial class Scene
             super.weaponID = id;
             super.Set("dataPath", "super" + id).Set("prices", new[] { 10, 20, 30 });
         }
-        // The common power-ups' upgrades push their level to the power-up; the super weapons' to its weapon.
-        var superUpgrades = new Dictionary<Powerup, WeaponID> { { Powerup.SuperHoe, WeaponID.Hoe }, { Powerup.SuperHammer, WeaponID.Hammer }, { Powerup.SuperLightning, WeaponID.Bolt }, { Powerup.Shotgun, WeaponID.Shotgun } };
+        // The upgrades push their level to their power-up; the super weapons' levels belong to SuperWeaponData.
         foreach (Powerup p in Enum.GetValues(typeof(Powerup)))
         {
-            WeaponID weapon;
-            UpgradeClass upgrade = superUpgrades.TryGetValue(p, out weapon)
-                ? Prefab<SuperWeaponPowerupUpgrade>("UpgradeData/" + p).Set("weaponID", weapon)
-                : (UpgradeClass)Prefab<CommonPowerupUpgrade>("UpgradeData/" + p);
+            UpgradeClass upgrade = Prefab<CommonPowerupUpgrade>("UpgradeData/" + p);
             upgrade.powerup = p;
             upgrade.displayName = p.ToString();
             upgrade.Set("dataPath", "upgrade" + p).Set("prices", new[] { 100, 200, 300 });

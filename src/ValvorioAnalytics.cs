@@ -56,8 +56,8 @@ public class ValvorioAnalytics : MonoBehaviour
 		SuperUpgradeTracking.initialize();
 
 		// Setup play data to be claimed when player is about to play...
-		TopGameState.anyGameState.enterStateEvent -= onEnterGame;
-		TopGameState.anyGameState.enterStateEvent += onEnterGame;
+		GameModule.gameStarting -= onEnterGame;
+		GameModule.gameStarting += onEnterGame;
 
 		// Setup call backs for gameplay data claim after the player plays...
 		EventManager.StartListening(ValvorioEvent.PlayerDeath, onPlayerDeath);

@@ -27,20 +27,25 @@ public class ValvorioUIBackground : MonoBehaviour
 
     protected void OnEnable()
     {
-        // themeSetup is virtual, so the event also reaches subclass overrides.
-        ThemeManager.paletteChangedEvent -= themeSetup;
-        ThemeManager.paletteChangedEvent += themeSetup;
+        ThemeManager.paletteChangedEvent -= paletteChanged;
+        ThemeManager.paletteChangedEvent += paletteChanged;
 
         if (!appliedPalette.HasValue || appliedPalette.Value != ThemeManager.currentPalette.id)
         {
-            appliedPalette = ThemeManager.currentPalette.id;
-            themeSetup(ThemeManager.currentPalette);
+            paletteChanged(ThemeManager.currentPalette);
         }
     }
 
     protected void OnDisable()
     {
-        ThemeManager.paletteChangedEvent -= themeSetup;
+        ThemeManager.paletteChangedEvent -= paletteChanged;
+    }
+
+    // themeSetup is virtual, so this also reaches subclass overrides.
+    private void paletteChanged(ColorPalette _palette)
+    {
+        appliedPalette = _palette.id;
+        themeSetup(_palette);
     }
 
     /// <summary>

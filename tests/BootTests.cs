@@ -1,5 +1,7 @@
 using System;
 using System.IO;
+using System.Linq;
+using GameAnalyticsSDK.Wrapper;
 using UnityEngine;
 using Xunit;
 
@@ -18,6 +20,8 @@ public class BootTests : GameTest
         Assert.Same(GameState.playGameState, ValvorioGame.Instance.currentState);
         Assert.True(GameInitialization.isInitialized);
         Assert.Equal(1, DataContainer.create<IntContainer>("StartCount").data);
+        // The round entered while the scene loaded is reported too.
+        Assert.Equal(new[] { "character", "weapon", "super" }, GA_Wrapper.Events.Where(e => e.Kind == "design").Select(e => e.Name.Split(':')[0]));
 
         Restart();
         Scene.Boot();

@@ -54,6 +54,8 @@ public class SuperWeaponTests : GameTest
         Assert.Equal(1, Bolt.currentLevel);
         Assert.Equal(2, Hammer.currentLevel);
         Assert.Equal(0, Wallet.tokens);
+        Assert.Equal(1, PowerupSuperWeapon.durations[WeaponID.Bolt]); // the active time follows the saved level
+        Assert.Equal(2, PowerupSuperWeapon.durations[WeaponID.Hammer]);
     }
 
     [Fact]

@@ -28,12 +28,14 @@ public class ThemeTests : GameTest
     ValvorioColorSprite sprite;
     ValvorioLabel label;
     ValvorioIcon icon;
+    ValvorioUIBackground background;
 
     void AssertColours(ColorPalette palette)
     {
         Assert.Equal(palette.secondary, sprite.sprite.color);
         Assert.Equal(palette.text, label.label.color);
         Assert.Equal(palette.primary, icon.icon.color);
+        Assert.Equal(palette.colors[0], background.sprite.color);
     }
 
     [Fact]
@@ -43,6 +45,7 @@ public class ThemeTests : GameTest
         sprite = Widget<ValvorioColorSprite>(w => w.sprite = w.gameObject.AddComponent<UISprite>());
         label = Widget<ValvorioLabel>(w => w.label = w.gameObject.AddComponent<UILabel>());
         icon = Widget<ValvorioIcon>(w => w.icon = w.gameObject.AddComponent<UISprite>());
+        background = Widget<ValvorioUIBackground>(w => w.sprite = w.gameObject.AddComponent<UISprite>());
         var plain = Widget<ValvorioIcon>(w => w.Set("ignoreThemeColor", true).icon = w.gameObject.AddComponent<UISprite>());
         plain.icon.color = Color.black;
         ColorPalette red = ThemeManager.currentPalette, grey = Palette(PaletteID.DarkGrey);
@@ -55,7 +58,7 @@ public class ThemeTests : GameTest
         AssertColours(grey);
         Assert.Equal(Color.black, plain.icon.color);
 
-        MonoBehaviour[] widgets = { sprite, label, icon };
+        MonoBehaviour[] widgets = { sprite, label, icon, background };
         foreach (var w in widgets) w.gameObject.SetActive(false);
         for (int i = 0; i < 5; i++) EventManager.TriggerEvent(ValvorioEvent.Foo); // past the last it wraps to the first, and on round to red
         AssertColours(grey);
