@@ -2,7 +2,6 @@
 // MonoBehaviour and a method name called by reflection, kept in the lists that widgets and tweens raise.
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using UnityEngine;
 
 [Serializable]
@@ -52,21 +51,10 @@ public class EventDelegate
             return true;
         }
         if (mTarget == null || string.IsNullOrEmpty(mMethodName)) return false;
-        MethodInfo method = null;
-        for (Type t = mTarget.GetType(); t != null && method == null; t = t.BaseType)
-            method = t.GetMethod(mMethodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, null, Type.EmptyTypes, null);
-        if (method == null)
+        if (!Messages.Call(mTarget, mMethodName))
         {
             Debug.LogError("EventDelegate: " + mTarget.GetType().Name + " has no method " + mMethodName + "()");
             return false;
-        }
-        try
-        {
-            method.Invoke(mTarget, null);
-        }
-        catch (TargetInvocationException e)
-        {
-            Debug.LogException(e.InnerException);
         }
         return true;
     }
