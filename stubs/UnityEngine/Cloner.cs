@@ -14,7 +14,8 @@ namespace UnityEngine
     {
         const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
-        public static GameObject CloneTree(GameObject source, Transform parent, Vector3? position, Quaternion? rotation)
+        /// <summary>Clones the source's tree; gives back the clone of original (the source or one of its components).</summary>
+        public static Object CloneTree(GameObject source, Object original, Transform parent, Vector3? position, Quaternion? rotation)
         {
             var map = new Dictionary<Object, Object>();
             GameObject root = CreateNodes(source, map);
@@ -27,7 +28,7 @@ namespace UnityEngine
             if (rotation.HasValue) root.transform.rotation = rotation.Value;
             root.isAsset = false;
             if (root.inScene && root.activeInHierarchy) Host.HierarchyActivationChanged(root, true);
-            return root;
+            return map[original];
         }
 
         static GameObject CreateNodes(GameObject source, Dictionary<Object, Object> map)

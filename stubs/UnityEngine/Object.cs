@@ -93,13 +93,7 @@ namespace UnityEngine
                 copy.name = original.name + "(Clone)";
                 return copy;
             }
-            GameObject clone = Cloner.CloneTree(sourceObject, parent, position, rotation);
-            if (original is Component component)
-            {
-                int index = Array.IndexOf(sourceObject.GetComponents<Component>(), component);
-                return clone.GetComponents<Component>()[index];
-            }
-            return clone;
+            return Cloner.CloneTree(sourceObject, original, parent, position, rotation);
         }
 
         public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
