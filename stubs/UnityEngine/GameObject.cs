@@ -114,7 +114,7 @@ namespace UnityEngine
 
         public Component GetComponentInChildren(Type type, bool includeInactive)
         {
-            return GetComponentsInChildren(type, includeInactive).FirstOrDefault();
+            return ComponentsInChildren(type, includeInactive).FirstOrDefault();
         }
 
         public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
@@ -126,21 +126,27 @@ namespace UnityEngine
 
         public Component[] GetComponentsInChildren(Type type, bool includeInactive = false)
         {
-            var found = new List<Component>();
-            CollectInChildren(transform, type, includeInactive, found);
-            return found.ToArray();
+            return ComponentsInChildren(type, includeInactive).ToArray();
         }
 
-        static void CollectInChildren(Transform t, Type type, bool includeInactive, List<Component> found)
+        /// <summary>The subtree's components, depth first; unless includeInactive, only those of objects active in the hierarchy.</summary>
+        IEnumerable<Component> ComponentsInChildren(Type type, bool includeInactive)
         {
-            if (!includeInactive && !t.gameObject.activeInHierarchy) return;
-            found.AddRange(t.gameObject.GetComponents(type));
-            foreach (Transform child in t.children) CollectInChildren(child, type, includeInactive, found);
+            return includeInactive || activeInHierarchy ? InSubtree(transform, type, includeInactive) : Enumerable.Empty<Component>();
+        }
+
+        // Descent goes on only into active objects, so an object's own flag says whether it is active in the hierarchy.
+        static IEnumerable<Component> InSubtree(Transform t, Type type, bool includeInactive)
+        {
+            foreach (Component c in t.gameObject.GetComponents(type)) yield return c;
+            foreach (Transform child in t.children)
+                if (includeInactive || child.gameObject.active)
+                    foreach (Component c in InSubtree(child, type, includeInactive)) yield return c;
         }
 
         public T GetComponentInParent<T>() { return (T)(object)GetComponentInParent(typeof(T)); }
 
-        public Component GetComponentInParent(Type type) { return GetComponentsInParent(type, false).FirstOrDefault(); }
+        public Component GetComponentInParent(Type type) { return ComponentsInParent(type, false).FirstOrDefault(); }
 
         public T[] GetComponentsInParent<T>(bool includeInactive = false)
         {
@@ -149,10 +155,20 @@ namespace UnityEngine
 
         public Component[] GetComponentsInParent(Type type, bool includeInactive = false)
         {
-            var found = new List<Component>();
+            return ComponentsInParent(type, includeInactive).ToArray();
+        }
+
+        /// <summary>The components of this object and its parents, nearest first; unless includeInactive, only those of objects active in the hierarchy.</summary>
+        IEnumerable<Component> ComponentsInParent(Type type, bool includeInactive)
+        {
+            // The parents of an object active in the hierarchy are active in it too.
+            bool live = includeInactive;
             for (Transform t = transform; t != null; t = t.parent)
-                if (includeInactive || t.gameObject.activeInHierarchy) found.AddRange(t.gameObject.GetComponents(type));
-            return found.ToArray();
+            {
+                live = live || t.gameObject.activeInHierarchy;
+                if (live)
+                    foreach (Component c in t.gameObject.GetComponents(type)) yield return c;
+            }
         }
 
         public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
