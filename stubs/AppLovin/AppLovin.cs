@@ -1,13 +1,12 @@
 // Stand-in for the AppLovin SDK's Unity plugin (not rebuilt): the static calls the game's
 // ValvorioAppLovin makes. No ad network is reached. Events go, as the SDK sends them, as the message
 // "onAppLovinEventReceived" with a string to the GameObject named by SetUnityAdListener:
-// - No interstitial is preloaded (HasPreloadedInterstitial() false; PreloadInterstitial only records
-//   the request) until the host calls HostLoadInterstitial(): then one is, and "LOADEDINTER" is sent.
+// - No interstitial is preloaded (HasPreloadedInterstitial() false; PreloadInterstitial does nothing)
+//   until the host calls HostLoadInterstitial(): then one is, and "LOADEDINTER" is sent.
 // - ShowInterstitial() with one preloaded uses it up and sends "DISPLAYEDINTER"; the ad stays open
-//   until the host calls HostCloseInterstitial(), which sends "HIDDENINTER".
+//   ("HIDDENINTER" is never sent).
 // - ShowInterstitial() with none preloaded does nothing but log.
-// HostLoadInterstitial, HostCloseInterstitial, IsShowing, ShowCount, PreloadRequests and Reset are
-// host-only (not the SDK's own surface).
+// HostLoadInterstitial, ShowCount and Reset are host-only (not the SDK's own surface).
 using UnityEngine;
 
 public static class AppLovin
@@ -28,10 +27,7 @@ public static class AppLovin
         listenerName = gameObjectName;
     }
 
-    public static void PreloadInterstitial()
-    {
-        PreloadRequests++;
-    }
+    public static void PreloadInterstitial() { }
 
     public static bool HasPreloadedInterstitial() { return preloaded; }
 
@@ -43,20 +39,13 @@ public static class AppLovin
             return;
         }
         preloaded = false;
-        IsShowing = true;
         ShowCount++;
         Debug.Log("AppLovin: showing an interstitial");
         Send("DISPLAYEDINTER");
     }
 
-    /// <summary>Host-only: whether an interstitial is open (shown and not yet closed by HostCloseInterstitial).</summary>
-    public static bool IsShowing { get; private set; }
-
     /// <summary>Host-only: how many interstitials were shown since the last Reset.</summary>
     public static int ShowCount { get; private set; }
-
-    /// <summary>Host-only: how many times the game asked to preload since the last Reset.</summary>
-    public static int PreloadRequests { get; private set; }
 
     /// <summary>Host-only: an interstitial arrives from the network; the listener gets "LOADEDINTER".</summary>
     public static void HostLoadInterstitial()
@@ -66,23 +55,12 @@ public static class AppLovin
         Send("LOADEDINTER");
     }
 
-    /// <summary>Host-only: the open interstitial closes; the listener gets "HIDDENINTER". Does nothing when none is open.</summary>
-    public static void HostCloseInterstitial()
-    {
-        if (!IsShowing) return;
-        IsShowing = false;
-        Debug.Log("AppLovin: interstitial closed");
-        Send("HIDDENINTER");
-    }
-
-    /// <summary>Host-only: no listener, nothing preloaded or open, counts back to zero.</summary>
+    /// <summary>Host-only: no listener, nothing preloaded, the count back to zero.</summary>
     public static void Reset()
     {
         listenerName = null;
         preloaded = false;
-        IsShowing = false;
         ShowCount = 0;
-        PreloadRequests = 0;
     }
 
     static void Send(string appLovinEvent)

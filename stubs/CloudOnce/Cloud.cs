@@ -1,17 +1,14 @@
 // Stand-in for CloudOnce (the cloud sign-in, achievements and leaderboards plugin, not rebuilt):
 // Pribetor.CloudOnce.Cloud with the events and calls the game's scripts use. No platform service is
 // reached; everything is kept in memory and logged:
-// - Initialize(...) marks the service initialised, signs in when autoSignIn is true (as SignIn below),
-//   then raises OnInitializeComplete.
+// - Initialize(...) signs in when autoSignIn is true (as SignIn below), then raises OnInitializeComplete.
 // - SignIn() signs in (IsSignedIn true) and raises OnSignedInChanged(true); when already signed in it
-//   does nothing. If the host set HostSignInFails, it raises OnSignInFailed instead and stays out.
+//   does nothing. It never fails: OnSignInFailed is never raised.
 // - SignOut() signs out and raises OnSignedInChanged(false) (nothing when already signed out).
 // - Achievements.X.Unlock() and Leaderboards.LeaderBoard.SubmitScore(n) (Ids.cs) are kept in
 //   UnlockedAchievements and SubmittedScores while signed in, and ignored (logged) while signed out.
-// - Cloud.Achievements.ShowOverlay() / Cloud.Leaderboards.ShowOverlay() are logged and kept in
-//   OverlaysShown.
-// IsInitialized, HostSignInFails, UnlockedAchievements, SubmittedScores, OverlaysShown and Reset are
-// host-only (not CloudOnce's own surface).
+// - Cloud.Achievements.ShowOverlay() / Cloud.Leaderboards.ShowOverlay() are logged.
+// UnlockedAchievements, SubmittedScores and Reset are host-only (not CloudOnce's own surface).
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -35,24 +32,14 @@ namespace Pribetor.CloudOnce
         /// <summary>The leaderboards service (its overlay).</summary>
         public static CloudOverlay Leaderboards { get { return leaderboardsOverlay; } }
 
-        /// <summary>Host-only: whether Initialize has been called since the last Reset.</summary>
-        public static bool IsInitialized { get; private set; }
-
-        /// <summary>Host-only: when true, SignIn fails (OnSignInFailed) instead of signing in.</summary>
-        public static bool HostSignInFails { get; set; }
-
         /// <summary>Host-only: ids of the unlocked achievements.</summary>
         public static readonly HashSet<string> UnlockedAchievements = new HashSet<string>();
 
         /// <summary>Host-only: each leaderboard's submitted scores, in order.</summary>
         public static readonly Dictionary<string, List<long>> SubmittedScores = new Dictionary<string, List<long>>();
 
-        /// <summary>Host-only: the overlays shown, in order ("achievements" or "leaderboards").</summary>
-        public static readonly List<string> OverlaysShown = new List<string>();
-
         public static void Initialize(bool cloudSaveEnabled, bool autoSignIn, bool autoCloudLoad)
         {
-            IsInitialized = true;
             Debug.Log("CloudOnce: initialised (cloud save " + cloudSaveEnabled + ", auto sign-in " + autoSignIn + ")");
             if (autoSignIn) SignIn();
             if (OnInitializeComplete != null) OnInitializeComplete();
@@ -61,12 +48,6 @@ namespace Pribetor.CloudOnce
         public static void SignIn()
         {
             if (IsSignedIn) return;
-            if (HostSignInFails)
-            {
-                Debug.Log("CloudOnce: sign-in failed");
-                if (OnSignInFailed != null) OnSignInFailed();
-                return;
-            }
             IsSignedIn = true;
             Debug.Log("CloudOnce: signed in");
             if (OnSignedInChanged != null) OnSignedInChanged(true);
@@ -80,15 +61,12 @@ namespace Pribetor.CloudOnce
             if (OnSignedInChanged != null) OnSignedInChanged(false);
         }
 
-        /// <summary>Host-only: signed out and uninitialised, nothing kept, no subscribers, sign-in succeeds again.</summary>
+        /// <summary>Host-only: signed out, nothing kept, no subscribers.</summary>
         public static void Reset()
         {
             IsSignedIn = false;
-            IsInitialized = false;
-            HostSignInFails = false;
             UnlockedAchievements.Clear();
             SubmittedScores.Clear();
-            OverlaysShown.Clear();
             OnInitializeComplete = null;
             OnSignedInChanged = null;
             OnSignInFailed = null;
@@ -119,7 +97,6 @@ namespace Pribetor.CloudOnce
 
         internal static void Overlay(string which)
         {
-            OverlaysShown.Add(which);
             Debug.Log("CloudOnce: " + which + " overlay shown");
         }
     }

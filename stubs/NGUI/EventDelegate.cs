@@ -27,12 +27,6 @@ public class EventDelegate
         }
     }
 
-    public EventDelegate(MonoBehaviour target, string methodName)
-    {
-        mTarget = target;
-        mMethodName = methodName;
-    }
-
     string MethodName { get { return mCallback != null ? mCallback.Method.Name : mMethodName; } }
 
     bool Matches(Callback call)
@@ -97,22 +91,6 @@ public class EventDelegate
         var added = new EventDelegate(callback);
         list.Add(added);
         return added;
-    }
-
-    public static void Add(List<EventDelegate> list, EventDelegate ev)
-    {
-        if (list == null || ev == null || list.Contains(ev)) return;
-        list.Add(ev);
-    }
-
-    /// <summary>Replaces the list's content with the one callback.</summary>
-    public static EventDelegate Set(List<EventDelegate> list, Callback callback)
-    {
-        if (list == null) return null;
-        list.Clear();
-        var del = new EventDelegate(callback);
-        list.Add(del);
-        return del;
     }
 
     public static bool Remove(List<EventDelegate> list, Callback callback)

@@ -1,13 +1,13 @@
 // Stand-in for UniRate (the rating prompt plugin, not rebuilt): the singleton component and the members
 // the game's ValvorioUniRate uses. No network or store page is reached:
 // - RateIfNetworkAvailable() records the request (RateRequestCount) and logs it.
-// - UniRateUserWantRemind / UniRateUserDeclinedPrompt (which the game reaches by SendMessage) record
-//   the answer (RemindRequestCount, DeclineCount) and log it.
+// - UniRateUserWantRemind / UniRateUserDeclinedPrompt (which the game reaches by SendMessage) log the
+//   answer.
 // - OnPromptedForRating is raised only when the host calls HostPromptForRating() (in UniRate it is
 //   raised when the play counts say the player may be asked); OnUniRateFaild is never raised.
 // Instance makes a "UniRate" GameObject with the component when none is alive, so a reset world
-// (the engine stand-in's Host.Reset) gets a fresh one with zero counts and no subscribers.
-// RateRequestCount, RemindRequestCount, DeclineCount and HostPromptForRating are host-only.
+// (the engine stand-in's Host.Reset) gets a fresh one with a zero count and no subscribers.
+// RateRequestCount and HostPromptForRating are host-only.
 using System;
 using UnityEngine;
 
@@ -42,12 +42,6 @@ public class UniRate : MonoBehaviour
     /// <summary>Host-only: how many times the game asked to rate.</summary>
     public int RateRequestCount { get; private set; }
 
-    /// <summary>Host-only: how many times the player asked to be reminded later.</summary>
-    public int RemindRequestCount { get; private set; }
-
-    /// <summary>Host-only: how many times the player declined to rate.</summary>
-    public int DeclineCount { get; private set; }
-
     public void RateIfNetworkAvailable()
     {
         RateRequestCount++;
@@ -56,13 +50,11 @@ public class UniRate : MonoBehaviour
 
     public void UniRateUserWantRemind()
     {
-        RemindRequestCount++;
         Debug.Log("UniRate: the player asked to be reminded later");
     }
 
     public void UniRateUserDeclinedPrompt()
     {
-        DeclineCount++;
         Debug.Log("UniRate: the player declined to rate");
     }
 

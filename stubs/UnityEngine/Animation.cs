@@ -56,8 +56,6 @@ namespace UnityEngine
         public int GetInteger(int id) { return Get<int>(id); }
         public void SetTrigger(string name) { parameters[StringToHash(name)] = true; }
         public void SetTrigger(int id) { parameters[id] = true; }
-
-        public T GetBehaviour<T>() where T : StateMachineBehaviour { return null; }
     }
 
     public abstract class StateMachineBehaviour : ScriptableObject

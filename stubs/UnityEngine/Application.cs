@@ -32,8 +32,6 @@ namespace UnityEngine
             quitRequested = true;
             Debug.Log("Application.Quit");
         }
-
-        public static void OpenURL(string url) { Debug.Log("Application.OpenURL " + url); }
     }
 
     public enum RuntimePlatform

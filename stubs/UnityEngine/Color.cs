@@ -1,7 +1,6 @@
 // Stand-in for Unity's value types Color, Color32, Rect, Bounds, LayerMask (the Unity engine is not rebuilt):
 // real values and math.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
@@ -149,9 +148,5 @@ namespace UnityEngine
 
         public static implicit operator int(LayerMask m) { return m.mask; }
         public static implicit operator LayerMask(int i) { return new LayerMask { mask = i }; }
-
-        static readonly Dictionary<string, int> layers = new Dictionary<string, int> { { "Default", 0 }, { "TransparentFX", 1 }, { "Ignore Raycast", 2 }, { "Water", 4 }, { "UI", 5 } };
-
-        public static int NameToLayer(string layerName) { return layers.TryGetValue(layerName, out int l) ? l : -1; }
     }
 }

@@ -30,8 +30,7 @@ namespace UnityEngine
     {
         static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
         static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
-        static readonly HashSet<KeyCode> up = new HashSet<KeyCode>();
-        static int downFrame = -1, upFrame = -1;
+        static int downFrame = -1;
 
         public static Touch[] touches { get; private set; } = new Touch[0];
 
@@ -45,7 +44,8 @@ namespace UnityEngine
 
         public static bool GetKeyDown(KeyCode key) { return downFrame == Time.frameCount && down.Contains(key); }
 
-        public static bool GetKeyUp(KeyCode key) { return upFrame == Time.frameCount && up.Contains(key); }
+        /// <summary>Always false: a pressed key stays held, the host releases none.</summary>
+        public static bool GetKeyUp(KeyCode key) { return false; }
 
         public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
 
@@ -53,22 +53,13 @@ namespace UnityEngine
 
         public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
 
-        /// <summary>Host only: the key goes down in the coming frame and stays held until HostRelease.</summary>
+        /// <summary>Host only: the key goes down in the coming frame and stays held.</summary>
         public static void HostPress(KeyCode key)
         {
             if (downFrame != Time.frameCount + 1) down.Clear();
             held.Add(key);
             down.Add(key);
             downFrame = Time.frameCount + 1;
-        }
-
-        /// <summary>Host only: the key comes up in the coming frame.</summary>
-        public static void HostRelease(KeyCode key)
-        {
-            if (upFrame != Time.frameCount + 1) up.Clear();
-            held.Remove(key);
-            up.Add(key);
-            upFrame = Time.frameCount + 1;
         }
 
         /// <summary>Host only: the touches and pointer position the coming frames read.</summary>
@@ -82,8 +73,7 @@ namespace UnityEngine
         {
             held.Clear();
             down.Clear();
-            up.Clear();
-            downFrame = upFrame = -1;
+            downFrame = -1;
             touches = new Touch[0];
             mousePosition = Vector3.zero;
         }

@@ -36,8 +36,6 @@ namespace UnityEngine
 
         public int maxParticles { get; set; } = 1000;
 
-        public float playbackSpeed { get; set; } = 1f;
-
         public float time { get; set; }
 
         public bool isPlaying
