@@ -67,8 +67,9 @@ public static class Unibiller
         string path = InventoryPath;
         UnibillState state;
         purchaseCounts.Clear();
-        if (File.Exists(RecordPath))
-            foreach (string[] record in File.ReadAllLines(RecordPath).Select(line => line.Split('\t')))
+        string recordPath = RecordPath;
+        if (File.Exists(recordPath))
+            foreach (string[] record in File.ReadAllLines(recordPath).Select(line => line.Split('\t')))
                 purchaseCounts[record[0]] = int.Parse(record[1]);
         try
         {

@@ -39,7 +39,9 @@ namespace UnityEngine
 
         public static void Save()
         {
-            File.WriteAllLines(FilePath, Values.Select(p => p.Key + "\t" + p.Value));
+            // Values loads the data folder's file when it is not the one loaded; the prefs go back to that file.
+            Dictionary<string, string> current = Values;
+            File.WriteAllLines(loadedFrom, current.Select(p => p.Key + "\t" + p.Value));
         }
 
         public static void DeleteAll()
