@@ -5,13 +5,7 @@ using Xunit;
 public class EarnCoinTests : GameTest
 {
     /// <summary>From the post-game menu's earn coins button.</summary>
-    static void EnterEarnCoins()
-    {
-        ValvorioGame.goToState(GameState.postGameState, false, true);
-        EventManager.TriggerEvent(ValvorioEvent.EarnCoin);
-        Host.RunSeconds(1f);
-        Assert.Same(GameState.earnCoinState, ValvorioGame.Instance.currentState);
-    }
+    static void EnterEarnCoins() { EconomyContent.EnterFromPostGame(ValvorioEvent.EarnCoin, GameState.earnCoinState); }
 
     [Fact]
     public void WithNoAdLoadedTheBoxStillPaysAndBackWaitsForItToOpen()

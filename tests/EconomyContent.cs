@@ -1,4 +1,5 @@
 using UnityEngine;
+using Xunit;
 
 /// <summary>
 /// Test data for the economy's menu views (gift box, prize machine) and counters, made in place of their
@@ -18,18 +19,11 @@ public static class EconomyContent
         return go.AddComponent<T>();
     }
 
-    public static ValvorioLabel Label(Component parent, string name)
-    {
-        var label = parent.Child<ValvorioLabel>(name);
-        label.label = label.gameObject.AddComponent<UILabel>();
-        return label;
-    }
-
     /// <summary>A CoinDisplayLabel, TokenDisplayLabel or FreeGiftTimerWaitLabel with its ValvorioLabel.</summary>
     public static UILabel Counter<T>() where T : Component
     {
         var counter = Inactive<T>(typeof(T).Name);
-        var label = Label(counter, "Label");
+        var label = Scene.Label(counter, "Label");
         Wake(counter.Set("label", label));
         return label.label;
     }
@@ -41,9 +35,18 @@ public static class EconomyContent
         box.Set("viewType", type).Set("giftSprite", box.gameObject.AddComponent<UISprite>()).Set("myTransform", box.transform)
             .Set("shakeCurve", line).Set("explosionCurve", line).Set("labelScaleInCurve", line)
             .Set("explosionParticleSystem", box.gameObject.AddComponent<ParticleSystem>())
-            .Set("coinAmountLabel", Label(box, "Amount")).Set("nextGiftTimeLabel", Label(box, "NextGift")).Set("tapToOpenLabel", Label(box, "TapToOpen"))
+            .Set("coinAmountLabel", Scene.Label(box, "Amount")).Set("nextGiftTimeLabel", Scene.Label(box, "NextGift")).Set("tapToOpenLabel", Scene.Label(box, "TapToOpen"))
             .Set("coinAmountContainer", box.Child<Transform>("AmountBox").gameObject).Set("playButtonObject", box.Child<Transform>("Play").gameObject);
         return Wake(box);
+    }
+
+    /// <summary>From the post-game menu, the button's event leads into the given state.</summary>
+    public static void EnterFromPostGame(ValvorioEvent button, GameState state)
+    {
+        ValvorioGame.goToState(GameState.postGameState, false, true);
+        EventManager.TriggerEvent(button);
+        Host.RunSeconds(1f);
+        Assert.Same(state, ValvorioGame.Instance.currentState);
     }
 
     public static void Open(GiftButton box)
@@ -78,7 +81,7 @@ public static class EconomyContent
         ((Transform)stream.Get("m_target")).position = Vector3.up;
         var burst = ui.Child<CoinParticleBurst>("Burst");
         burst.Set("m_system", burst.gameObject.AddComponent<ParticleSystem>());
-        ui.Set("grid", ui.Child<UIGrid>("Grid")).Set("drawerAnimation", machine).Set("coinStream", stream).Set("prizeNameLabel", Label(ui, "PrizeName"))
+        ui.Set("grid", ui.Child<UIGrid>("Grid")).Set("drawerAnimation", machine).Set("coinStream", stream).Set("prizeNameLabel", Scene.Label(ui, "PrizeName"))
             .Set("tokenParticles", ui.gameObject.AddComponent<ParticleSystem>());
         foreach (string button in new[] { "winPrizeButton", "playAsButton", "rerollButton", "backButton" }) ui.Set(button, ui.Child<ValvorioButton>(button));
         return Wake(ui);

@@ -14,10 +14,7 @@ public class FreeGiftTests : GameTest
         Scene.BootToMenu();
         GiftButton box = EconomyContent.GiftBox(CoinViewType.FreeGift);
         Assert.True(FreeGiftState.isFreeGiftAvailable);
-        ValvorioGame.goToState(GameState.postGameState, false, true);
-        EventManager.TriggerEvent(ValvorioEvent.FreeGift);
-        Host.RunSeconds(1f);
-        Assert.Same(GameState.freeGiftState, ValvorioGame.Instance.currentState);
+        EconomyContent.EnterFromPostGame(ValvorioEvent.FreeGift, GameState.freeGiftState);
 
         for (int tap = 0; tap < 4; tap++) box.UI_onTap();
         EventManager.TriggerEvent(ValvorioEvent.Back);
@@ -93,17 +90,9 @@ public class FreeGiftTests : GameTest
     [Fact]
     public void WaitLabelCountsWholeHoursLeft()
     {
-        var text = new GameObject("Text");
-        text.SetActive(false);
-        var label = text.AddComponent<ValvorioLabel>();
-        label.label = text.AddComponent<UILabel>();
-        var wait = new GameObject("WaitLabel");
-        wait.SetActive(false);
-        wait.AddComponent<FreeGiftTimerWaitLabel>().Set("label", label);
-
         PlayerGameData.activeInstance.freeGiftTimer.setTimer(new TimeSpan(3, 10, 0));
-        wait.SetActive(true);
+        UILabel label = EconomyContent.Counter<FreeGiftTimerWaitLabel>();
 
-        Assert.Equal("4 HOURS UNTIL FREE GIFT", label.label.text);
+        Assert.Equal("4 HOURS UNTIL FREE GIFT", label.text);
     }
 }

@@ -12,8 +12,7 @@ public class OptionsTests : GameTest
         var root = new GameObject("Toggle");
         root.SetActive(false);
         var toggle = root.AddComponent<OptionToggle>();
-        toggle.label = toggle.Child<ValvorioLabel>("Label");
-        toggle.label.label = toggle.label.gameObject.AddComponent<UILabel>();
+        toggle.label = Scene.Label(toggle, "Label");
         var holder = toggle.Child<ToggleStateHolder>("States");
         holder.states = states.Select(t =>
         {

@@ -27,10 +27,7 @@ public class PrizeMachineTests : GameTest
         WinPrizeStateUI machine = EconomyContent.PrizeMachine();
         prizeName = (ValvorioLabel)machine.Get("prizeNameLabel");
         CoinWallet.giveCoinsGeneric(coins);
-        ValvorioGame.goToState(GameState.postGameState, false, true);
-        EventManager.TriggerEvent(ValvorioEvent.WinPrize);
-        Host.RunSeconds(1f);
-        Assert.Same(GameState.winPrizeState, ValvorioGame.Instance.currentState);
+        EconomyContent.EnterFromPostGame(ValvorioEvent.WinPrize, GameState.winPrizeState);
         return machine;
     }
 

@@ -35,6 +35,14 @@ public static partial class Scene
         game.currentState = state;
         return game;
     }
+
+    /// <summary>A child of that name with a ValvorioLabel and its UILabel, as the menus' labels are.</summary>
+    public static ValvorioLabel Label(Component parent, string name)
+    {
+        var label = parent.Child<ValvorioLabel>(name);
+        label.label = label.gameObject.AddComponent<UILabel>();
+        return label;
+    }
 }
 
 /// <summary>Test data: the scene's dialog root and the five dialog prefabs, each with a child for every widget its script holds.</summary>

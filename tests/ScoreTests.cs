@@ -13,7 +13,7 @@ public class ScoreTests : GameTest
     }
 
     /// <summary>The current room's door breaks, as its health does at zero.</summary>
-    static void BreakDoor() { ((NextRoomDoor)Room.getLatestRoom().Get("myDoor")).die(); }
+    static void BreakDoor() { RoomTests.Door(Room.getLatestRoom()).die(); }
 
     static void EndRound()
     {

@@ -34,13 +34,6 @@ public static class ShopContent
         return ui;
     }
 
-    public static ValvorioLabel Label(Component parent, string name)
-    {
-        var label = parent.Child<ValvorioLabel>(name);
-        label.label = label.gameObject.AddComponent<UILabel>();
-        return label;
-    }
-
     /// <summary>A renderer with a shader of its own, set as the cachedRenderer and defaultShader.</summary>
     public static Renderer Look(Component c, bool cache = true)
     {
@@ -71,8 +64,8 @@ public static class ShopContent
         Slide(card);
         var bar = card.Child<ValvorioProgressBar>("Level");
         bar.Set("bar", bar.gameObject.AddComponent<UIProgressBar>()).Set("definedSteps", new[] { 0f, 0.3f, 0.6f, 1f });
-        card.Set("myTransform", card.transform).Set("visualParent", card.Child<Transform>("Visual")).Set("titleLabel", Label(card, "Title"))
-            .Set("levelBar", bar).Set("costLabel", Label(card, "Cost")).Set(costIcon, card.Child<MeshRenderer>("Icon"));
+        card.Set("myTransform", card.transform).Set("visualParent", card.Child<Transform>("Visual")).Set("titleLabel", Scene.Label(card, "Title"))
+            .Set("levelBar", bar).Set("costLabel", Scene.Label(card, "Cost")).Set(costIcon, card.Child<MeshRenderer>("Icon"));
     }
 
     /// <summary>Katana (a normal weapon, not owned at first): data and held weapon; visuals for it and the bat; the card.</summary>
@@ -87,7 +80,7 @@ public static class ShopContent
         var card = Scene.Prefab<WeaponCard>("WeaponCard");
         card.myTransform = card.transform;
         card.Set("backgroundPanel", card.gameObject.AddComponent<UISprite>()).Set("visualParent", card.Child<Transform>("Visual"))
-            .Set("titleLabel", Label(card, "Title")).Set("costLabel", Label(card, "Cost")).Set("dragScrollView", card.gameObject.AddComponent<UIDragScrollView>());
+            .Set("titleLabel", Scene.Label(card, "Title")).Set("costLabel", Scene.Label(card, "Cost")).Set("dragScrollView", card.gameObject.AddComponent<UIDragScrollView>());
     }
 
     public static WeaponCard WeaponCard(WeaponID id) { return Object.FindObjectsOfType<WeaponCard>().Single(c => c.weaponID == id); }
@@ -106,8 +99,8 @@ public static class ShopContent
         card.Set("myTransform", card.transform).Set("backgroundPanel", card.gameObject.AddComponent<UISprite>());
         card.dragScrollView = card.gameObject.AddComponent<UIDragScrollView>();
         card.modelParent = card.Child<Transform>("Model");
-        card.topLabel = Label(card, "Top");
-        card.bottomLabel = Label(card, "Bottom");
+        card.topLabel = Scene.Label(card, "Top");
+        card.bottomLabel = Scene.Label(card, "Bottom");
     }
 
     /// <summary>The character panel; its centre tracking starts after the cards are built.</summary>
@@ -149,7 +142,7 @@ public static class ShopContent
         LevelCard(Scene.Prefab<UpgradeCard>("UpgradeCard"), "costCoinRenderer");
         var doubler = Scene.Prefab<CoinDoublerCard>("CoinDoublerCard");
         Slide(doubler);
-        doubler.Set("costLabel", Label(doubler, "Cost"));
+        doubler.Set("costLabel", Scene.Label(doubler, "Cost"));
     }
 
     public static UpgradeCard UpgradeCard(Powerup p) { return Object.FindObjectsOfType<UpgradeCard>().Single(c => c.data.powerup == p); }

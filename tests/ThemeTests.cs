@@ -17,12 +17,9 @@ public class ThemeTests : GameTest
     /// <summary>A themed widget as a menu holds it, woken once its sprite or label is set.</summary>
     static T Widget<T>(Action<T> wire) where T : MonoBehaviour
     {
-        var go = new GameObject(typeof(T).Name);
-        go.SetActive(false);
-        T widget = go.AddComponent<T>();
+        T widget = EconomyContent.Inactive<T>(typeof(T).Name);
         wire(widget);
-        go.SetActive(true);
-        return widget;
+        return EconomyContent.Wake(widget);
     }
 
     ValvorioColorSprite sprite;
