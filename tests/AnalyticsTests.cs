@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using GameAnalyticsSDK.Wrapper;
 using UnityEngine;
 using Xunit;
@@ -21,7 +20,7 @@ public class AnalyticsTests : GameTest
 
         // Two doors broken (the doors are room content: their event is raised as NextRoomDoor.die does).
         int score = GameScores.currentScore + 2;
-        var doorBroken = (Action<NextRoomDoor>)typeof(NextRoomDoor).GetField("doorBroken", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+        var doorBroken = (Action<NextRoomDoor>)Combat.Static<NextRoomDoor>("doorBroken");
         doorBroken(null);
         doorBroken(null);
         // The wall or an enemy ends the round.

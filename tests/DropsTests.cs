@@ -23,7 +23,7 @@ public class DropsTests : GameTest
         (player.GetComponent<CoinCollector>() ?? player.AddComponent<CoinCollector>()).SendMessage("OnTriggerEnter", item.GetComponent<Collider>());
     }
 
-    static int Coins { get { return ((CoinWallet)Combat.Static<CoinWallet>("m_instance")).coins; } }
+    static int Coins { get { return PlayerGameData.activeInstance.coinWallet.coins; } }
 
     [Fact]
     public void BrokenPropsDropACoinAndAPowerUpAtTheirCountsAndThePowerUpIsCollected()

@@ -52,7 +52,7 @@ public class PrizeMachineTests : GameTest
 
     static PrizeShuffleDataContainer SavedBag() { return DataContainer.create<PrizeShuffleDataContainer>("PrizeBagData"); }
 
-    static int Tokens { get { return PlayerGameData.activeInstance.tokenWallet.tokens; } }
+    static int Tokens { get { return ShopContent.Wallet.tokens; } }
 
     static bool Shown(WinPrizeStateUI machine, string button) { return ((ValvorioButton)machine.Get(button)).gameObject.activeSelf; }
 

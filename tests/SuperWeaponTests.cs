@@ -1,4 +1,3 @@
-using System.Reflection;
 using UnityEngine;
 using static ShopContent;
 using Xunit;
@@ -102,7 +101,7 @@ public class SuperWeaponTests : GameTest
             Host.RunSeconds(1f);
             Assert.True(button.buttonRoot.activeSelf);
             Assert.Equal(0f, ((UISprite)button.Get("m_sprite")).fillAmount); // no charging in the first room
-            ((System.Action<int>)typeof(Room).GetField("roomEnteredEvent", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null))(2);
+            ((System.Action<int>)Combat.Static<Room>("roomEnteredEvent"))(2);
             Host.RunSeconds(29.5f);
             Assert.False(button.isready);
             Host.RunSeconds(1f);

@@ -1,20 +1,13 @@
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 public class TutorialTests : GameTest
 {
-    static UILabel Hint => ((EffectText)typeof(EffectText).GetField("Instance", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).m_label;
+    static UILabel Hint => ((EffectText)Combat.Static<EffectText>("Instance")).m_label;
 
     static void Attack() { Object.FindObjectOfType<HitCollider>().SendMessage("OnPress", true); }
 
     static void Move() { Object.FindObjectOfType<PlayerMovement>().startMoving(Vector3.up); }
-
-    /// <summary>As the door's death raises it; the next room's activation (NextRoomDoor.die) needs room content the scene lacks.</summary>
-    static void BreakDoor(NextRoomDoor door)
-    {
-        ((System.Action<NextRoomDoor>)typeof(NextRoomDoor).GetField("doorBroken", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null))(door);
-    }
 
     static void Escape() { Input.HostPress(KeyCode.Escape); Host.RunSeconds(1.5f); }
 
@@ -36,7 +29,7 @@ public class TutorialTests : GameTest
         door.setOpenVisual();
         Assert.Equal("SMASH THE DOOR", Hint.text);
         Assert.False(GameInitialization.isTutorialCompleted);
-        BreakDoor(door);
+        door.die();
         Assert.True(GameInitialization.isTutorialCompleted);
 
         Restart();
