@@ -14,20 +14,19 @@ public static partial class Scene
     /// <summary>Sets a field as the scene's serialized value would, whatever its access.</summary>
     public static T Set<T>(this T target, string field, object value)
     {
-        for (Type t = target.GetType(); t != null; t = t.BaseType)
-        {
-            FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-            if (f != null) { f.SetValue(target, value); return target; }
-        }
-        throw new MissingFieldException(target.GetType().Name, field);
+        Field(target, field).SetValue(target, value);
+        return target;
     }
 
-    public static object Get(this object target, string field)
+    public static object Get(this object target, string field) { return Field(target, field).GetValue(target); }
+
+    /// <summary>The field of that name on the target's type or the nearest base type declaring it, whatever its access.</summary>
+    static FieldInfo Field(object target, string field)
     {
         for (Type t = target.GetType(); t != null; t = t.BaseType)
         {
             FieldInfo f = t.GetField(field, BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-            if (f != null) return f.GetValue(target);
+            if (f != null) return f;
         }
         throw new MissingFieldException(target.GetType().Name, field);
     }
@@ -192,7 +191,6 @@ public static partial class Scene
         Prefab("Effects/WheelEmiter", particles, typeof(WheelEffect));
         Prefab("Effects/SparkleEffect", particles, typeof(SparkleEffect));
         Prefab("Effects/ShotgunEffect", particles, typeof(ShotgunEffect));
-        Prefab("Effects/DeathParticlePieces", typeof(ParticlePiecePool));
         Prefab("Breaks/BreakMeshes", typeof(BreakMeshes));
         Prefab("StarRain", particles);
         Prefab("CollectableCoin", typeof(CollectableBouncyCoin));
