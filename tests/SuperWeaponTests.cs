@@ -95,27 +95,23 @@ public class SuperWeaponTests : GameTest
 
         Scene.HeldWeapon(PlayerWeaponSelector.HAMMER);
         EventManager.TriggerEvent(ValvorioEvent.Play);
-        Host.frameStep = Time.fixedDeltaTime = 0.3f; // long waits in fewer frames (a frame in play costs some 20 ms here)
-        try
-        {
-            Host.RunSeconds(1f);
-            Assert.True(button.buttonRoot.activeSelf);
-            Assert.Equal(0f, ((UISprite)button.Get("m_sprite")).fillAmount); // no charging in the first room
-            ((System.Action<int>)Combat.Static<Room>("roomEnteredEvent"))(2);
-            Host.RunSeconds(29.5f);
-            Assert.False(button.isready);
-            Host.RunSeconds(1f);
-            Assert.True(button.isready);
-            Assert.True(collider.enabled);
+        Host.frameStep = Time.fixedDeltaTime = 0.3f; // long waits in fewer frames (a frame in play costs some 20 ms here); Host.Reset restores both
+        Host.RunSeconds(1f);
+        Assert.True(button.buttonRoot.activeSelf);
+        Assert.Equal(0f, ((UISprite)button.Get("m_sprite")).fillAmount); // no charging in the first room
+        ((System.Action<int>)Combat.Static<Room>("roomEnteredEvent"))(2);
+        Host.RunSeconds(29.5f);
+        Assert.False(button.isready);
+        Host.RunSeconds(1f);
+        Assert.True(button.isready);
+        Assert.True(collider.enabled);
 
-            button.UI_Activate();
-            Assert.True(PowerupSuperWeapon.isEnabled);
-            Host.RunSeconds(7.5f); // 5 s and 1 s a level
-            Assert.Equal(0, ended);
-            Host.RunSeconds(1f);
-            Assert.Equal(1, ended);
-        }
-        finally { Host.frameStep = 1f / 30f; }
+        button.UI_Activate();
+        Assert.True(PowerupSuperWeapon.isEnabled);
+        Host.RunSeconds(7.5f); // 5 s and 1 s a level
+        Assert.Equal(0, ended);
+        Host.RunSeconds(1f);
+        Assert.Equal(1, ended);
         Assert.False(collider.enabled);
     }
 }

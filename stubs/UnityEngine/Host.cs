@@ -15,10 +15,12 @@ namespace UnityEngine
         static readonly List<KeyValuePair<Object, float>> destroyQueue = new List<KeyValuePair<Object, float>>();
         static float fixedTimeAccumulator;
 
-        /// <summary>Unscaled seconds that one frame lasts.</summary>
-        public static float frameStep = 1f / 30f;
+        const float initialFrameStep = 1f / 30f;
 
-        /// <summary>Destroys every object without messages and resets time, Resources, input, the host's physics world, PlayerPrefs' cache and the engine's settings.</summary>
+        /// <summary>Unscaled seconds that one frame lasts.</summary>
+        public static float frameStep = initialFrameStep;
+
+        /// <summary>Destroys every object without messages and resets time (and the frame step), Resources, input, the host's physics world, PlayerPrefs' cache and the engine's settings.</summary>
         public static void Reset()
         {
             foreach (GameObject go in allObjects.ToArray())
@@ -32,6 +34,7 @@ namespace UnityEngine
             Invokes.Clear();
             Resources.Clear();
             Time.Reset();
+            frameStep = initialFrameStep;
             Input.Reset();
             Physics2D.hostHit = null;
             PlayerPrefs.Reload();
