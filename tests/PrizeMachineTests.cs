@@ -27,10 +27,7 @@ public class PrizeMachineTests : GameTest
         WinPrizeStateUI machine = EconomyContent.PrizeMachine();
         prizeName = (ValvorioLabel)machine.Get("prizeNameLabel");
         CoinWallet.giveCoinsGeneric(coins);
-        ValvorioGame.goToState(GameState.postGameState, false, true);
-        EventManager.TriggerEvent(ValvorioEvent.WinPrize);
-        Host.RunSeconds(1f);
-        Assert.Same(GameState.winPrizeState, ValvorioGame.Instance.currentState);
+        EconomyContent.EnterFromPostGame(ValvorioEvent.WinPrize, GameState.winPrizeState);
         return machine;
     }
 
@@ -55,7 +52,7 @@ public class PrizeMachineTests : GameTest
 
     static PrizeShuffleDataContainer SavedBag() { return DataContainer.create<PrizeShuffleDataContainer>("PrizeBagData"); }
 
-    static int Tokens { get { return PlayerGameData.activeInstance.tokenWallet.tokens; } }
+    static int Tokens { get { return ShopContent.Wallet.tokens; } }
 
     static bool Shown(WinPrizeStateUI machine, string button) { return ((ValvorioButton)machine.Get(button)).gameObject.activeSelf; }
 
