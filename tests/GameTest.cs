@@ -39,7 +39,6 @@ public abstract class GameTest : IDisposable
         Unibiller.Reset();
         UnityEngine.Advertisements.Advertisement.Reset();
         AppLovin.Reset();
-        Prime31.AdMob.Reset();
         GameAnalyticsSDK.Wrapper.GA_Wrapper.Reset();
         Pribetor.CloudOnce.Cloud.Reset();
     }

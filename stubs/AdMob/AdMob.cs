@@ -3,7 +3,6 @@
 // network is reached: requestInterstital does nothing, no interstitial is ever ready, and
 // displayInterstital() does nothing but log. As on a device, the game learns that an ad closed when the
 // app comes back: the host sends that with the engine stand-in's Host.Pause(false) / Host.Focus(true).
-// Reset is host-only (not Prime31's own surface).
 using UnityEngine;
 
 namespace Prime31
@@ -18,8 +17,5 @@ namespace Prime31
         {
             Debug.Log("AdMob: displayInterstital with none ready; nothing shown");
         }
-
-        /// <summary>Host-only: the stand-in keeps nothing, so there is nothing to reset.</summary>
-        public static void Reset() { }
     }
 }
