@@ -55,4 +55,23 @@ public class AdsTests : GameTest
         Host.RunSeconds(2);
         Assert.Same(GameState.preGameState, ValvorioGame.Instance.currentState);
     }
+
+    [Fact]
+    public void AnAppLovinAdKeepsTheStateWaitingUntilItClosesThenThePlayersAudioComesBack()
+    {
+        AppLovin.HostLoadInterstitial(); // Unity Ads has none: the turn falls on AppLovin
+        AudioManager.instance.isMusicMuted = true; // the player's own setting
+        LeavePostGameWhenAnAdIsDue();
+
+        Host.RunSeconds(2);
+        Assert.Equal(1, AppLovin.ShowCount);
+        Assert.Same(GameState.interstitialAdState, ValvorioGame.Instance.currentState);
+        Assert.True(AudioManager.instance.isAllAudioMuted);
+
+        AppLovin.HostCloseInterstitial();
+        Assert.False(AudioManager.instance.isSoundMuted);
+        Assert.True(AudioManager.instance.isMusicMuted);
+        Host.RunSeconds(2);
+        Assert.Same(GameState.preGameState, ValvorioGame.Instance.currentState);
+    }
 }

@@ -46,4 +46,21 @@ public class CloudTests : GameTest
 
         Assert.Equal(new[] { Achievements.UpgradePowerUp.ToString() }, Cloud.UnlockedAchievements);
     }
+
+    [Fact]
+    public void ARefusedSignInClosesTheWaitDialogAtOnceAndIsNotRemembered()
+    {
+        DialogContent.Add();
+        module.AddComponent<ValvorioLeaderBoards>();
+        Host.RunFrames(1);
+        Cloud.HostSignInFails = true;
+
+        EventManager.TriggerEvent(ValvorioEvent.Leaderboards);
+        Assert.NotNull(DialogContent.Open<ValvorioWaitDialogUI>());
+        Host.RunSeconds(1f); // the dialog's own timer gives up after 3 s
+
+        Assert.Null(DialogContent.Open<ValvorioWaitDialogUI>());
+        Assert.False(Cloud.IsSignedIn);
+        Assert.False(DataContainer.create<BoolContainer>("autoLogin").data);
+    }
 }

@@ -106,7 +106,10 @@ public class SuperWeaponTests : GameTest
         Assert.True(button.isready);
         Assert.True(collider.enabled);
 
-        button.UI_Activate();
+        Input.HostPress(KeyCode.X); // the key starts it when let go
+        Host.RunFrames(1);
+        Input.HostRelease(KeyCode.X);
+        Host.RunFrames(1);
         Assert.True(PowerupSuperWeapon.isEnabled);
         Host.RunSeconds(7.5f); // 5 s and 1 s a level
         Assert.Equal(0, ended);

@@ -4,9 +4,9 @@
 // - No interstitial is preloaded (HasPreloadedInterstitial() false; PreloadInterstitial does nothing)
 //   until the host calls HostLoadInterstitial(): then one is, and "LOADEDINTER" is sent.
 // - ShowInterstitial() with one preloaded uses it up and sends "DISPLAYEDINTER"; the ad stays open
-//   ("HIDDENINTER" is never sent).
+//   until the host calls HostCloseInterstitial(), which sends "HIDDENINTER".
 // - ShowInterstitial() with none preloaded does nothing but log.
-// HostLoadInterstitial, ShowCount and Reset are host-only (not the SDK's own surface).
+// HostLoadInterstitial, HostCloseInterstitial, ShowCount and Reset are host-only (not the SDK's own surface).
 using UnityEngine;
 
 public static class AppLovin
@@ -15,7 +15,7 @@ public static class AppLovin
     public const string ListenerMethod = "onAppLovinEventReceived";
 
     static string listenerName;
-    static bool preloaded;
+    static bool preloaded, showing;
 
     public static void InitializeSdk()
     {
@@ -39,6 +39,7 @@ public static class AppLovin
             return;
         }
         preloaded = false;
+        showing = true;
         ShowCount++;
         Debug.Log("AppLovin: showing an interstitial");
         Send("DISPLAYEDINTER");
@@ -55,11 +56,20 @@ public static class AppLovin
         Send("LOADEDINTER");
     }
 
-    /// <summary>Host-only: no listener, nothing preloaded, the count back to zero.</summary>
+    /// <summary>Host-only: the open interstitial closes; the listener gets "HIDDENINTER". Does nothing when none is open.</summary>
+    public static void HostCloseInterstitial()
+    {
+        if (!showing) return;
+        showing = false;
+        Debug.Log("AppLovin: interstitial closed");
+        Send("HIDDENINTER");
+    }
+
+    /// <summary>Host-only: no listener, nothing preloaded or open, the count back to zero.</summary>
     public static void Reset()
     {
         listenerName = null;
-        preloaded = false;
+        preloaded = showing = false;
         ShowCount = 0;
     }
 

@@ -3,12 +3,13 @@
 // reached; everything is kept in memory and logged:
 // - Initialize(...) signs in when autoSignIn is true (as SignIn below), then raises OnInitializeComplete.
 // - SignIn() signs in (IsSignedIn true) and raises OnSignedInChanged(true); when already signed in it
-//   does nothing. It never fails: OnSignInFailed is never raised.
+//   does nothing. While the host has HostSignInFails set, it logs the refusal and raises OnSignInFailed
+//   instead, and stays signed out.
 // - SignOut() signs out and raises OnSignedInChanged(false) (nothing when already signed out).
 // - Achievements.X.Unlock() and Leaderboards.LeaderBoard.SubmitScore(n) (Ids.cs) are kept in
 //   UnlockedAchievements and SubmittedScores while signed in, and ignored (logged) while signed out.
 // - Cloud.Achievements.ShowOverlay() / Cloud.Leaderboards.ShowOverlay() are logged.
-// UnlockedAchievements, SubmittedScores and Reset are host-only (not CloudOnce's own surface).
+// HostSignInFails, UnlockedAchievements, SubmittedScores and Reset are host-only (not CloudOnce's own surface).
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -32,6 +33,9 @@ namespace Pribetor.CloudOnce
         /// <summary>The leaderboards service (its overlay).</summary>
         public static CloudOverlay Leaderboards { get { return leaderboardsOverlay; } }
 
+        /// <summary>Host-only: while true, SignIn is refused (OnSignInFailed) instead of signing in.</summary>
+        public static bool HostSignInFails { get; set; }
+
         /// <summary>Host-only: ids of the unlocked achievements.</summary>
         public static readonly HashSet<string> UnlockedAchievements = new HashSet<string>();
 
@@ -48,6 +52,12 @@ namespace Pribetor.CloudOnce
         public static void SignIn()
         {
             if (IsSignedIn) return;
+            if (HostSignInFails)
+            {
+                Debug.Log("CloudOnce: sign-in refused");
+                if (OnSignInFailed != null) OnSignInFailed();
+                return;
+            }
             IsSignedIn = true;
             Debug.Log("CloudOnce: signed in");
             if (OnSignedInChanged != null) OnSignedInChanged(true);
@@ -61,10 +71,10 @@ namespace Pribetor.CloudOnce
             if (OnSignedInChanged != null) OnSignedInChanged(false);
         }
 
-        /// <summary>Host-only: signed out, nothing kept, no subscribers.</summary>
+        /// <summary>Host-only: signed out, nothing kept, no subscribers, sign-in succeeds again.</summary>
         public static void Reset()
         {
-            IsSignedIn = false;
+            IsSignedIn = HostSignInFails = false;
             UnlockedAchievements.Clear();
             SubmittedScores.Clear();
             OnInitializeComplete = null;

@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine.Input (the Unity engine is not rebuilt): no device. Nothing is pressed or touched
-// unless the host says so (Input.Host*), as a test does in place of a player's finger.
+// unless the host says so (Input.Host*), as a test does in place of a player's finger: a key pressed
+// (HostPress) is down in the coming frame and held until it is let go (HostRelease), then up in the frame after.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -30,7 +31,8 @@ namespace UnityEngine
     {
         static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
         static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
-        static int downFrame = -1;
+        static readonly HashSet<KeyCode> up = new HashSet<KeyCode>();
+        static int downFrame = -1, upFrame = -1;
 
         public static Touch[] touches { get; private set; } = new Touch[0];
 
@@ -44,8 +46,7 @@ namespace UnityEngine
 
         public static bool GetKeyDown(KeyCode key) { return downFrame == Time.frameCount && down.Contains(key); }
 
-        /// <summary>Always false: a pressed key stays held, the host releases none.</summary>
-        public static bool GetKeyUp(KeyCode key) { return false; }
+        public static bool GetKeyUp(KeyCode key) { return upFrame == Time.frameCount && up.Contains(key); }
 
         public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
 
@@ -53,13 +54,22 @@ namespace UnityEngine
 
         public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
 
-        /// <summary>Host only: the key goes down in the coming frame and stays held.</summary>
+        /// <summary>Host only: the key goes down in the coming frame and stays held until HostRelease.</summary>
         public static void HostPress(KeyCode key)
         {
             if (downFrame != Time.frameCount + 1) down.Clear();
             held.Add(key);
             down.Add(key);
             downFrame = Time.frameCount + 1;
+        }
+
+        /// <summary>Host only: the key is let go; it comes up in the coming frame only.</summary>
+        public static void HostRelease(KeyCode key)
+        {
+            if (upFrame != Time.frameCount + 1) up.Clear();
+            held.Remove(key);
+            up.Add(key);
+            upFrame = Time.frameCount + 1;
         }
 
         /// <summary>Host only: the touches and pointer position the coming frames read.</summary>
@@ -73,7 +83,8 @@ namespace UnityEngine
         {
             held.Clear();
             down.Clear();
-            downFrame = -1;
+            up.Clear();
+            downFrame = upFrame = -1;
             touches = new Touch[0];
             mousePosition = Vector3.zero;
         }
