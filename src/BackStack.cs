@@ -50,6 +50,9 @@ public class BackStack : MonoBehaviour
 
 	private void OnDestroy()
 	{
+		// Another instance going leaves the shared stack to the instance that set it up.
+		if( myInstance != this )
+		{ return; }
 		myInstance = null;
 		callbackStack = null;
 	}

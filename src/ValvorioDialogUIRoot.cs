@@ -17,8 +17,12 @@ public class ValvorioDialogUIRoot : MonoBehaviour
     }
     void OnDestroy()
     {
-        // Cleared so the factories get null instead of a destroyed transform.
-        dialogRoot = null;
+        // Cleared so the factories get null instead of a destroyed transform; a root awakened since
+        // stays the dialogs' parent.
+        if (dialogRoot == transform)
+        {
+            dialogRoot = null;
+        }
     }
     // ---------------------------------------------------------------------------
     // Functions

@@ -104,4 +104,22 @@ public class DialogTests : GameTest
 
         Assert.Equal(new[] { "cancelled", "Back", "finished", "Bob" }, heard);
     }
+
+    [Fact]
+    public void AnOlderDialogRootOrBackStackGoingLeavesTheLiveOneInCharge()
+    {
+        Boot();
+        GameObject older = ValvorioDialogUIRoot.getDialogRoot().gameObject;
+        new GameObject("Dialogs").AddComponent<ValvorioDialogUIRoot>();
+        Object.Destroy(older);
+        Object.Destroy(new GameObject("BackStack").AddComponent<BackStack>().gameObject);
+        Host.RunFrames(1);
+
+        var note = new ValvorioDialogNote();
+        note.dismissedEvent += () => heard.Add("dismissed");
+        note.show("Error", "Store not initialized.");
+        Escape();
+
+        Assert.Equal(new[] { "dismissed" }, heard);
+    }
 }
