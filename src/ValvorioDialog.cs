@@ -63,6 +63,7 @@ public class ValvorioDialog
     {
         positive = _positive;
         negative = _negative;
+        bool isOpen = dialogUI != null;
 
         // A dialog that is still open is reused; its title, message and labels are not replaced.
         if (dialogUI == null)
@@ -85,8 +86,11 @@ public class ValvorioDialog
 
         dialogUI.tweenIn();
         
-        // The back action counts as cancel.
-        BackStack.addCallback(negativeInputHandler);
+        // The back action counts as cancel; a dialog shown again while open keeps its one callback.
+        if (!isOpen)
+        {
+            BackStack.addCallback(negativeInputHandler);
+        }
     }
     public void setDescriptionAlignment(NGUIText.Alignment _alignment)
     {

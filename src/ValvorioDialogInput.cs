@@ -58,6 +58,7 @@ public class ValvorioDialogInput
 	{
 		positive = _positive;
 		negative = _negative;
+        bool isOpen = dialogUI != null;
 
         // A dialog that is still open is reused with its current title, message and labels.
         if (dialogUI == null)
@@ -76,8 +77,11 @@ public class ValvorioDialogInput
         dialogUI.negativeEvent -= negativeInputHandler;
         dialogUI.negativeEvent += negativeInputHandler;
 
-        // The back action counts as cancel.
-        BackStack.addCallback(negativeInputHandler);
+        // The back action counts as cancel; a dialog shown again while open keeps its one callback.
+        if (!isOpen)
+        {
+            BackStack.addCallback(negativeInputHandler);
+        }
     }
 
 	// --------------------------------------------------------------------------- 

@@ -41,6 +41,7 @@ public class ValvorioDialogNote
     void showDialog(string _title, string _message, string _buttonText)
     {
         buttonText = _buttonText;
+        bool isOpen = dialogUI != null;
 
         // A notice that is still open is reused without changing its text.
         if (dialogUI == null)
@@ -59,8 +60,12 @@ public class ValvorioDialogNote
 
         dialogUI.tweenIn();
 
-        // The back action dismisses the notice in the same way as the button.
-        BackStack.addCallback(inputHandler);
+        // The back action dismisses the notice in the same way as the button; a notice shown again
+        // while open keeps its one callback, as one dismissal removes one.
+        if (!isOpen)
+        {
+            BackStack.addCallback(inputHandler);
+        }
     }
     
 	// --------------------------------------------------------------------------- 

@@ -49,6 +49,11 @@ public class ValvorioDialogWait
     /// </summary>
     public void finish()
     {
+        // An open cancellable dialog takes its back callback with it.
+        if (isCancellable && dialogUI != null)
+        {
+            BackStack.cancelCurrentCallback();
+        }
         closeUIAndEventListeners();
         if (finishedEvent != null)
         {
@@ -72,6 +77,7 @@ public class ValvorioDialogWait
     {
         isCancellable = _isCancellable;
         buttonLabel = _buttonLabel;
+        bool isOpen = dialogUI != null;
 
         if (dialogUI == null)
         {
@@ -82,13 +88,17 @@ public class ValvorioDialogWait
             dialogUI.setButtonLabel(_buttonLabel);
         }
 
-        // A dialog that cannot be cancelled registers no back callback and disables its button.
+        // A dialog that cannot be cancelled registers no back callback and disables its button; one
+        // shown again while open keeps its one callback.
         if (isCancellable)
         {
             dialogUI.canceledEvent -= cancelInputHandler;
             dialogUI.canceledEvent += cancelInputHandler;
 
-            BackStack.addCallback(cancelInputHandler);
+            if (!isOpen)
+            {
+                BackStack.addCallback(cancelInputHandler);
+            }
         }
         else
         {

@@ -69,6 +69,7 @@ public class ValvorioThreeButtonDialog
         positive = _positive;
         negative = _negative;
         cancel = _cancel;
+        bool isOpen = dialogUI != null;
 
         // The UI is only built and filled when none exists. Calling this again while open keeps
         // the old title and labels but still replaces the strings used for matching.
@@ -94,8 +95,11 @@ public class ValvorioThreeButtonDialog
 
         dialogUI.tweenIn(0.3f);
 
-        // The back button acts as cancel.
-        BackStack.addCallback(cancelInputHandler);
+        // The back button acts as cancel; a dialog shown again while open keeps its one callback.
+        if (!isOpen)
+        {
+            BackStack.addCallback(cancelInputHandler);
+        }
     }
 
     private void optionSelectedHandler(string _button)

@@ -106,6 +106,51 @@ public class DialogTests : GameTest
     }
 
     [Fact]
+    public void ADialogShownAgainWhileOpenOrFinishedLeavesNoBackCallbackBehind()
+    {
+        Boot();
+        BackStack.addCallback(() => heard.Add("below"));
+
+        var note = new ValvorioDialogNote();
+        note.dismissedEvent += () => heard.Add("dismissed");
+        note.show("Error", "Store not initialized.");
+        note.show("Error", "Store not initialized.");
+        DialogContent.Open<ValvorioOneButtonDialogUI>().UI_onPositivePress();
+        Escape();
+
+        var input = new ValvorioDialogInput();
+        input.positiveEvent += text => heard.Add("typed");
+        input.negativeEvent += () => heard.Add("negative");
+        input.show("Name", "Type it");
+        input.show("Name", "Type it");
+        DialogContent.Open<ValvorioInputDialogUI>().UI_onPositivePress();
+        Escape();
+
+        var wait = new ValvorioDialogWait();
+        wait.cancelledEvent += () => heard.Add("cancelled");
+        wait.show("Loading", "Wait");
+        wait.show("Loading", "Wait");
+        wait.finish();
+        Escape();
+
+        var confirm = new ValvorioDialog();
+        confirm.negativeEvent += () => heard.Add("negative");
+        confirm.show("Buy", "Sure?");
+        confirm.show("Buy", "Sure?");
+        DialogContent.Open<ValvorioDialogUI>().UI_onPositivePress();
+        Escape();
+
+        var rate = new ValvorioThreeButtonDialog();
+        rate.cancelEvent += () => heard.Add("cancel");
+        rate.show("Rate", "Like it?");
+        rate.show("Rate", "Like it?");
+        DialogContent.Open<ValvorioThreeButtonDialogUI>().UI_onPositivePress();
+        Escape();
+
+        Assert.Equal(new[] { "dismissed", "below", "typed", "below", "below", "below", "below" }, heard);
+    }
+
+    [Fact]
     public void AnOlderDialogRootOrBackStackGoingLeavesTheLiveOneInCharge()
     {
         Boot();
