@@ -59,8 +59,8 @@ public class ValvorioInputDialogUI : MonoBehaviour
 
     public string getCurrentInput()
     {
-        // Reads the displayed label text, which may differ from the raw input value.
-        return inputField.label.text;
+        // The typed value, not the label, which may show a placeholder or masked text.
+        return inputField.value;
     }
 
     // --------------------------------------------------------------------------- 

@@ -99,10 +99,16 @@ public class DialogTests : GameTest
         input.positiveEvent += text => heard.Add(text);
         input.show("Name", "Type it");
         var ui = DialogContent.Open<ValvorioInputDialogUI>();
-        ((UIInput)ui.Get("inputField")).label.text = "Bob";
+        ((UIInput)ui.Get("inputField")).value = "Bob";
+        ui.UI_onPositivePress();
+        // Left empty, the field's label shows the layout's placeholder; nothing was typed.
+        Host.RunFrames(1);
+        input.show("Name", "Type it");
+        ui = DialogContent.Open<ValvorioInputDialogUI>();
+        ((UIInput)ui.Get("inputField")).label.text = "YOUR NAME";
         ui.UI_onPositivePress();
 
-        Assert.Equal(new[] { "cancelled", "Back", "finished", "Bob" }, heard);
+        Assert.Equal(new[] { "cancelled", "Back", "finished", "Bob", "" }, heard);
     }
 
     [Fact]
