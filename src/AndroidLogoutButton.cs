@@ -12,6 +12,11 @@ public class AndroidLogoutButton : MonoBehaviour {
         Pribetor.CloudOnce.Cloud.OnSignedInChanged += onSignInChanged;
     }
 
+    void OnDestroy()
+    {
+        Pribetor.CloudOnce.Cloud.OnSignedInChanged -= onSignInChanged;
+    }
+
     private void onSignInChanged(bool _isSignedIn)
     {
        // Rerun the enable logic so button visibility follows sign-in changes even while the object

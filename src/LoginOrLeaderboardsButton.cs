@@ -21,4 +21,9 @@ public class LoginOrLeaderboardsButton : MonoBehaviour
 		// Reruns the enable logic so the sprites follow the new sign-in state.
 		OnEnable();
 	}
+
+	void OnDestroy()
+	{
+		Pribetor.CloudOnce.Cloud.OnSignedInChanged -= this.onSignInChanged;
+	}
 }

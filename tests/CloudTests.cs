@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.Runtime.CompilerServices;
 using Pribetor.CloudOnce;
 using UnityEngine;
 using Xunit;
@@ -62,5 +64,31 @@ public class CloudTests : GameTest
         Assert.Null(DialogContent.Open<ValvorioWaitDialogUI>());
         Assert.False(Cloud.IsSignedIn);
         Assert.False(DataContainer.create<BoolContainer>("autoLogin").data);
+    }
+
+    [Fact]
+    public void SignInButtonsOfAMenuThatIsGoneAreLetGo()
+    {
+        WeakReference[] buttons = MenuButtonsMadeAndDestroyed();
+        Host.RunFrames(1);
+        Cloud.SignIn();
+
+        GC.Collect();
+        GC.WaitForPendingFinalizers();
+        Assert.DoesNotContain(buttons, button => button.IsAlive);
+    }
+
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    static WeakReference[] MenuButtonsMadeAndDestroyed()
+    {
+        var menu = new GameObject("Menu");
+        menu.SetActive(false);
+        var logout = menu.AddComponent<AndroidLogoutButton>().Set("table", menu.AddComponent<UITable>());
+        logout.objects = new[] { new GameObject("Logout") };
+        var login = menu.AddComponent<LoginOrLeaderboardsButton>();
+        login.Set("leaderboards", login.Child<UISprite>("Leaderboards")).Set("login", login.Child<UISprite>("Login"));
+        menu.SetActive(true);
+        UnityEngine.Object.Destroy(menu);
+        return new[] { new WeakReference(logout), new WeakReference(login) };
     }
 }
