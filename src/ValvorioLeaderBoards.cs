@@ -127,8 +127,8 @@ public class ValvorioLeaderBoards : MonoBehaviour {
                 waitDialog = new ValvorioDialogWait("CANCEL", false);
                 waitDialog.show("LOGGING IN", "PLEASE WAIT...");
                 // The dialog closes by itself after 3 seconds if sign-in neither succeeds nor
-                // fails.
-                waitTimer = Timer.doThisAndSelfDestruct(3f, waitDialog.finish);
+                // fails, and is cleared so that the next request opens a new one.
+                waitTimer = Timer.doThisAndSelfDestruct(3f, () => { waitDialog.finish(); waitDialog = null; });
             }    
             signIn();
         }
@@ -146,7 +146,7 @@ public class ValvorioLeaderBoards : MonoBehaviour {
             {
                 waitDialog = new ValvorioDialogWait("CANCEL", false);
                 waitDialog.show("LOGGING IN", "PLEASE WAIT...");
-                waitTimer = Timer.doThisAndSelfDestruct(3f, waitDialog.finish);
+                waitTimer = Timer.doThisAndSelfDestruct(3f, () => { waitDialog.finish(); waitDialog = null; });
             }    
             signIn();
         }
