@@ -4,8 +4,11 @@ public class AndroidInternalPath : MonoBehaviour
 {
     public static string getInternalPath()
     {
-        AndroidJavaClass unityClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        AndroidJavaObject currentActivity = unityClass.GetStatic<AndroidJavaObject>("currentActivity");
-        return currentActivity.Call<AndroidJavaObject>("getFilesDir").Call<string>("getCanonicalPath");
+        using (AndroidJavaClass unityClass = new AndroidJavaClass("com.unity3d.player.UnityPlayer"))
+        using (AndroidJavaObject currentActivity = unityClass.GetStatic<AndroidJavaObject>("currentActivity"))
+        using (AndroidJavaObject filesDir = currentActivity.Call<AndroidJavaObject>("getFilesDir"))
+        {
+            return filesDir.Call<string>("getCanonicalPath");
+        }
     }
 }
