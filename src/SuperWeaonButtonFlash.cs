@@ -15,6 +15,12 @@ public class SuperWeaonButtonFlash : MonoBehaviour
         onSuperweaponDeactivate();
     }
 
+    void OnDestroy()
+    {
+        SuperWeaponButton.superWeaponEnded -= onSuperweaponDeactivate;
+        SuperWeaponButton.superWeaonReady -= onSuperWeaponActivate;
+    }
+
     void onSuperWeaponActivate()
     {
         enabled = true;

@@ -25,6 +25,13 @@ public class SuperWeaponButton : MonoBehaviour
         onGameEnd();
     }
 
+    void OnDestroy()
+    {
+        GameModule.gameStarting -= onGameStart;
+        GameModule.gameEnded -= onGameEnd;
+        Room.roomEnteredEvent -= onRoomEnter;
+    }
+
     //Hide button
     void onGameEnd()
     {

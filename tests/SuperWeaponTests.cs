@@ -117,4 +117,29 @@ public class SuperWeaponTests : GameTest
         Assert.Equal(1, ended);
         Assert.False(collider.enabled);
     }
+
+    [Fact]
+    public void ADestroyedButtonAndFlashNoLongerAnswerTheRoundOrTheButton()
+    {
+        Scene.BootToMenu();
+        var root = new GameObject("SuperWeapon");
+        root.SetActive(false);
+        var button = root.AddComponent<SuperWeaponButton>();
+        button.buttonRoot = root.transform.Child<Transform>("Button").gameObject;
+        button.Set("m_sprite", root.AddComponent<UISprite>()).Set("buttonCollider", root.AddComponent<BoxCollider>());
+        var flash = root.AddComponent<SuperWeaonButtonFlash>();
+        var sprite = new GameObject("Flash").AddComponent<UISprite>();
+        flash.Set("m_Sprite", sprite);
+        root.SetActive(true);
+        int ended = 0;
+        SuperWeaponButton.superWeaponEnded += () => ended++;
+        sprite.color = Color.white;
+
+        Object.Destroy(root); // e.g. the scene is loaded again
+        Host.RunFrames(1);
+        ((System.Action)Combat.Static<GameModule>("gameEnded"))();
+        Assert.Equal(0, ended);
+        ((System.Action)Combat.Static<SuperWeaponButton>("superWeaponEnded"))();
+        Assert.Equal(Color.white, sprite.color);
+    }
 }
