@@ -203,6 +203,11 @@ public class CharacterSelectorCard : MonoBehaviour
 		}
 	}
 
+	void OnDestroy()
+	{
+		ThemeManager.paletteChangedEvent -= updatePalette;
+	}
+
 	/// <summary>
 	/// Waits one frame so the grid has placed the card before the centerer targets it.
 	/// </summary>

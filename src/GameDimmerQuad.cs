@@ -47,6 +47,11 @@ public class GameDimmerQuad : MonoBehaviour {
 	}
 
 
+	private void OnDestroy() {
+		ThemeManager.paletteChangedEvent -= themeSetup;
+	}
+
+
 	private void Update() {
 		if(activeTween != null) {
 			activeTween();
