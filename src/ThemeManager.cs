@@ -14,8 +14,8 @@ public class ThemeManager : MonoBehaviour {
 
 	public static ColorPalette currentPalette {
 		get {
-			// The first read creates the manager and sets the default palette.
-			if(Instance == null) {
+			// The first read while no palette is set creates the manager and sets the default palette.
+			if(Instance == null && m_currentPalette == null) {
 				initialize();
 			}
 			return m_currentPalette;
@@ -28,8 +28,7 @@ public class ThemeManager : MonoBehaviour {
 
 
 	public static void initialize() {
-		// Outside play mode no object is created, so reads keep calling initialize and resetting
-		// the palette.
+		// Outside play mode no object is created.
 		if(Instance == null && Application.isPlaying) {
 			GameObject myGO = new GameObject("ThemeManager");
 			Instance = myGO.AddComponent<ThemeManager>();

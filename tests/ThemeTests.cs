@@ -63,4 +63,29 @@ public class ThemeTests : GameTest
         Assert.Same(red, ThemeManager.currentPalette);
         AssertColours(red);
     }
+
+    [Fact]
+    public void APaletteSetBeforeTheFirstReadIsKept()
+    {
+        var grey = new ColorPalette { id = PaletteID.DarkGrey, colors = Enumerable.Repeat(Color.grey, 9).ToList() };
+        ThemeManager.currentPalette = grey;
+        Assert.Same(grey, ThemeManager.currentPalette);
+    }
+
+    [Fact]
+    public void ADestroyedDimmerQuadLeavesTheSharedMaterialToLaterPalettes()
+    {
+        Scene.BootToMenu();
+        Palette(PaletteID.DarkGrey);
+        var dimmer = new GameObject("Dimmer").AddComponent<GameDimmerQuad>();
+        var quad = dimmer.gameObject.AddComponent<MeshRenderer>();
+        Material shared = quad.sharedMaterial = new Material(Shader.Find("Default"));
+        dimmer.Set("myRenderer", quad).initialize();
+        Color red = shared.color;
+
+        UnityEngine.Object.Destroy(dimmer.gameObject);
+        Host.RunFrames(1);
+        EventManager.TriggerEvent(ValvorioEvent.Foo);
+        Assert.Equal(red, shared.color);
+    }
 }
