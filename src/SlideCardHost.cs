@@ -35,6 +35,7 @@ public class SlideCardHost : MonoBehaviour
         cards = GetComponentsInChildren<SlideCard>();
     	maxIndex = cards.Length - 1;
     	centermostIndexIterated = 0;
+    	centermostCard = null;
     	cardTransforms = new Transform[maxIndex + 1];
 		for(int i=0; i <= maxIndex; ++i)
 		{
@@ -83,6 +84,7 @@ public class SlideCardHost : MonoBehaviour
 		            if(Mathf.Abs(cardTransforms[i].position.x) < currentDistanceToCenter)
 		            {
 		                centermostIndexIterated = i;
+		                currentDistanceToCenter = Mathf.Abs(cardTransforms[i].position.x);
 		            }
 		    	}
 		    	

@@ -82,4 +82,31 @@ public class UpgradeShopTests : GameTest
         Assert.Equal(1000, Wallet.tokens);
         Assert.Empty(Notes());
     }
+
+    [Fact]
+    public void TheShopCardNearestTheCentreIsTheCentredOne()
+    {
+        var shelf = new GameObject("Shelf");
+        shelf.SetActive(false);
+        var host = shelf.AddComponent<SlideCardHost>();
+        host.scrollView = shelf.AddComponent<UIScrollView>();
+        host.centerer = shelf.AddComponent<UICenterOnChild>();
+        var cards = new SlideCard[3];
+        float[] x = { 9f, 3f, 1f }; // both later cards are nearer than the first, the last the nearest
+        for (int i = 0; i < 3; i++)
+        {
+            cards[i] = host.Child<SlideCard>("Card" + i);
+            cards[i].cachedTransform = cards[i].transform;
+            cards[i].Set("scrollViewDragger", cards[i].gameObject.AddComponent<UIDragScrollView>());
+            cards[i].transform.position = new Vector3(x[i], 0f, 0f);
+        }
+        shelf.SetActive(true);
+        int changes = 0;
+        host.centermostCardChangedEvent += () => changes++;
+        host.initialize();
+        Host.RunSeconds(0.5f);
+        Assert.Equal(1, changes); // straight to the nearest, with no other card flagged on the way
+        Assert.Same(cards[2], host.centermostCard);
+        Assert.True(cards[2].isCentered && !cards[1].isCentered);
+    }
 }
