@@ -15,8 +15,8 @@ public class CoinDisplayLabel : MonoBehaviour
 	}
 	void Awake()
 	{
-		// Shows the balance once at Awake; later changes come through the event while the label is
-		// enabled.
+		// Shows the balance at Awake and again on each enable; changes in between come through the
+		// event while the label is enabled.
 		onCoinsChanged( PlayerGameData.activeInstance.coinWallet.coins );
 	}
 
@@ -25,6 +25,7 @@ public class CoinDisplayLabel : MonoBehaviour
 		// Removing before adding keeps a single subscription across repeated enables.
 		CoinWallet.coinsChangedEvent -= onCoinsChanged;
 		CoinWallet.coinsChangedEvent += onCoinsChanged;
+		onCoinsChanged( PlayerGameData.activeInstance.coinWallet.coins );
 	}
 	void OnDisable()
 	{

@@ -20,8 +20,8 @@ public class TokenDisplayLabel : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Shows the current balance right away; the subscription in OnEnable then keeps the label up
-	/// to date.
+	/// Shows the current balance right away; OnEnable shows it again on each enable, and its
+	/// subscription then keeps the label up to date.
 	/// </summary>
 	void Awake () {
 		onTokensChanged(PlayerGameData.activeInstance.tokenWallet.tokens);
@@ -30,6 +30,7 @@ public class TokenDisplayLabel : MonoBehaviour {
 	void OnEnable () {
 		TokenWallet.tokensChangedEvent -= onTokensChanged;
 		TokenWallet.tokensChangedEvent += onTokensChanged;
+		onTokensChanged(PlayerGameData.activeInstance.tokenWallet.tokens);
 	}
 
 	void OnDisable () {

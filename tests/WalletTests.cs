@@ -65,4 +65,19 @@ public class WalletTests : GameTest
         Assert.Equal(5, Coins);
         Assert.Equal(tokens, PlayerGameData.activeInstance.tokenWallet.tokens);
     }
+
+    [Fact]
+    public void CountersHiddenWhileTheBalanceChangesShowTheNewBalanceWhenShownAgain()
+    {
+        Scene.BootToMenu();
+        UILabel coins = EconomyContent.Counter<CoinDisplayLabel>(), tokens = EconomyContent.Counter<TokenDisplayLabel>();
+        coins.transform.parent.gameObject.SetActive(false);
+        tokens.transform.parent.gameObject.SetActive(false);
+        CoinWallet.addCoins(5);
+        int won = TokenWallet.giveRandomTokenAmount();
+        coins.transform.parent.gameObject.SetActive(true);
+        tokens.transform.parent.gameObject.SetActive(true);
+        Assert.Equal("5", coins.text);
+        Assert.Equal(won.ToString(), tokens.text);
+    }
 }
