@@ -42,6 +42,7 @@ public class EffectText : MonoBehaviour {
 	}
 
 	public static void showAndResume() {
+		NGUITools.SetActive(Instance.gameObject, true);
 		Instance.m_label.enabled = true;
 	}
 

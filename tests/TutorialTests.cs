@@ -75,4 +75,16 @@ public class TutorialTests : GameTest
         Assert.Equal("MOVE TO WALK", Hint.text);
         Assert.False(GameInitialization.isTutorialCompleted);
     }
+
+    [Fact]
+    public void AHintHiddenForAPauseShowsAgainOnResume()
+    {
+        Scene.Boot();
+        Host.RunFrames(10);
+        EffectText.hideAndPause();
+        Assert.False(Hint.gameObject.activeInHierarchy);
+        EffectText.showAndResume();
+        Assert.True(Hint.gameObject.activeInHierarchy && Hint.enabled);
+        Assert.Equal("TAP TO SMASH", Hint.text);
+    }
 }
