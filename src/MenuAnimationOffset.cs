@@ -20,6 +20,7 @@ public class MenuAnimationOffset : MonoBehaviour
         {
             _idle = Random.Range(0, 4);
         }
+		m_animator.SetInteger("idle", _idle);
 
 		// Random start phase makes menu characters idle out of step with each other.
 		m_animator.SetFloat("offset",Random.Range(0f,1f));

@@ -132,4 +132,16 @@ public class CharacterTests : GameTest
 
         Assert.False(info.enabled);
     }
+
+    [Fact]
+    public void AMenuPreviewPlaysTheIdleSetForIt()
+    {
+        var preview = new GameObject("Preview");
+        preview.SetActive(false);
+        var animator = preview.AddComponent<Animator>();
+        animator.runtimeAnimatorController = new AnimatorOverrideController();
+        preview.AddComponent<MenuAnimationOffset>().idle = 2;
+        preview.SetActive(true);
+        Assert.Equal(2, animator.GetInteger("idle"));
+    }
 }
