@@ -62,10 +62,8 @@ public class GameDimmerQuad : MonoBehaviour {
 	private void fadeInTween() {
 		tweenAmount = tweenAmountFromTime(fadeInDuration);
 
-		// The colour is applied before its alpha is updated, so each frame shows the previous
-		// frame's value.
-		myRenderer.sharedMaterial.SetColor("_Color", color);
 		color.a = maxAlpha * fadeInCurve.Evaluate(tweenAmount);
+		myRenderer.sharedMaterial.SetColor("_Color", color);
 
 		if(tweenAmount >= 1) {
 			activeTween = null;
