@@ -106,6 +106,7 @@ public class SuperWeaponCard : MonoBehaviour {
 	void updatePalette (ColorPalette _palette) {
 		colorPanelHighlight = _palette.panelHighlight;
 		colorPanelNeutral = _palette.panel;
+		updateVisual();
 	}
 
 	/// <summary>

@@ -72,6 +72,7 @@ public class WeaponCard : MonoBehaviour {
 	void updatePalette (ColorPalette _palette) {
 		colorPanelHighlight = _palette.panelHighlight;
 		colorPanelNeutral = _palette.panel;
+		updateVisual();
 	}
 	
 	void OnEnable () {
