@@ -37,10 +37,11 @@ public class SpriteColorFlash : MonoBehaviour
 	private void resetColors()
 	{
 		targetValue = 0;
+		currentValue = 0;
 		if (useNgui)
-			nguiSprite.color = pressedColor;
+			nguiSprite.color = releasedColor;
 		else
-			srenderer.color = pressedColor;
+			srenderer.color = releasedColor;
 	}
 	public void onReleased()
 	{
