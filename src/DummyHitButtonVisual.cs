@@ -86,9 +86,10 @@ public class DummyHitButtonVisual : MonoBehaviour
     {
         if(attention != null)
         {
-            // The reference is not cleared here. Unity's overloaded null check reports the
-            // destroyed component as null, which lets startAttention add a new one.
+            // Cleared at once, since Destroy waits for the end of the frame, so a startAttention
+            // in the same frame adds a new one.
             GameObject.Destroy(attention);
+            attention = null;
         }
     }
 
