@@ -147,11 +147,13 @@ public class SimpleJoystick : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Control is dropped here so a re-enabled joystick waits for a new touch. No release event is
-	/// sent.
+	/// Control is dropped here so a re-enabled joystick waits for a new touch. A held joystick
+	/// sends its release event first.
 	/// </summary>
 	void OnDisable()
 	{
+		if (controlledByUser)
+			dispatchJoystickReleased();
 		controlledByUser = false;
 	}
 	void updateControllerPosition()
