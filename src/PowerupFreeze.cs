@@ -86,6 +86,7 @@ public class PowerupFreeze : MonoBehaviour
 		if(bonustimeTimer != null)
 		{
 			bonustimeTimer.destroy();
+			bonustimeTimer = null;
 		}
 
 		if(FreezeTimeEnded != null)

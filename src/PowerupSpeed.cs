@@ -134,9 +134,10 @@ public class PowerupSpeed : MonoBehaviour
 
         if (bonusSpeedTimer != null)
         {
-            // The field keeps its reference after destroy, so a later start resets this destroyed
-            // timer instead of creating a new one and raising BonusSpeedStarted.
+            // Cleared at once, so a later start, even in this frame, creates a new timer and
+            // raises BonusSpeedStarted.
             bonusSpeedTimer.destroy();
+            bonusSpeedTimer = null;
         }
 
     }

@@ -124,9 +124,10 @@ public class PowerupStarmode : MonoBehaviour
 
         if (starmodeTimer != null)
         {
-            // The reference is not cleared, so a later start resets this timer and StarModeStarted
-            // does not fire again.
+            // Cleared at once, so a later start, even in this frame, creates a new timer and
+            // StarModeStarted fires again.
             starmodeTimer.destroy();
+            starmodeTimer = null;
         }
     }
     

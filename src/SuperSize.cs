@@ -130,9 +130,10 @@ public class SuperSize : MonoBehaviour
 
         if (bonusSpeedTimer != null)
         {
-            // The reference is not cleared, so a later start resets this timer and
-            // BonusSizeStarted does not fire again.
+            // Cleared at once, so a later start, even in this frame, creates a new timer and
+            // BonusSizeStarted fires again.
             bonusSpeedTimer.destroy();
+            bonusSpeedTimer = null;
         }
 
     }

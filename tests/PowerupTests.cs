@@ -80,6 +80,29 @@ public class PowerupTests : GameTest
     }
 
     [Fact]
+    public void PowerUpsPickedUpInTheFrameTheirLastRunEndedStartAndEndAgain()
+    {
+        var starts = new List<string>();
+        PowerupStarmode.StarModeStarted += () => starts.Add("star");
+        PowerupSpeed.BonusSpeedStarted += () => starts.Add("speed");
+        SuperSize.BonusSizeStarted += () => starts.Add("size");
+        PowerupFreeze.StartPowerUp();
+        PowerupStarmode.StartPowerUp();
+        EventManager.TriggerEvent(ValvorioEvent.PlayerDeath);
+
+        PowerupFreeze.StartPowerUp();
+        PowerupStarmode.StartPowerUp();
+        Assert.Equal(new[] { "star", "speed", "size", "star", "speed", "size" }, starts);
+        Assert.Equal(1f / 8f, Time.timeScale);
+        Host.RunSeconds(5.2f);
+        Assert.False(PowerupFreeze.isTimeFreezed());
+        Assert.Equal(1f, Time.timeScale);
+        Assert.True(PowerupStarmode.isEnabled && PowerupSpeed.isEnabled && SuperSize.isEnabled);
+        Host.RunSeconds(5f);
+        Assert.False(PowerupStarmode.isEnabled || PowerupSpeed.isEnabled || SuperSize.isEnabled);
+    }
+
+    [Fact]
     public void StarModeRunsSpeedAndSizeSilentlyForItsLength()
     {
         PowerupStarmode.durationLevel = 1;
