@@ -73,8 +73,10 @@ public class BaseEnemy : MonoBehaviour
         // Calculate here so no-recalculation is needed.
         float sqrDistance = Vector3.SqrMagnitude(m_transform.position - target.position);
 
-        // The squared distance is computed once and shared by movement and alert.
-        movement.updateMovement(sqrDistance);
+        // The squared distance is computed once and shared by movement, if any, and alert.
+        if (movement != null) {
+            movement.updateMovement(sqrDistance);
+        }
         enemyAlert.updateAlert(sqrDistance);
     }
 

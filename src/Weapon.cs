@@ -137,7 +137,11 @@ public class Weapon : MonoBehaviour {
 		// Damage 3 during SuperSize gives 3 * 15 = 45.
 		var finalDamage = Mathf.RoundToInt(currentAttack.damage * damageMultiplier);
 		
-		currentAttack.damagePoint.ApplyForces(finalDamage, currentAttack.damagaFallofType);
+		// An attack without a damage point hits nothing.
+		if(currentAttack.damagePoint != null)
+		{
+			currentAttack.damagePoint.ApplyForces(finalDamage, currentAttack.damagaFallofType);
+		}
 		
 		AudioManager.playEffect(weaponSwingAudioName);
 	}

@@ -35,6 +35,21 @@ public class DamageTests : GameTest
     }
 
     [Fact]
+    public void AnAttackWithoutADamagePointIsSkippedAndTheNextOneHits()
+    {
+        Combat.Round();
+        Transform player = PlayerCharacter.playerTransform;
+        var weapon = player.GetComponentInChildren<Weapon>();
+        weapon.attacks = new[] { new Attack { damage = 10 }, new Attack { damage = 10, damagePoint = player.Child<SphericalDamagePoint>("Point") } };
+        var prop = Combat.Prop(player.position + new Vector3(0.5f, 0f, 0f), 10, typeof(CountedDeath));
+
+        weapon.Attack(0);
+        Assert.True(prop.isAlive);
+        weapon.Attack(1);
+        Assert.False(prop.isAlive);
+    }
+
+    [Fact]
     public void HealthTakesOneHitAFrameStaysInRangeShowsBigHitsAndDiesOnce()
     {
         Combat.Round();

@@ -154,6 +154,19 @@ public class EnemyTests : GameTest
         Assert.Equal(ValvorioAnalytics.CauseOfDeath.BombBot, ValvorioAnalytics.latestCauseOfDeath);
     }
 
+    [Fact]
+    public void AnEnemyWithoutMovementStillAlerts()
+    {
+        GameObject prefab = Scene.Prefab("Enemy/Turret", typeof(CharacterController), typeof(BaseEnemy), typeof(EnemyHealth), typeof(EnemyAlert));
+        var health = prefab.GetComponent<EnemyHealth>();
+        prefab.GetComponent<BaseEnemy>().Set("healthComponent", health).Set("enemyAlert", prefab.GetComponent<EnemyAlert>());
+        prefab.GetComponent<EnemyAlert>().Set("health", health);
+        Round(null, false);
+        Spawn(0f, -8f, "Enemy/Turret");
+        Host.RunSeconds(0.6f);
+        Assert.Equal(1, EnemyAlert.alertingCount);
+    }
+
     class CountedSound : GameAudioItem
     {
         public int plays;
