@@ -75,6 +75,13 @@ public class BouncyPowerupSpawner : MonoBehaviour
 		BaseProp.PropDestroyed -= spawnBoost;
 	}
 
+	void OnDestroy()
+	{
+		GameModule.gameStarting -= onGameStart;
+		GameModule.gameEnded -= onGameEnd;
+		BaseProp.PropDestroyed -= spawnBoost;
+	}
+
 	void spawnBoost(BaseProp _prop)
 	{
 		propCount++;

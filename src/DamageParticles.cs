@@ -98,8 +98,8 @@ public class DamageParticles : DamageEffect
         {
             onOptimize(true);
         }
-        // Subscribes on every initPool call; effects from an earlier pool are not unsubscribed
-        // here.
+        // Removed first so repeated initPool calls keep a single subscription.
+        GameQuality.gameQualityChanged -= onOptimize;
         GameQuality.gameQualityChanged += onOptimize;
     }
 

@@ -17,4 +17,8 @@ public class StarRain : MonoBehaviour {
     public void onStarModeStart () {
         Instantiate(prefab);
     }
+
+    void OnDestroy () {
+        PowerupStarmode.StarModeStarted -= onStarModeStart;
+    }
 }

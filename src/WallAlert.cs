@@ -40,6 +40,11 @@ public class WallAlert : MonoBehaviour {
 		// from about 23.1 units.
 		relativeDistanceValue = Mathf.Clamp(1 - (wallDistance - minAlertDisrtance) / maxAlertDistance, 0 , 1);
 	}
+
+	void OnDestroy(){
+		GameModule.gameStarting -= onGameStart;
+		GameModule.gameEnded -= onGameEnd;
+	}
 	
 	
 }

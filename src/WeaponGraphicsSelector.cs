@@ -22,6 +22,12 @@ public class WeaponGraphicsSelector : MonoBehaviour
 		gameObject.setLayerRecursive(gameObject.layer);
 	}
 
+	void OnDestroy()
+	{
+		SuperWeaponButton.superWeaonReady -= onSuperWeaponReady;
+		SuperWeaponButton.superWeaponEnded -= onSuperWeaponEnd;
+	}
+
 	private void onSuperWeaponReady()
 	{
 		if (current != null)

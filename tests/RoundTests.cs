@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
@@ -91,5 +92,24 @@ public class RoundTests : GameTest
         EventManager.TriggerEvent(ValvorioEvent.PlayerDeath);
         Host.RunSeconds(2f);
         Assert.Same(GameState.postGameState, ValvorioGame.Instance.currentState);
+    }
+
+    [Fact]
+    public void RoundObjectsOnceDestroyedNoLongerAnswerItsEvents()
+    {
+        Combat.Round();
+        var wallAlert = new GameObject("WallAlert").AddComponent<WallAlert>();
+        Host.Frame();
+        UnityEngine.Object.Destroy(wallAlert.gameObject);
+        UnityEngine.Object.Destroy(GameModule.instance.GetComponent<StarRain>());
+        UnityEngine.Object.Destroy(GameModule.instance.GetComponent<BouncyPowerupSpawner>());
+        Host.Frame();
+
+        new GameObject("Prop").AddComponent<BaseProp>().die();
+        PowerupStarmode.StartPowerUp();
+        Assert.Equal(0, BouncyPowerupSpawner.propCount);
+        Assert.Null(GameObject.Find("StarRain(Clone)"));
+        foreach (string roundEvent in new[] { "gameStarting", "gameEnded" })
+            Assert.DoesNotContain(((Action)Combat.Static<GameModule>(roundEvent)).GetInvocationList(), d => d.Target is WallAlert);
     }
 }
