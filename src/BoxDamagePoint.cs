@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -19,10 +20,12 @@ public class BoxDamagePoint : DamagePoint
         // Uses a fixed 10 unit range and only the damage layer mask, not the radius or impact
         // mask.
         Collider[] hitcolliders = Physics.OverlapSphere(effectingPosition, 10f, damageCollisionMask);
+        // A body with several colliders in range is hit once.
+        HashSet<Rigidbody> hitBodies = new HashSet<Rigidbody>();
         foreach (Collider c in hitcolliders)
         {
             Rigidbody body = c.attachedRigidbody;
-            if (body != null && body.gameObject.activeInHierarchy)
+            if (body != null && body.gameObject.activeInHierarchy && hitBodies.Add(body))
             {
                 ApplyDamage(body, _fallof, damage);
 
@@ -38,7 +41,7 @@ public class BoxDamagePoint : DamagePoint
                         // body's closest point to the floor.
                         dd.y = 0;
 
-                        body.AddForceAtPosition(ForcePoint.forward * force, c.ClosestPointOnBounds(dd));
+                        body.AddForceAtPosition(ForcePoint.forward * forcexx, c.ClosestPointOnBounds(dd));
                     }
                 }
             }

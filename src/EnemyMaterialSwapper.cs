@@ -42,9 +42,10 @@ public class EnemyMaterialSwapper : MonoBehaviour
 		if(targerRenderer == null)
 			targerRenderer = gameObject.transform.root.GetComponentInChildren<Renderer>();
 
-		// Two activations without a deactivation in between would store the star material here as
-		// the original.
-		original = targerRenderer.material;
+		// A second activation without a deactivation in between (star mode and frenzy together)
+		// finds the star material in place and keeps the stored original.
+		if(targerRenderer.sharedMaterial != EnemyTextureAnimation.sharedMaterial)
+			original = targerRenderer.material;
 
 		targerRenderer.material = EnemyTextureAnimation.sharedMaterial;
 	}

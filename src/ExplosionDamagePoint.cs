@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -12,10 +13,12 @@ public class ExplosionDamagePoint : DamagePoint
     public override void ApplyForces(int damage, FallofType _fallof)
     {
         Collider[] hitcolliders = Physics.OverlapSphere(transform.position, radius, impactCollisionMask);
+        // A body with several colliders in range is hit once.
+        HashSet<Rigidbody> hitBodies = new HashSet<Rigidbody>();
         foreach (Collider c in hitcolliders)
         {
             Rigidbody body = c.attachedRigidbody;
-            if (body != null && body.gameObject.activeSelf)
+            if (body != null && body.gameObject.activeSelf && hitBodies.Add(body))
             {
                 ApplyDamage(body, _fallof, damage);
 

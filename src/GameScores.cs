@@ -23,13 +23,16 @@ using System;
 				highscore = topScoreContainer.data;
 			}
 
-			// Removed first so a repeat initialize does not double this handler.
+			// Each handler is removed first so a repeat initialize does not double it.
 			GameModule.gameStarting -= onEnterGame;
 			GameModule.gameStarting += onEnterGame;
 
 
+			GameModule.exitGame -= onExitGame;
 			GameModule.exitGame += onExitGame;
+			scoreChangedEvent -= onScoreChanged;
 			scoreChangedEvent += onScoreChanged;
+			NextRoomDoor.doorBroken -= onRoomEnter;
 			NextRoomDoor.doorBroken += onRoomEnter;
 		}
 

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -21,11 +22,13 @@ public class HalfSphereDamagePoint : DamagePoint
     public override void ApplyForces(int _maxDamage, FallofType _falloff)
     {
         Collider[] hitcolliders = Physics.OverlapSphere(transform.position, radius, impactCollisionMask);
+        // A body with several colliders in range is hit once.
+        HashSet<Rigidbody> hitBodies = new HashSet<Rigidbody>();
 
         for (int i = 0; i < hitcolliders.Length; i++)
         {
             Rigidbody c = hitcolliders[i].attachedRigidbody;
-            if (c != null)
+            if (c != null && hitBodies.Add(c))
             {
                 // dividerX is never assigned, so only bodies whose closest point has a local x
                 // below 0 are hit.

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -11,10 +12,12 @@ public class SphericalDamagePoint : DamagePoint
     public override void ApplyForces(int maxDamage, FallofType _fallof)
     {
         Collider[] hitcolliders = Physics.OverlapSphere(transform.position, radius, impactCollisionMask);
+        // A body with several colliders in range is hit once.
+        HashSet<Rigidbody> hitBodies = new HashSet<Rigidbody>();
         for (int i = 0; i < hitcolliders.Length; i++)
         {
             Rigidbody c = hitcolliders[i].attachedRigidbody;
-            if (c != null)
+            if (c != null && hitBodies.Add(c))
             {
                 ApplyDamage(c, _fallof, maxDamage);
 

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -53,10 +54,12 @@ public class VerticalLineDamagePoint : DamagePoint
             dispatchAudioEffect();
         }
 
+        // A body with several colliders in the sweep is hit once.
+        HashSet<Rigidbody> hitBodies = new HashSet<Rigidbody>();
         for (int i = 0; i < hitcolliders.Length; i++)
         {
             Rigidbody c = hitcolliders[i].collider.attachedRigidbody;
-            if (c != null)
+            if (c != null && hitBodies.Add(c))
             {
                 if (ApplyDamage(c, _fallof, maxDamage))
                 {

@@ -104,6 +104,28 @@ public class DamageTests : GameTest
     }
 
     [Fact]
+    public void ASwingPushesEachBodyOnceWithItsOwnShareOfTheWeaponsMomentum()
+    {
+        Combat.Round();
+        var sphere = new GameObject("Point").AddComponent<SphericalDamagePoint>().Set("massOfweapon", 2f).Set("velocityOfWeapon", 10f);
+        sphere.transform.localScale = Vector3.one * 4f;
+        sphere.RecalculateSectors();
+        var one = Combat.Prop(new Vector3(-1.5f, 0f, 0f), 100);
+        var two = Combat.Prop(new Vector3(1.5f, 0f, 0f), 100);
+        var lid = two.Child<BoxCollider>("Lid");
+        lid.gameObject.layer = 13;
+        Physics.HostWorld.Add(lid);
+        sphere.ApplyForces(10, FallofType.Constant);
+        Assert.Equal(one.GetComponent<Rigidbody>().velocity.magnitude, two.GetComponent<Rigidbody>().velocity.magnitude, 4);
+
+        var box = new GameObject("Box").AddComponent<BoxDamagePoint>().Set("massOfweapon", 2f).Set("velocityOfWeapon", 10f);
+        box.transform.position = new Vector3(100f, 0f, 0f);
+        var body = Combat.Prop(new Vector3(101f, 0f, 0f), 100).GetComponent<Rigidbody>();
+        box.ApplyForces(10, FallofType.Constant);
+        Assert.Equal(20f / 3f * Time.fixedDeltaTime, body.velocity.z, 4); // momentum 2 * 10 shared with a body of mass 1
+    }
+
+    [Fact]
     public void BreakPoolLendsPiecesInARingAndLowQualityUsesAThird()
     {
         Combat.Round();

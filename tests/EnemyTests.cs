@@ -167,6 +167,22 @@ public class EnemyTests : GameTest
         Assert.Equal(1, EnemyAlert.alertingCount);
     }
 
+    [Fact]
+    public void AnEnemyGetsItsOwnMaterialBackAfterOverlappingStarModeAndFrenzy()
+    {
+        Round(typeof(DefaultMovement), false);
+        var renderer = Spawn(0f, -12f).gameObject.AddComponent<MeshRenderer>();
+        var own = new Material(Shader.Find("Enemy"));
+        renderer.material = own;
+        renderer.gameObject.AddComponent<EnemyMaterialSwapper>().targerRenderer = renderer;
+        Frenzy.ForceFrenzyEnter();
+        PowerupStarmode.StartPowerUp();
+        Assert.Same(EnemyTextureAnimation.sharedMaterial, renderer.sharedMaterial);
+
+        Host.RunSeconds(6f);
+        Assert.Same(own, renderer.sharedMaterial);
+    }
+
     class CountedSound : GameAudioItem
     {
         public int plays;

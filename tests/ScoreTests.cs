@@ -48,6 +48,15 @@ public class ScoreTests : GameTest
     }
 
     [Fact]
+    public void ScoresSetUpTwiceStillCountADoorOnce()
+    {
+        StartRound();
+        GameScores.initialize();
+        BreakDoor();
+        Assert.Equal(1, GameScores.currentScore);
+    }
+
+    [Fact]
     public void RoomsAndKillsCountOnlyDuringARoundAndAddUpToSavedLifetimeTotals()
     {
         Scene.Boot(); // a first launch: straight into its round
