@@ -83,6 +83,8 @@ public class HoeImpact : MonoBehaviour
 				}
 			}
 		}
+		// Goes away on time also when nothing but its own collider was hit.
+		StartCoroutine (DestroyThis ());
 	}
 
 	float getTime (float _distance)

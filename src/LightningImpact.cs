@@ -67,6 +67,8 @@ public class LightningImpact : MonoBehaviour {
 				}
 			}
 		}
+		// Goes away on time also when nothing but its own collider was hit.
+		StartCoroutine (DestroyThis ());
 	}
 
 	float getTime (float _distance)

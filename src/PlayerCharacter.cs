@@ -60,9 +60,10 @@ public class PlayerCharacter : MonoBehaviour
 
 		tweenLargeArgs						= new Hashtable();
 		tweenSmallArgs						= new Hashtable();
-		// Target scales are fixed from the spawn scale, 1.5 times larger and back to normal.
-		tweenLargeArgs.Add("scale",			transform.localScale * 1.5f);
-		tweenSmallArgs.Add("scale",			transform.localScale);
+		// Target scales are for scaleRoot, whose local scale is one under this transform: 1.5 times
+		// larger and back to normal.
+		tweenLargeArgs.Add("scale",			Vector3.one * 1.5f);
+		tweenSmallArgs.Add("scale",			Vector3.one);
 		tweenLargeArgs.Add("ignoretimescale",true);
 		tweenSmallArgs.Add("ignoretimescale",true);
 		tweenLargeArgs.Add("time",			1f);
@@ -204,6 +205,7 @@ public class PlayerCharacter : MonoBehaviour
 		if(currentWeapon != null)
 		{
 			trail						= null;
+			attackButtonReleaseEvent		-= currentWeapon.registerButtonReleased;
 			// This destroys only the Weapon component, not its GameObject.
 			Destroy(currentWeapon);
 			currentWeapon				= null;

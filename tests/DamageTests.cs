@@ -126,6 +126,15 @@ public class DamageTests : GameTest
     }
 
     [Fact]
+    public void AHoeImpactThatHitsNothingStillGoesAway()
+    {
+        Combat.Round();
+        var impact = new GameObject("HoeImpact").AddComponent<HoeImpact>();
+        Host.RunSeconds(2.7f);
+        Assert.True(impact == null);
+    }
+
+    [Fact]
     public void BreakPoolLendsPiecesInARingAndLowQualityUsesAThird()
     {
         Combat.Round();

@@ -161,6 +161,20 @@ public class PowerupTests : GameTest
     }
 
     [Fact]
+    public void SuperSizeGrowsALargerCharacterByHalfAndBackToItsOwnSize()
+    {
+        GameObject prefab = Resources.Load<GameObject>("Characters/Salaryman");
+        prefab.transform.localScale = Vector3.one * 2f;
+        Transform model = ((GameObject)Object.Instantiate(prefab)).transform.Find("scaleRoot");
+
+        SuperSize.StartPowerUp(true);
+        Host.RunSeconds(1.2f);
+        Assert.Equal(3f, model.lossyScale.x, 3);
+        Host.RunSeconds(5f);
+        Assert.Equal(2f, model.lossyScale.x, 3);
+    }
+
+    [Fact]
     public void SuperSizeSlowsTheWalkWhileItLasts()
     {
         var player = new GameObject("Player");
