@@ -39,8 +39,8 @@ public class BreakGeneric : MonoBehaviour
     {
         vertexColored = true;
         Color32 whiteColor = Color.white;
-        // Alpha is a byte here, so 1 is nearly transparent, not opaque.
-        whiteColor.a = 1;
+        // Alpha is a byte here, so 255 is opaque.
+        whiteColor.a = 255;
 
         // Must run before setColor, which writes into this array.
         meshColors = new Color32[m_mesh.vertexCount];

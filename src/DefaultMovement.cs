@@ -129,9 +129,8 @@ public class DefaultMovement : MonoBehaviour, IEnemyMovement
 
 	private void updatePoint()
 	{
-		// Integer Random.Range(-1, 1) yields only -1 or 0, so the direction is zero or points
-		// backwards and left.
-		Vector3 direction = new Vector3(Random.Range(-1, 1), 0, Random.Range(-1, 1));
+		// Float ranges, so the direction can point any way on the ground plane.
+		Vector3 direction = new Vector3(Random.Range(-1f, 1f), 0, Random.Range(-1f, 1f));
 		if (direction == Vector3.zero)
 		{
 			direction = transform.right;

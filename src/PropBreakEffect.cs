@@ -92,7 +92,9 @@ public class PropBreakEffect : AbstractDeath {
 				// destroyed.
 				currentDeath = PropBreakPool.borrow(pieceObjectBase, transform.position, transform.rotation, true);
 
-				currentDeath.transform.parent = Room.getLatestRoom().gameObject.transform;
+				if (currentDeath != null) {
+					currentDeath.transform.parent = Room.getLatestRoom().gameObject.transform;
+				}
 			} else {
 				// Appends 0, 1 or 2 to the base name, so three variants named base0 to base2 must
 				// exist in the pool.

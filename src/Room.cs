@@ -204,11 +204,12 @@ public class Room : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Does not clear the special bag; the next loadRooms adds its prefabs to it again.
+	/// Clears both bags, so the next loadRooms fills them afresh.
 	/// </summary>
 	public static void clear() {
 		latestRoomInstance = null;
 		roomLoaderPrefabs = null;
+		specialRoomLoaderPrefabs = null;
 		startRoomPrefab = null;
 	}
 

@@ -53,7 +53,7 @@ public class SuperWeaponManager : MonoBehaviour
         }
 
         GameObject mgrGameObj = new GameObject("SuperWeaponManager");
-        mgrGameObj.AddComponent<WeaponManager>();
+        mgrGameObj.AddComponent<SuperWeaponManager>();
 
         SuperWeaponData[] respData = Resources.LoadAll<SuperWeaponData>(PATH_ALL_DATA_PREFABS);
         int respCount = respData.Length;
