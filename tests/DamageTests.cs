@@ -35,6 +35,21 @@ public class DamageTests : GameTest
     }
 
     [Fact]
+    public void AnAttackWithoutADamagePointIsSkippedAndTheNextOneHits()
+    {
+        Combat.Round();
+        Transform player = PlayerCharacter.playerTransform;
+        var weapon = player.GetComponentInChildren<Weapon>();
+        weapon.attacks = new[] { new Attack { damage = 10 }, new Attack { damage = 10, damagePoint = player.Child<SphericalDamagePoint>("Point") } };
+        var prop = Combat.Prop(player.position + new Vector3(0.5f, 0f, 0f), 10, typeof(CountedDeath));
+
+        weapon.Attack(0);
+        Assert.True(prop.isAlive);
+        weapon.Attack(1);
+        Assert.False(prop.isAlive);
+    }
+
+    [Fact]
     public void HealthTakesOneHitAFrameStaysInRangeShowsBigHitsAndDiesOnce()
     {
         Combat.Round();
@@ -86,6 +101,37 @@ public class DamageTests : GameTest
         point.ApplyForces(100, FallofType.Hard);
         Assert.False(near.isAlive);
         Assert.Equal(100 - 90, far.currentHealth); // Lerp(100, 75, 6.25/16)
+    }
+
+    [Fact]
+    public void ASwingPushesEachBodyOnceWithItsOwnShareOfTheWeaponsMomentum()
+    {
+        Combat.Round();
+        var sphere = new GameObject("Point").AddComponent<SphericalDamagePoint>().Set("massOfweapon", 2f).Set("velocityOfWeapon", 10f);
+        sphere.transform.localScale = Vector3.one * 4f;
+        sphere.RecalculateSectors();
+        var one = Combat.Prop(new Vector3(-1.5f, 0f, 0f), 100);
+        var two = Combat.Prop(new Vector3(1.5f, 0f, 0f), 100);
+        var lid = two.Child<BoxCollider>("Lid");
+        lid.gameObject.layer = 13;
+        Physics.HostWorld.Add(lid);
+        sphere.ApplyForces(10, FallofType.Constant);
+        Assert.Equal(one.GetComponent<Rigidbody>().velocity.magnitude, two.GetComponent<Rigidbody>().velocity.magnitude, 4);
+
+        var box = new GameObject("Box").AddComponent<BoxDamagePoint>().Set("massOfweapon", 2f).Set("velocityOfWeapon", 10f);
+        box.transform.position = new Vector3(100f, 0f, 0f);
+        var body = Combat.Prop(new Vector3(101f, 0f, 0f), 100).GetComponent<Rigidbody>();
+        box.ApplyForces(10, FallofType.Constant);
+        Assert.Equal(20f / 3f * Time.fixedDeltaTime, body.velocity.z, 4); // momentum 2 * 10 shared with a body of mass 1
+    }
+
+    [Fact]
+    public void AHoeImpactThatHitsNothingStillGoesAway()
+    {
+        Combat.Round();
+        var impact = new GameObject("HoeImpact").AddComponent<HoeImpact>();
+        Host.RunSeconds(2.7f);
+        Assert.True(impact == null);
     }
 
     [Fact]

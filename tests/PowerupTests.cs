@@ -80,6 +80,29 @@ public class PowerupTests : GameTest
     }
 
     [Fact]
+    public void PowerUpsPickedUpInTheFrameTheirLastRunEndedStartAndEndAgain()
+    {
+        var starts = new List<string>();
+        PowerupStarmode.StarModeStarted += () => starts.Add("star");
+        PowerupSpeed.BonusSpeedStarted += () => starts.Add("speed");
+        SuperSize.BonusSizeStarted += () => starts.Add("size");
+        PowerupFreeze.StartPowerUp();
+        PowerupStarmode.StartPowerUp();
+        EventManager.TriggerEvent(ValvorioEvent.PlayerDeath);
+
+        PowerupFreeze.StartPowerUp();
+        PowerupStarmode.StartPowerUp();
+        Assert.Equal(new[] { "star", "speed", "size", "star", "speed", "size" }, starts);
+        Assert.Equal(1f / 8f, Time.timeScale);
+        Host.RunSeconds(5.2f);
+        Assert.False(PowerupFreeze.isTimeFreezed());
+        Assert.Equal(1f, Time.timeScale);
+        Assert.True(PowerupStarmode.isEnabled && PowerupSpeed.isEnabled && SuperSize.isEnabled);
+        Host.RunSeconds(5f);
+        Assert.False(PowerupStarmode.isEnabled || PowerupSpeed.isEnabled || SuperSize.isEnabled);
+    }
+
+    [Fact]
     public void StarModeRunsSpeedAndSizeSilentlyForItsLength()
     {
         PowerupStarmode.durationLevel = 1;
@@ -135,6 +158,20 @@ public class PowerupTests : GameTest
             || SuperSize.isEnabled || PowerupSuperWeapon.isEnabled);
         Assert.Equal(1f, Time.timeScale);
         Assert.Equal(new[] { "start", "end", "start", "end" }, events);
+    }
+
+    [Fact]
+    public void SuperSizeGrowsALargerCharacterByHalfAndBackToItsOwnSize()
+    {
+        GameObject prefab = Resources.Load<GameObject>("Characters/Salaryman");
+        prefab.transform.localScale = Vector3.one * 2f;
+        Transform model = ((GameObject)Object.Instantiate(prefab)).transform.Find("scaleRoot");
+
+        SuperSize.StartPowerUp(true);
+        Host.RunSeconds(1.2f);
+        Assert.Equal(3f, model.lossyScale.x, 3);
+        Host.RunSeconds(5f);
+        Assert.Equal(2f, model.lossyScale.x, 3);
     }
 
     [Fact]
