@@ -7,6 +7,7 @@ public class DateTimer : MonoBehaviour
 	public const int MINUTE_OR_HOUR_DISPLAY_TRESHOLD_MINUTES = 60;
 	public const int REMAINING_TIME_ERROR_VALUE = -1;
 	public DateTime triggerDateTime;
+	private TimeSpan timespan;
 	private Coroutine coroutine;
 	public bool isLooping = false;
 
@@ -108,6 +109,7 @@ public class DateTimer : MonoBehaviour
 	public void setTimer( TimeSpan _timespan, Action _onElapsedDelegate = null )
 	{
 		triggerDateTime = DateTime.UtcNow + _timespan;
+		timespan = _timespan;
 		OnElapsedDelegate = _onElapsedDelegate;
 
 		coroutine = StartCoroutine( checkIfElapsed() );
@@ -140,6 +142,7 @@ public class DateTimer : MonoBehaviour
 
 		if( isLooping )
 		{
+			triggerDateTime = DateTime.UtcNow + timespan;
 			coroutine = StartCoroutine( checkIfElapsed() );
 		}
 		else

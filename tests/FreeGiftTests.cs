@@ -95,4 +95,21 @@ public class FreeGiftTests : GameTest
 
         Assert.Equal("4 HOURS UNTIL FREE GIFT", label.text);
     }
+
+    [Fact]
+    public void ALoopingTimerStartsItsNextWaitWhenItElapses()
+    {
+        Scene.BootToMenu();
+        DateTimer timer = DateTimer.create();
+        timer.load("loopTimer");
+        int elapsed = 0;
+        timer.elapsedEvent += () => elapsed++;
+        timer.isLooping = true;
+        timer.setTimer(TimeSpan.FromMinutes(3));
+        timer.triggerDateTime = DateTime.UtcNow.AddSeconds(-1);
+        Host.RunSeconds(5.5f);
+        Assert.Equal(1, elapsed);
+        Assert.True(timer.isRunning);
+        Assert.InRange((timer.triggerDateTime - DateTime.UtcNow).TotalMinutes, 2.9, 3);
+    }
 }
