@@ -100,7 +100,8 @@ public class PooledObjectCleaner : MonoBehaviour
     [ContextMenu("Return all to pool")]
     private void returnAllToPool()
     {
-        // Throws if nothing was ever added.
+        // Nothing to return before the first Add creates the list.
+        if (pooledObjectRenderers == null) return;
         int cachedCount = pooledObjectRenderers.Count;
         for (int i = 0; i < cachedCount; i++)
         {
@@ -112,9 +113,11 @@ public class PooledObjectCleaner : MonoBehaviour
 
     private static void testItems(int _count)
     {
+        // Nothing to test before the first Add.
+        if (totalCount == 0) return;
         for (int i = 0; i < _count; i++)
         {
-            // Moves round the list across frames; zero items divides by zero.
+            // Moves round the list across frames.
             index = (index + 1) % totalCount;
             currentElement = pooledObjectRenderers[index].transform.parent.gameObject;
             // Hides only active objects no camera sees.

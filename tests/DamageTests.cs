@@ -133,4 +133,20 @@ public class DamageTests : GameTest
         Assert.Equal(1, EffectLibrary.effectCount);
         Assert.NotNull(EffectLibrary.getObject("MonitorEffect", Vector3.zero));
     }
+
+    [Fact]
+    public void ACleanerStartedBeforeAnythingIsPooledLetsAReloadThroughAndStillReturnsHiddenPieces()
+    {
+        ValvorioGame game = Scene.Menu(GameState.preGameState);
+        new GameObject("Cleaner").AddComponent<PooledObjectCleaner>();
+        Host.Frame();
+        ValvorioGame.goToState(GameState.optionsState, true, true);
+        Assert.Same(GameState.optionsState, game.currentState);
+
+        var piece = new GameObject("Piece");
+        piece.transform.Child<MeshRenderer>("Mesh").enabled = false;
+        PooledObjectCleaner.Add(piece);
+        Host.Frame();
+        Assert.False(piece.activeSelf);
+    }
 }
