@@ -82,7 +82,7 @@ public class EffectLibrary : MonoBehaviour
         pooledEffect.transform.parent = this.transform;
         pooledEffect.Load(pooledPath + name, count, optimizedCount);
          
-        // The dictionary is static and created lazily, so it outlives this instance.
+        // The dictionary is static and created lazily; OnDestroy lets it go with this instance.
         if(pooledEffects==null) {
 			pooledEffects = new Dictionary<string, PooledEffect>();
         }
@@ -97,6 +97,7 @@ public class EffectLibrary : MonoBehaviour
 
         explosionEmiter = null;
         explosionTransform = null;
+        pooledEffects = null;
         Instance = null;
     }
 

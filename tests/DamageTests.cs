@@ -149,4 +149,15 @@ public class DamageTests : GameTest
         Host.Frame();
         Assert.False(piece.activeSelf);
     }
+
+    [Fact]
+    public void ALibraryMadeAgainAfterTheRoundsObjectIsGoneEmitsFromItsOwnPools()
+    {
+        Combat.Round();
+        Object.Destroy(GameModule.instance.gameObject);
+        Host.Frame();
+        var library = new GameObject("Effects").AddComponent<EffectLibrary>();
+        EffectLibrary.emitPooled("Nuke", Vector3.one);
+        Assert.Contains(library.GetComponentsInChildren<PooledEffectObject>(), e => e.gameObject.activeSelf && e.transform.position == Vector3.one);
+    }
 }
