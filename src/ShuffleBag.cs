@@ -59,9 +59,11 @@ public class ShuffleBag<T>{
 	/// <param name="_data">list of objects</param>
 	public void setDataNoShuffle(List<T> _data)
 	{
-		// The list is kept by reference and the cursor is not reset, so the old cursor can index
-		// past the end of a shorter list.
+		// The list is kept by reference and the cursor is kept too, so a restored bag carries on
+		// from its saved place; a cursor past the end of a shorter list restarts the cycle.
 		types = _data;
+		if (cursorCurrent > types.Count - 1)
+			ResetCursor();
 	}
 	
 	void ResetCursor()
