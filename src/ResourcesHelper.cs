@@ -15,9 +15,8 @@ public static class ResourcesHelper{
 	{
 		// Returns null when nothing of type T exists at the path.
 		var obj = Resources.Load(_resourcePath, typeof(T));
-		// Convert.ChangeType with a null object and a reference type returns null. With a non-null
-		// object of the right type it just returns the same object.
-		return (T)Convert.ChangeType(obj, typeof(T));
+		// The object is a T (of that type or one derived from it) or null, so a plain cast does.
+		return (T)obj;
 	}
 	
 	/// <summary>
