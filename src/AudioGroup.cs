@@ -55,7 +55,7 @@ public class AudioGroup : MonoBehaviour
 
 	public virtual void play( int index )
 	{
-		if( ( index > 0 ) && ( index < items.Length ) )
+		if( ( index >= 0 ) && ( index < items.Length ) )
 			items[index].Play();
 	}
 
