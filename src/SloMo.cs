@@ -3,7 +3,7 @@ using UnityEngine;
 public static class SloMo {
 
 	private const float SLOW_FACTOR = 8f;
-	private static float newTimeScale;
+	private static float newTimeScale = 1f/SLOW_FACTOR;
 
 	public static event System.Action<float> timeFlowChanged;
 
