@@ -15,9 +15,7 @@ public static class TransformExtension {
 		transform.parent = parent;
 		transform.localPosition = Vector3.zero;
 		transform.localScale = Vector3.one;
-		// This copies the parent's own local rotation rather than setting identity, so the child
-		// ends up rotated by the parent's rotation twice in world space.
-		transform.localRotation = parent.localRotation;
+		transform.localRotation = Quaternion.identity;
 	}
 	
 }
