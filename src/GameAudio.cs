@@ -21,6 +21,22 @@ public class GameAudio : MonoBehaviour
 		onAudioEnable();
 	}
 
+	void OnDestroy()
+	{
+		AudioManager.musicMuteStateChanged -= onAudioEnable;
+		PowerupFreeze.FreezeTimeStarted -= onFreezeTime;
+		PowerupFreeze.FreezeTimeEnded -= onFreezeTimeEnd;
+
+		Frenzy.FrenzyStarted -= onFrenzyEnter;
+		Frenzy.FrenzyEnded -= onFrenzyEnd;
+
+		PowerupStarmode.StarModeStarted -= OnStarModeStart;
+		PowerupStarmode.StarModeEnded -= OnStarModeEnd;
+
+		GameModule.gamePaused -= onGamePaused;
+		GameModule.gameResumed -= onGameResume;
+	}
+
 	void onGamePaused()
 	{
 		AudioListener.pause = true;

@@ -66,6 +66,13 @@ public class GameModule : MonoBehaviour
     void OnDestroy()
     {
         EventManager.StopListening(ValvorioEvent.PlayerDeath, onPlayerDeath);
+        TopGameState.anyMenuState.enterStateEvent -= onEnterMenu;
+        ValvorioGame.loadTransitionEvent -= loadDuringTransition;
+        CharacterSelector.characterChangedEvent -= resetCharacter;
+        TopGameState.anyGameState.enterStateEvent -= onEnterGame;
+        TopGameState.anyGameState.exitStateEvent -= onExitGame;
+        GameState.pauseGameState.enterStateEvent -= onPause;
+        GameState.pauseGameState.exitStateEvent -= onResume;
         ExtinguishersShuffle.clear();
         hasInGameBeenInitializedOnce = false;
         m_instance = null;

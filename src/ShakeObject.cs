@@ -11,6 +11,12 @@ public class ShakeObject : MonoBehaviour {
 		WallMovement.stopMovingEvent += stop;
 	}
 
+	void OnDestroy()
+	{
+		WallMovement.startMovingEvent -= shake;
+		WallMovement.stopMovingEvent -= stop;
+	}
+
 
 	void shake()
 	{

@@ -11,6 +11,12 @@ public class WallAudio : MonoBehaviour {
 		GameModule.gameEnded += onGameEnd;
 	}
 
+	void OnDestroy () {
+		GameModule.gameStarting -= onGameStart;
+		GameModule.gameEnded -= onGameEnd;
+		WallMovement.startMovingEvent -= enableWhenWallMoves;
+	}
+
 	void onGameStart(){
 		// Starts silent. Playback begins only when the wall starts moving.
 		source.volume = 0;

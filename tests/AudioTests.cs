@@ -91,4 +91,24 @@ public class AudioTests : GameTest
         AudioManager.playMusic(MusicId.GameMusic);
         Assert.False(loop.isPlaying || effectChannels.Any(s => s.isPlaying) || Playing(audio.transform.Find("Music")));
     }
+
+    [Fact]
+    public void GameAndWallAudioThatAreGoneNoLongerAnswerThePauseOrTheWall()
+    {
+        AudioSource wallSource = null;
+        RoomTests.Boot(addToScene: () => wallSource = new GameObject("WallAudio").AddComponent<AudioSource>().gameObject.AddComponent<WallAudio>().GetComponent<AudioSource>());
+        StartGameAudio();
+        Object.Destroy(wallSource.gameObject);
+        Object.Destroy(Object.FindObjectOfType<GameAudio>().gameObject);
+        Host.Frame();
+
+        RoomTests.Smash(RoomTests.Door(Room.getLatestRoom()));
+        Host.Frame();
+        Assert.True(WallMovement.isMoving);
+        Assert.False(wallSource.isPlaying);
+        Input.HostPress(KeyCode.Escape);
+        Host.RunSeconds(1.5f);
+        Assert.True(GameModule.isGamePaused());
+        Assert.False(AudioListener.pause);
+    }
 }

@@ -92,4 +92,18 @@ public class RoundTests : GameTest
         Host.RunSeconds(2f);
         Assert.Same(GameState.postGameState, ValvorioGame.Instance.currentState);
     }
+
+    [Fact]
+    public void ARoundsModuleThatIsGoneNoLongerAnswersThePause()
+    {
+        Scene.Boot();
+        Host.RunFrames(30);
+        var events = RecordRoundEvents();
+        Object.Destroy(GameModule.instance.gameObject);
+        Host.Frame();
+
+        ValvorioGame.goToState(GameState.pauseGameState, false, true);
+        Assert.Same(GameState.pauseGameState, ValvorioGame.Instance.currentState);
+        Assert.Empty(events);
+    }
 }
