@@ -14,9 +14,10 @@ public class Timer : MonoBehaviour
 
 	bool paused;
 
-    bool m_globallyPauseable;
+    bool m_globallyPauseable = true;
 
     /// <summary>
+    /// On by default, so a global pause holds every timer that does not turn it off.
     /// Re-subscribes to whichever global event matches the current paused state. Turning it off
     /// unsubscribes from both events.
     /// </summary>
@@ -91,10 +92,10 @@ public class Timer : MonoBehaviour
 	public void Awake(){
 		paused = false;
 		isRunning = false;
-		// Removing before adding keeps a single subscription, so a global pause reaches every
-		// timer whatever globallyPauseable is set to.
+		// Removing before adding keeps a single subscription, made only while globallyPauseable
+		// is on.
 		Timer.globalPauseEvent -= pause;
-		Timer.globalPauseEvent += pause;
+		if (m_globallyPauseable) Timer.globalPauseEvent += pause;
 	}
 
 	public void Update(){
@@ -187,7 +188,7 @@ public class Timer : MonoBehaviour
 	public void pause()
 	{
         // While paused, the timer only listens for the global resume event. resume swaps back to
-        // listening for global pause.
+        // listening for global pause while globallyPauseable is on.
         Timer.globalPauseEvent -= pause;
         Timer.globalResumeEvent -= resume;
         Timer.globalResumeEvent += resume;
@@ -198,7 +199,7 @@ public class Timer : MonoBehaviour
 	{
         Timer.globalResumeEvent -= resume;
         Timer.globalPauseEvent -= pause;
-        Timer.globalPauseEvent += pause;
+        if (m_globallyPauseable) Timer.globalPauseEvent += pause;
         paused = false;
 	}
 
