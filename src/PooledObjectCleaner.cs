@@ -55,6 +55,9 @@ public class PooledObjectCleaner : MonoBehaviour
         GameModule.exitGame -= OnGameExit;
         GameModule.gameStarting -= OnGameStart;
         ValvorioGame.loadTransitionEvent -= returnAllToPool;
+        // The list is static: let the destroyed scene's objects go with this cleaner.
+        pooledObjectRenderers = null;
+        totalCount = 0;
     }
 
 

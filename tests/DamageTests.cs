@@ -151,13 +151,25 @@ public class DamageTests : GameTest
     }
 
     [Fact]
-    public void ALibraryMadeAgainAfterTheRoundsObjectIsGoneEmitsFromItsOwnPools()
+    public void ALibraryAndACleanerMadeAgainAfterTheRoundsObjectsAreGoneWorkOnTheirOwnPoolsOnly()
     {
         Combat.Round();
         Object.Destroy(GameModule.instance.gameObject);
+        Object.Destroy(GameObject.Find("BreakPool"));
         Host.Frame();
+
         var library = new GameObject("Effects").AddComponent<EffectLibrary>();
         EffectLibrary.emitPooled("Nuke", Vector3.one);
         Assert.Contains(library.GetComponentsInChildren<PooledEffectObject>(), e => e.gameObject.activeSelf && e.transform.position == Vector3.one);
+
+        new GameObject("Cleaner").AddComponent<PooledObjectCleaner>();
+        GameObject[] pieces = Enumerable.Range(0, 5).Select(i => new GameObject("Piece")).ToArray();
+        foreach (GameObject piece in pieces)
+        {
+            piece.transform.Child<MeshRenderer>("Mesh").enabled = false;
+            PooledObjectCleaner.Add(piece);
+        }
+        Host.Frame();
+        Assert.All(pieces, piece => Assert.False(piece.activeSelf));
     }
 }
