@@ -34,6 +34,7 @@ public class ProximityShake : MonoBehaviour {
 	}
 	void Update() {
 		if (!WallMovement.isMoving) {
+			targetTransform.localPosition = Vector3.zero;
 			return;
 		}
 		// Offsets are all positive, so the shake only pushes toward +x, +y and +z from the local
