@@ -179,4 +179,43 @@ public class DamageTests : GameTest
         Assert.Equal(1, EffectLibrary.effectCount);
         Assert.NotNull(EffectLibrary.getObject("MonitorEffect", Vector3.zero));
     }
+
+    [Fact]
+    public void ACleanerStartedBeforeAnythingIsPooledLetsAReloadThroughAndStillReturnsHiddenPieces()
+    {
+        ValvorioGame game = Scene.Menu(GameState.preGameState);
+        new GameObject("Cleaner").AddComponent<PooledObjectCleaner>();
+        Host.Frame();
+        ValvorioGame.goToState(GameState.optionsState, true, true);
+        Assert.Same(GameState.optionsState, game.currentState);
+
+        var piece = new GameObject("Piece");
+        piece.transform.Child<MeshRenderer>("Mesh").enabled = false;
+        PooledObjectCleaner.Add(piece);
+        Host.Frame();
+        Assert.False(piece.activeSelf);
+    }
+
+    [Fact]
+    public void ALibraryAndACleanerMadeAgainAfterTheRoundsObjectsAreGoneWorkOnTheirOwnPoolsOnly()
+    {
+        Combat.Round();
+        Object.Destroy(GameModule.instance.gameObject);
+        Object.Destroy(GameObject.Find("BreakPool"));
+        Host.Frame();
+
+        var library = new GameObject("Effects").AddComponent<EffectLibrary>();
+        EffectLibrary.emitPooled("Nuke", Vector3.one);
+        Assert.Contains(library.GetComponentsInChildren<PooledEffectObject>(), e => e.gameObject.activeSelf && e.transform.position == Vector3.one);
+
+        new GameObject("Cleaner").AddComponent<PooledObjectCleaner>();
+        GameObject[] pieces = Enumerable.Range(0, 5).Select(i => new GameObject("Piece")).ToArray();
+        foreach (GameObject piece in pieces)
+        {
+            piece.transform.Child<MeshRenderer>("Mesh").enabled = false;
+            PooledObjectCleaner.Add(piece);
+        }
+        Host.Frame();
+        Assert.All(pieces, piece => Assert.False(piece.activeSelf));
+    }
 }

@@ -112,4 +112,18 @@ public class RoundTests : GameTest
         foreach (string roundEvent in new[] { "gameStarting", "gameEnded" })
             Assert.DoesNotContain(((Action)Combat.Static<GameModule>(roundEvent)).GetInvocationList(), d => d.Target is WallAlert);
     }
+
+    [Fact]
+    public void ARoundsModuleThatIsGoneNoLongerAnswersThePause()
+    {
+        Scene.Boot();
+        Host.RunFrames(30);
+        var events = RecordRoundEvents();
+        UnityEngine.Object.Destroy(GameModule.instance.gameObject);
+        Host.Frame();
+
+        ValvorioGame.goToState(GameState.pauseGameState, false, true);
+        Assert.Same(GameState.pauseGameState, ValvorioGame.Instance.currentState);
+        Assert.Empty(events);
+    }
 }
