@@ -17,10 +17,10 @@ public class AudioLoopGroup : AudioGroup
 
     public override void load()
     {
-        int _noSound = items.Length;
-        audioDictionary = new Dictionary<LoopAudioID, LoopAudioItem>( _noSound );
+        int _soundCount = items.Length;
+        audioDictionary = new Dictionary<LoopAudioID, LoopAudioItem>( _soundCount );
         LoopAudioID _key;
-        for( int i = _noSound - 1; i > -1; --i ) {
+        for( int i = _soundCount - 1; i > -1; --i ) {
             // IDs start at 1: items[0] maps to LoopAudioID 1 and items[2] to 3.
             _key = (LoopAudioID)( i + 1 );
 			if( items[i] != null ) {
@@ -73,10 +73,10 @@ public class EffectAudioGroup : AudioGroup
 	
 	public override void load()
     {
-        int _noSound = items.Length;
-        audioDictionary = new Dictionary<AudioID, GameAudioItem>( _noSound );
+        int _soundCount = items.Length;
+        audioDictionary = new Dictionary<AudioID, GameAudioItem>( _soundCount );
         AudioID _key;
-        for( int i = _noSound - 1; i > -1; --i ) {
+        for( int i = _soundCount - 1; i > -1; --i ) {
             // Same mapping as loops: items[0] is AudioID 1.
             _key = (AudioID)( i + 1 );
 			if( items[i] != null )

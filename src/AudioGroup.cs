@@ -64,15 +64,15 @@ public class AudioGroup : MonoBehaviour
 		_item.Play();
 	}
 
-	private static int nextImdex;
+	private static int nextIndex;
 	/// <summary>
 	/// The sources are handed out in turn, whether or not they are still playing. The counter is
 	/// static, so all groups advance it together. It always returns true.
 	/// </summary>
 	public virtual bool tryGetFreeSource( out AudioSource _source )
 	{
-		nextImdex++;
-		_source = sources[ nextImdex % sources.Count ];
+		nextIndex++;
+		_source = sources[ nextIndex % sources.Count ];
 		return true;
 	}
 }
