@@ -52,12 +52,12 @@ public class EffectLibrary : MonoBehaviour
 
         // Single instance reused for every smoke call; CreateSmoke only moves it and emits.
         GameObject smokeRes = Resources.Load("EffectsDirectLoad/Smoke2") as GameObject;
-        GameObject smokeObj = Instantiate(smokeRes) as GameObject;
+        GameObject smokeObj = Instantiate(smokeRes);
         smokeObject = smokeObj.transform;
         smokeEmiter = smokeObj.GetComponentInChildren<ParticleEmitter>();
 
         GameObject explosionRes = Resources.Load("EffectsDirectLoad/ExplosionLarge") as GameObject;
-        GameObject explosionObj = Instantiate(explosionRes) as GameObject;
+        GameObject explosionObj = Instantiate(explosionRes);
         explosionTransform = explosionObj.transform;
         explosionEmiter = explosionObj.GetComponentsInChildren<ParticleEmitter>();
 
@@ -135,7 +135,7 @@ public class EffectLibrary : MonoBehaviour
         {
             rotationToUse = effect.transform.rotation;
         }
-        GameObject go = (GameObject)GameObject.Instantiate(effect, _position, rotationToUse);
+        GameObject go = GameObject.Instantiate(effect, _position, rotationToUse);
         if (!overrideLimits)
         {
             // The limiter counts this instance while it exists, feeding maxCount.

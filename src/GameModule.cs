@@ -326,7 +326,7 @@ public class GameModule : MonoBehaviour
             obj = Room.getStartRoomPrefab();
         }
         
-        GameObject roomInstance = Instantiate(obj) as GameObject;
+        GameObject roomInstance = Instantiate(obj);
         Room newRoom = roomInstance.GetComponent<Room>();
 
         RoomBody body = RoomBodyPool.getNext(true);

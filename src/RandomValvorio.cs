@@ -115,8 +115,8 @@ public class RandomValvorio : MonoBehaviour {
 	/// <param name="_maxInclusive">Max inclusive.</param>
 	public static float Range(float _minInclusive, float _maxInclusive){
 		verifyInstance();
-		double min = (double)Mathf.Min(_minInclusive, _maxInclusive);
-		double max = (double)Mathf.Max(_minInclusive, _maxInclusive);
+		double min = Mathf.Min(_minInclusive, _maxInclusive);
+		double max = Mathf.Max(_minInclusive, _maxInclusive);
 		// NextDouble is in [0, 1), so the maximum is never actually reached in double precision,
 		// although rounding to float can still produce it.
 		return (float)(random.NextDouble()*(max-min)+min);

@@ -81,7 +81,7 @@ public static class ResourcesHelper{
 		
 		// The clone is created even if it lacks T, and then it stays in the scene while null is
 		// returned.
-		GameObject _instantiation = (GameObject)GameObject.Instantiate(prefab);
+		GameObject _instantiation = GameObject.Instantiate(prefab);
 
 		return _instantiation.GetComponent<T>();
 	}
@@ -147,7 +147,7 @@ public static class ResourcesHelper{
 		// null to Instantiate.
 		var prefabResource = (GameObject)Resources.Load(_assetPath);
 		
-		return (GameObject)GameObject.Instantiate(prefabResource, position, rotation);
+		return GameObject.Instantiate(prefabResource, position, rotation);
 	}
 	
 	/// <summary>
@@ -158,7 +158,7 @@ public static class ResourcesHelper{
 	public static GameObject LoadAndInstantiate(string _assetPath)
 	{
 		var prefabResource = (GameObject)Resources.Load(_assetPath);
-		return (GameObject)GameObject.Instantiate(prefabResource);
+		return GameObject.Instantiate(prefabResource);
 	}
 	
 	/// <summary>
@@ -174,7 +174,7 @@ public static class ResourcesHelper{
 		// but still loads the prefab.
 		var results = new GameObject[count];
 		for(int i = 0; i < count; i++)
-			results[i] = (GameObject)GameObject.Instantiate(prefabResource);
+			results[i] = GameObject.Instantiate(prefabResource);
 		
 		return results;
 	}
@@ -187,7 +187,7 @@ public static class ResourcesHelper{
 	/// <param name="parent">The desired Parent you are looking to attach the instantiated object to</param>
 	public static GameObject InstantiateAndParent(GameObject prefab, Transform parent)
 	{
-		GameObject objectInstance = (GameObject)GameObject.Instantiate(prefab);
+		GameObject objectInstance = GameObject.Instantiate(prefab);
 		// Setting parent keeps the world pose from instantiation instead of resetting local
 		// values.
 		objectInstance.transform.parent = parent;
