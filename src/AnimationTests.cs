@@ -244,8 +244,7 @@ public class AnimationTests : MonoBehaviour
 	#region speed
 	private void updateMovementSpeedMultipliers()
 	{
-		float f = moveSpeedMultiplier * moveSpeedSizeMultiplier;
-		m_animator.SetFloat(speedMultiplierHash,f);
+		m_animator.SetFloat(speedMultiplierHash,moveSpeedMultiplier * moveSpeedSizeMultiplier);
 	}
 	//-------------------------------------------
 	//-------------------------------------------

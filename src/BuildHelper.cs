@@ -34,8 +34,7 @@ public class BuildHelper : MonoBehaviour
 		{
 			// get from resources folder and return
 			GameObject prefabGameObject = Resources.Load<GameObject>( PREFAB_RESOURCE_PATH );
-			BuildHelper prefabAsBuildHelpers = prefabGameObject.GetComponent<BuildHelper>();
-			Instance = prefabAsBuildHelpers;
+			Instance = prefabGameObject.GetComponent<BuildHelper>();
 		}
 
 		return Instance;
@@ -130,12 +129,12 @@ public class BuildHelper : MonoBehaviour
 	[System.Diagnostics.Conditional( "UNITY_EDITOR" )]
 	public void setDateStampNow()
 	{
-		System.Collections.ObjectModel.ReadOnlyCollection<TimeZoneInfo> tzi = TimeZoneInfo.GetSystemTimeZones();
+		System.Collections.ObjectModel.ReadOnlyCollection<TimeZoneInfo> timeZones = TimeZoneInfo.GetSystemTimeZones();
 		TimeZoneInfo tz = null;
 
-		for( int i = tzi.Count - 1; i > -1; i-- )
+		for( int i = timeZones.Count - 1; i > -1; i-- )
 		{
-			tz = tzi[ i ];
+			tz = timeZones[ i ];
 			if( tz.Id == DATE_TIMEZONE_ID )
 			{ break; }
 			tz = null;

@@ -8,11 +8,9 @@ public class EasyDebug : MonoBehaviour
 	public static void printArray<T>( T[] _collection )
 	{
 		string returnString = string.Empty;
-		object objectIn;
-		foreach( T animals in _collection )
+		foreach( T item in _collection )
 		{
-			objectIn = animals;
-			returnString += ( objectIn.ToString() + "\n" );
+			returnString += ( item.ToString() + "\n" );
 		}
 
 		// strip last linebreak
@@ -23,11 +21,9 @@ public class EasyDebug : MonoBehaviour
 	public static void printList<T>( List<T> _collection )
 	{
 		string returnString = string.Empty;
-		object objectIn;
-		foreach( T animals in _collection )
+		foreach( T item in _collection )
 		{
-			objectIn = animals;
-			returnString += ( objectIn.ToString() + "\n" );
+			returnString += ( item.ToString() + "\n" );
 		}
 
 		// strip last linebreak
@@ -53,8 +49,7 @@ public class EasyDebug : MonoBehaviour
 	[System.Diagnostics.Conditional( "ALLOW_DEBUG_LOGGING" )]
 	public static void Log( string _message )
 	{
-		string emptyLine = ":";
-		string delimeterLine = "\n" + emptyLine + emptyLine + emptyLine + emptyLine + emptyLine + "\n";
+		string delimeterLine = "\n" + DEFAULT_CHAR + DEFAULT_CHAR + DEFAULT_CHAR + DEFAULT_CHAR + DEFAULT_CHAR + "\n";
 		string debugLogMessage = delimeterLine + _message + delimeterLine;
 		Debug.Log( debugLogMessage );
 	}
