@@ -30,8 +30,8 @@ public class DataSerializer : MonoBehaviour
 	public static T DeserializeObjectFromString<T>(string str)
 	{
 		BinaryFormatter bf = new BinaryFormatter();
-        byte[] memoryStream = Convert.FromBase64String( str );
-        System.IO.MemoryStream newMemoryStream = new System.IO.MemoryStream(memoryStream);
+        byte[] bytes = Convert.FromBase64String( str );
+        System.IO.MemoryStream newMemoryStream = new System.IO.MemoryStream(bytes);
 		T newBinaryObject = ( T )bf.Deserialize( newMemoryStream );
 		newMemoryStream.Close();
 		return newBinaryObject;

@@ -168,9 +168,9 @@ public class EffectLibrary : MonoBehaviour
         Resources.UnloadUnusedAssets();
     }
 
-    public static void CreateSmoke(Vector3 smoke)
+    public static void CreateSmoke(Vector3 position)
     {
-        smokeObject.position = smoke;
+        smokeObject.position = position;
         smokeEmiter.Emit();
 
     }

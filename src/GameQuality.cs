@@ -60,9 +60,9 @@ public class GameQuality : MonoBehaviour
     /// <summary>
     /// true selects quality level 1 and false selects level 2, applying expensive changes as well.
     /// </summary>
-    private static void updateGraphiscLevel(bool _level)
+    private static void updateGraphiscLevel(bool _lowQuality)
     {
-        if (_level)
+        if (_lowQuality)
         {
             QualitySettings.SetQualityLevel(1, true);
         }

@@ -13,12 +13,12 @@ public static class GameStats
     {
         get
         {
-            var mCharacters = CharacterSelector.characters;
-            int charCount = mCharacters.Count;
+            var characters = CharacterSelector.characters;
+            int charCount = characters.Count;
             int retval = 0;
             for (int i = charCount - 1; i > -1; i--)
             {
-                retval += mCharacters[i].isUnlocked ? 1 : 0;
+                retval += characters[i].isUnlocked ? 1 : 0;
             }
             return retval;
         }
