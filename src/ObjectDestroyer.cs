@@ -26,17 +26,17 @@ public class ObjectDestroyer : MonoBehaviour
 
 	void OnTriggerEnter (Collider _col)
 	{
-		var abstractRigidbody = _col.attachedRigidbody;
+		var attachedRigidbody = _col.attachedRigidbody;
 
-		if (abstractRigidbody != null) 
+		if (attachedRigidbody != null) 
 		{
-			var aHealth = abstractRigidbody.GetComponent<AbstractHealth>();
-			var pooled = abstractRigidbody.GetComponent<Pooled>();
+			var health = attachedRigidbody.GetComponent<AbstractHealth>();
+			var pooled = attachedRigidbody.GetComponent<Pooled>();
 
 			// Health takes priority. An object with health dies, even if it is also pooled.
-			if(aHealth != null)
+			if(health != null)
 			{
-				aHealth.die(true);
+				health.die(true);
 			}
 			else if(pooled != null)
 			{
@@ -44,7 +44,7 @@ public class ObjectDestroyer : MonoBehaviour
 			}
 			else
 			{
-				Destroy(abstractRigidbody.gameObject);
+				Destroy(attachedRigidbody.gameObject);
 			}
 		}
 

@@ -37,15 +37,15 @@ public class PooledEffectObject : MonoBehaviour {
 		if (lastUpdate < Time.unscaledTime) {
 			lastUpdate = Time.unscaledTime + updateInterval;
 
-			bool anyAlive = true;
+			bool noneAlive = true;
 			for (int i=0; i<particleSystems.Length; i++) {
 				if (particleSystems[i].IsAlive(true)) {
-					anyAlive = false;
+					noneAlive = false;
 					break;
 				}
 			}
 			// True here only when no system is alive, which hides the object until its next Emit.
-			if (anyAlive) {
+			if (noneAlive) {
 				gameObject.SetActive(false);
 			}
 		}

@@ -25,14 +25,14 @@ public class PooledObjectCleaner : MonoBehaviour
     public static void Add(GameObject _object)
     {
         // Objects without a renderer add null and later throw in the checks.
-        Renderer r = _object.GetComponentInChildren<Renderer>();
+        Renderer renderer = _object.GetComponentInChildren<Renderer>();
         if (pooledObjectRenderers == null)
         {
             // Created on the first Add.
             pooledObjectRenderers = new List<Renderer>(300);
         }
 
-        pooledObjectRenderers.Add(r);
+        pooledObjectRenderers.Add(renderer);
         // Cached for the modulo in testItems.
         totalCount = pooledObjectRenderers.Count;
     }

@@ -35,24 +35,24 @@ public class UvFrame : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Stores the mesh's current UVs as the frame for _t, growing uvData first if the enum gained
+	/// Stores the mesh's current UVs as the frame for _type, growing uvData first if the enum gained
 	/// members since it was serialized.
 	/// </summary>
-	public void RecordFrame(frameType _t) {
+	public void RecordFrame(frameType _type) {
 		UvFrameData myData = new UvFrameData();;
 		myData.uvs = targetMesh.uv;
-		int asdq = Enum.GetValues(typeof(frameType)).Length;
+		int frameTypeCount = Enum.GetValues(typeof(frameType)).Length;
 		if (uvData == null) {
 			uvData = new UvFrameData[Enum.GetValues(typeof(frameType)).Length];
-		} else if (uvData.Length < asdq){
-			UvFrameData[] newUvArray = new UvFrameData[asdq];
+		} else if (uvData.Length < frameTypeCount){
+			UvFrameData[] newUvArray = new UvFrameData[frameTypeCount];
 			uvData.CopyTo(newUvArray, 0);
 			uvData = newUvArray;
 			Debug.Log(uvData.Length);
 		}
 		// Index is the enum value, so frameType members must stay in declaration order to keep
 		// serialized frames matched.
-		uvData[(int)_t] = myData;
+		uvData[(int)_type] = myData;
 	}
 	public enum frameType {
 		Wood,

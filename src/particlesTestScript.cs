@@ -9,8 +9,8 @@ public class particlesTestScript : MonoBehaviour
 	public Camera c;
 	public ParticleSystem m_system;
 	public Mesh[] meshes;
-	int meshvalue;
-	ParticleSystemRenderer pr;
+	int instructionIndex;
+	ParticleSystemRenderer particleRenderer;
 	public bool playing;
 	float t;
 	public ParticlePieceEmiter e;
@@ -18,10 +18,10 @@ public class particlesTestScript : MonoBehaviour
 	ParticlePieceInstruction current;
 	void Start()
 	{
-		pr = m_system.GetComponent<ParticleSystemRenderer>();
-		pr.renderMode = ParticleSystemRenderMode.Mesh;
+		particleRenderer = m_system.GetComponent<ParticleSystemRenderer>();
+		particleRenderer.renderMode = ParticleSystemRenderMode.Mesh;
 		// Both arrays need at least one entry, or Start throws.
-		pr.mesh = meshes[0];
+		particleRenderer.mesh = meshes[0];
 		current = intructions[0];
 
 	}
@@ -44,9 +44,9 @@ public class particlesTestScript : MonoBehaviour
 		}
 		if (Input.GetKeyDown(KeyCode.Space))
 		{
-			meshvalue++;
-			// The index wraps around. With 3 instructions, a meshvalue of 4 picks index 1.
-			current = intructions[meshvalue % intructions.Length];
+			instructionIndex++;
+			// The index wraps around. With 3 instructions, an instructionIndex of 4 picks index 1.
+			current = intructions[instructionIndex % intructions.Length];
 		}
 
 	}
