@@ -289,8 +289,8 @@ public class GameModule : MonoBehaviour
 
         for (int i = sceneObjects.Length - 1; i > -1; i--)
         {
-            GameObject mObj = (GameObject)sceneObjects[i];
-            mObj.SendMessage(_methodName, SendMessageOptions.DontRequireReceiver);
+            GameObject sceneObject = (GameObject)sceneObjects[i];
+            sceneObject.SendMessage(_methodName, SendMessageOptions.DontRequireReceiver);
         }
     }
 

@@ -14,6 +14,6 @@ public class SimpleEventDispatcher : MonoBehaviour {
 		}
 		EventManager.TriggerEvent(valvorioEvent);
 		// Blocks further presses for 0.3 seconds across all buttons sharing this cooldown.
-		ValvorioButton.cooldown.setTimer(0.3f, null, false);
+		ValvorioButton.cooldown.setTimer(ValvorioButton.GLOBAL_COOLDOWN, null, false);
 	}
 }
