@@ -31,17 +31,17 @@ public class BoxDamagePoint : DamagePoint
 
                 if (affectPhysics)
                 {
-                    float forcexx = getForce(body, getCollisionForce(body));
+                    float bodyForce = getForce(body, getCollisionForce(body));
 
-                    if (forcexx > minForceValue)
+                    if (bodyForce > minForceValue)
                     {
 
-                        Vector3 dd = transform.position;
+                        Vector3 sourcePoint = transform.position;
                         // Flatten the source point to ground level so the push is applied at the
                         // body's closest point to the floor.
-                        dd.y = 0;
+                        sourcePoint.y = 0;
 
-                        body.AddForceAtPosition(ForcePoint.forward * forcexx, c.ClosestPointOnBounds(dd));
+                        body.AddForceAtPosition(ForcePoint.forward * bodyForce, c.ClosestPointOnBounds(sourcePoint));
                     }
                 }
             }

@@ -25,15 +25,15 @@ public class ExplosionDamagePoint : DamagePoint
                 // Recheck activity because the damage just applied may have deactivated the body.
                 if (affectPhysics && body.gameObject.activeSelf)
                 {
-                    float forcexx = getForce(body, force);
+                    float bodyForce = getForce(body, force);
 
-                    if (forcexx > minForceValue)
+                    if (bodyForce > minForceValue)
                     {
-                        Vector3 dd = transform.position;
-                        dd.y = 0.3f;
+                        Vector3 explosionPosition = transform.position;
+                        explosionPosition.y = 0.3f;
                         // Force range is 1.6 times the radius, so bodies near the edge still get
                         // pushed; upward modifier 2.
-                        body.AddExplosionForce(forcexx, dd, radius * 1.6f, 2f, ForceMode.Impulse);
+                        body.AddExplosionForce(bodyForce, explosionPosition, radius * 1.6f, 2f, ForceMode.Impulse);
                     }
                 }
             }

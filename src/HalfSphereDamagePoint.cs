@@ -27,24 +27,24 @@ public class HalfSphereDamagePoint : DamagePoint
 
         for (int i = 0; i < hitcolliders.Length; i++)
         {
-            Rigidbody c = hitcolliders[i].attachedRigidbody;
-            if (c != null && hitBodies.Add(c))
+            Rigidbody body = hitcolliders[i].attachedRigidbody;
+            if (body != null && hitBodies.Add(body))
             {
                 // dividerX is never assigned, so only bodies whose closest point has a local x
                 // below 0 are hit.
-                if (transform.InverseTransformPoint(getClosestPoint(c)).x < dividerX)
+                if (transform.InverseTransformPoint(getClosestPoint(body)).x < dividerX)
                 {
                     // Only bodies that were damaged, or are layer 14 without health, receive
                     // force.
-                    if (ApplyDamage(c, _falloff, _maxDamage))
+                    if (ApplyDamage(body, _falloff, _maxDamage))
                     {
-                        float forcexx = Fallof.getFallOffToValue(forceFallof, getPositionFalloff(c), getForce(c));
+                        float bodyForce = Fallof.getFallOffToValue(forceFallof, getPositionFalloff(body), getForce(body));
 
-                        if (forcexx > minForceValue)
+                        if (bodyForce > minForceValue)
                         {
-                            Vector3 forcePoi = getForceDirection(c);
+                            Vector3 forcePosition = getForcePosition(body);
 
-                            Vector3 forcedirection = (c.transform.position - ForcePoint.position).normalized;
+                            Vector3 forcedirection = (body.transform.position - ForcePoint.position).normalized;
 
                             // Keep a small upward component so pushed bodies are not driven into
                             // the ground.
@@ -55,11 +55,11 @@ public class HalfSphereDamagePoint : DamagePoint
 
                             // Adding the forward axis biases every push toward the swing
                             // direction.
-                            Vector3 FinalForce = (forcedirection + ForcePoint.forward) * forcexx;
+                            Vector3 FinalForce = (forcedirection + ForcePoint.forward) * bodyForce;
 
-                            if (c != null && c.gameObject.activeSelf)
+                            if (body != null && body.gameObject.activeSelf)
                             {
-                                c.AddForceAtPosition(FinalForce, forcePoi, ForceMode.VelocityChange);
+                                body.AddForceAtPosition(FinalForce, forcePosition, ForceMode.VelocityChange);
                             }
                         }
                     }
@@ -80,7 +80,7 @@ public class HalfSphereDamagePoint : DamagePoint
         return _body.ClosestPointOnBounds(transform.position);
     }
 
-    UnityEngine.Vector3 getForceDirection(Rigidbody _body)
+    UnityEngine.Vector3 getForcePosition(Rigidbody _body)
     {
         return _body.ClosestPointOnBounds(ForcePoint.position);
     }

@@ -16,20 +16,20 @@ public class SphericalDamagePoint : DamagePoint
         HashSet<Rigidbody> hitBodies = new HashSet<Rigidbody>();
         for (int i = 0; i < hitcolliders.Length; i++)
         {
-            Rigidbody c = hitcolliders[i].attachedRigidbody;
-            if (c != null && hitBodies.Add(c))
+            Rigidbody body = hitcolliders[i].attachedRigidbody;
+            if (body != null && hitBodies.Add(body))
             {
-                ApplyDamage(c, _fallof, maxDamage);
+                ApplyDamage(body, _fallof, maxDamage);
 
                 // Force falls off with distance by forceFallof independently of the damage
                 // falloff.
-                float forcexx = Fallof.getFallOffToValue(forceFallof, getPositionFalloff(c), getForce(c));
+                float bodyForce = Fallof.getFallOffToValue(forceFallof, getPositionFalloff(body), getForce(body));
 
-                if (forcexx > minForceValue)
+                if (bodyForce > minForceValue)
                 {
-                    Vector3 forcePoi = getForceDirection(c);
+                    Vector3 forcePosition = getForcePosition(body);
 
-                    Vector3 forcedirection = (c.transform.position - forcePoi).normalized;
+                    Vector3 forcedirection = (body.transform.position - forcePosition).normalized;
 
                     // Any direction with y of 0.2 or less is lifted to exactly 0.2.
                     if (forcedirection.y <= 0.2f)
@@ -37,11 +37,11 @@ public class SphericalDamagePoint : DamagePoint
                         forcedirection.y = 0.2f;
                     }
 
-                    forcedirection = forcedirection * forcexx;
+                    forcedirection = forcedirection * bodyForce;
 
-                    if (c != null && c.gameObject.activeSelf)
+                    if (body != null && body.gameObject.activeSelf)
                     {
-                        c.AddForceAtPosition(forcedirection, forcePoi, ForceMode.VelocityChange);
+                        body.AddForceAtPosition(forcedirection, forcePosition, ForceMode.VelocityChange);
                     }
                 }
             }
@@ -55,7 +55,7 @@ public class SphericalDamagePoint : DamagePoint
         dispatchApplyDamageEvent();
     }
 
-    Vector3 getForceDirection(Rigidbody _body)
+    Vector3 getForcePosition(Rigidbody _body)
     {
         return _body.ClosestPointOnBounds(transform.position);
     }

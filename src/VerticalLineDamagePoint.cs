@@ -58,19 +58,19 @@ public class VerticalLineDamagePoint : DamagePoint
         HashSet<Rigidbody> hitBodies = new HashSet<Rigidbody>();
         for (int i = 0; i < hitcolliders.Length; i++)
         {
-            Rigidbody c = hitcolliders[i].collider.attachedRigidbody;
-            if (c != null && hitBodies.Add(c))
+            Rigidbody body = hitcolliders[i].collider.attachedRigidbody;
+            if (body != null && hitBodies.Add(body))
             {
-                if (ApplyDamage(c, _fallof, maxDamage))
+                if (ApplyDamage(body, _fallof, maxDamage))
                 {
 
-                    float forcexx = Fallof.getFallOffToValue(forceFallof, getPositionFalloff(c), getForce(c));
+                    float bodyForce = Fallof.getFallOffToValue(forceFallof, getPositionFalloff(body), getForce(body));
 
-                    if (forcexx > minForceValue)
+                    if (bodyForce > minForceValue)
                     {
-                        Vector3 forcePoi = getForcePosition(c);
+                        Vector3 forcePosition = getForcePosition(body);
 
-                        Vector3 forcedirection = (c.transform.position - forcePoi).normalized;
+                        Vector3 forcedirection = (body.transform.position - forcePosition).normalized;
 
                         // Adds a fixed lift, then enforces a floor, so hits tend to launch bodies
                         // upward.
@@ -81,11 +81,11 @@ public class VerticalLineDamagePoint : DamagePoint
                             forcedirection.y = minimumUpVector;
                         }
 
-                        Vector3 FinalForce = forcedirection * forcexx;
+                        Vector3 FinalForce = forcedirection * bodyForce;
 
-                        if (c != null && c.gameObject.activeSelf)
+                        if (body != null && body.gameObject.activeSelf)
                         {
-                            c.AddForceAtPosition(FinalForce, forcePoi, ForceMode.VelocityChange);
+                            body.AddForceAtPosition(FinalForce, forcePosition, ForceMode.VelocityChange);
                         }
                     }
                 }
