@@ -145,19 +145,19 @@ public class DamagePoint : MonoBehaviour
         }
     }
 
-    protected bool ApplyConstantDamage(Rigidbody c, int damage)
+    protected bool ApplyConstantDamage(Rigidbody _rigidbody, int damage)
     {
-        return ApplyDamages(c, damage);
+        return ApplyDamages(_rigidbody, damage);
     }
 
-    bool ApplyDamages(Rigidbody c, int damage)
+    bool ApplyDamages(Rigidbody _rigidbody, int damage)
     {
-        AbstractHealth health = c.GetComponent<AbstractHealth>();
+        AbstractHealth health = _rigidbody.GetComponent<AbstractHealth>();
 
         if (health == null)
         {
             // Without a health component, a hit still counts as a success for layer 14 bodies.
-            return c.gameObject.layer == 14;
+            return _rigidbody.gameObject.layer == 14;
         }
 
         return health.changeHealthBy(-damage);
@@ -182,9 +182,9 @@ public class DamagePoint : MonoBehaviour
     {
         // Squared distance from the force point to the body's nearest bound over the squared
         // radius: 0 at contact, 1 at the edge.
-        float sqrcal = UnityEngine.Vector3.SqrMagnitude(ForcePoint.position - _rigidbody.ClosestPointOnBounds(ForcePoint.position));
+        float sqrDistance = UnityEngine.Vector3.SqrMagnitude(ForcePoint.position - _rigidbody.ClosestPointOnBounds(ForcePoint.position));
 
-        return sqrcal / maxSqr;
+        return sqrDistance / maxSqr;
     }
 
     public virtual void OnDestroy()
