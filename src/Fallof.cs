@@ -16,8 +16,8 @@ public static class Fallof {
 
     public static float getFallOffToValue(FallofType _type, float _distance, float _value)
     {
-        float fo = getFallof(_type, _distance);
-        return fo * _value;
+        float fallof = getFallof(_type, _distance);
+        return fallof * _value;
     }
 
     public static float getFallof(FallofType _type, float distance)
@@ -27,9 +27,8 @@ public static class Fallof {
     }
 
 
-    public static float getFallofMultiplier(FallofType _t)
+    public static float getFallofMultiplier(FallofType _type)
     {
-        int t = (int)_t;
-        return ((float)t) / 100f;
+        return (int)_type / 100f;
     }
 }
