@@ -20,7 +20,7 @@ public class Player
 		plays = true;
 		// The prefab name matches the selected character under Resources/Characters.
 		var	gameObject				= Resources.Load<GameObject>("Characters/" + CharacterSelector.selectedCharacter);
-		characterGameObject			= (GameObject)GameObject.Instantiate(gameObject, DEFAULT_SPAWN_POSITION, Quaternion.LookRotation(Vector3.left));
+		characterGameObject			= GameObject.Instantiate(gameObject, DEFAULT_SPAWN_POSITION, Quaternion.LookRotation(Vector3.left));
 		characterGameObject.name	= "Character"+playerIndex;
 	}
 	//-------------------------------------

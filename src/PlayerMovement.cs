@@ -192,17 +192,15 @@ public class PlayerMovement : MonoBehaviour
 	
 	public void setRotationImmediately(Vector3 _rotation)
 	{
-		Vector3 rotation = _rotation;
 		// The camera yaw is applied after the requested rotation, matching setRotation.
-		Quaternion newRotation = Quaternion.Euler(rotation) * Quaternion.AngleAxis(cameraRotation, Vector3.up);
+		Quaternion newRotation = Quaternion.Euler(_rotation) * Quaternion.AngleAxis(cameraRotation, Vector3.up);
 		m_transform.rotation = newRotation;
 		targetRotation = newRotation;
 	}
 
 	public void setRotation(Vector3 _rotation) 
 	{
-		Vector3 rotation = _rotation;
-		targetRotation = Quaternion.Euler(rotation) * Quaternion.AngleAxis(cameraRotation, Vector3.up);
+		targetRotation = Quaternion.Euler(_rotation) * Quaternion.AngleAxis(cameraRotation, Vector3.up);
 	}
 
 	public void refreshRotation()

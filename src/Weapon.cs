@@ -100,7 +100,7 @@ public class Weapon : MonoBehaviour {
 			
 			if(attack.damagePoint != null) 
 			{			
-				var point = (DamagePoint)GameObject.Instantiate(attack.damagePoint);
+				var point = GameObject.Instantiate(attack.damagePoint);
 				
 				point.transform.parent = attackMount.transform;
 				point.setAttackAudioWeaponName(weaponAttackHitAudioName);
