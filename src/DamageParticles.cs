@@ -71,10 +71,10 @@ public class DamageParticles : DamageEffect
         }
     }
 
-	private static void setBursts(int count, ParticleSystem _s)
+	private static void setBursts(int count, ParticleSystem _system)
 	{
 		short countS = (short) count;
-		ParticleSystem.EmissionModule em = _s.emission;
+		ParticleSystem.EmissionModule em = _system.emission;
 		ParticleSystem.Burst[] bursts = new ParticleSystem.Burst[em.burstCount];
 		em.GetBursts(bursts);
 		for (int j = 0; j < bursts.Length; j++) 

@@ -29,13 +29,13 @@ public class EnemyHealth : AbstractHealth
         {
             _change += -maxHealth;
         }
-        float mAbs = Mathf.Abs(_change);
+        float absChange = Mathf.Abs(_change);
 
         if (!harmed)
         {
             // Stun grows only on the first hit after healing and is then kept between 1 and 5
             // seconds; 2500 damage gives 2.5.
-            stunDuration += mAbs / 1000;
+            stunDuration += absChange / 1000;
         }
         stunElapsed = 0;
 

@@ -35,7 +35,7 @@ public class ShakyWalkInjure : EnemyInjureEffect
 		StopAllCoroutines();
 	}
 
-	protected override void onDamageTaken(int v)
+	protected override void onDamageTaken(int value)
 	{
 		// Blocks a second coroutine on repeated hits until healing resets the flag.
 		if (active)

@@ -54,8 +54,8 @@ public class WeaponManager : MonoBehaviour
     /// </summary>
     public static void initialize()
     {
-        GameObject o = new GameObject("WeaponManager");
-        o.AddComponent<WeaponManager>();
+        GameObject managerObject = new GameObject("WeaponManager");
+        managerObject.AddComponent<WeaponManager>();
 
         // Create the data container that holds info for the player about weapons they have unlocked and their selected weapon.
         weaponsSaveData = DataContainer.create<WeaponManagerContainer>(PATH_OWNED_WEAPON_TYPES);

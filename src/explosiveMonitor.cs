@@ -38,10 +38,10 @@ public class explosiveMonitor : MonoBehaviour
     IEnumerator impact ()
 	{
         
-        Ray r = new Ray(transform.position, transform.forward);
+        Ray ray = new Ray(transform.position, transform.forward);
         // Targets are gathered before the 0.2 second wait. Anything entering the 20 unit path
         // later is not hit.
-        RaycastHit[] hits = Physics.SphereCastAll(r, radius, 20f, impactCollisionMask);
+        RaycastHit[] hits = Physics.SphereCastAll(ray, radius, 20f, impactCollisionMask);
 
         yield return new WaitForSeconds (0.2f);
 
