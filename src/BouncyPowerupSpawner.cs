@@ -115,7 +115,7 @@ public class BouncyPowerupSpawner : MonoBehaviour
 
 		Vector3 positionOffset = position + Vector3.zero;
 		
-		GameObject PowerUpObject = (GameObject)GameObject.Instantiate(_prefab, positionOffset, Quaternion.identity);
+		GameObject PowerUpObject = GameObject.Instantiate(_prefab, positionOffset, Quaternion.identity);
 		
 		Rigidbody rb = PowerUpObject.GetComponent<Rigidbody>();
 		

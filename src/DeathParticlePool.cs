@@ -110,7 +110,7 @@ public class DeathParticlePool : MonoBehaviour {
 	private GameObject InstantiateElement(GameObject _prefab)
 	{
 		// This local variable hides the static instance field.
-		var instance = (GameObject)Instantiate(_prefab, storagePosition, Quaternion.identity);
+		var instance = Instantiate(_prefab, storagePosition, Quaternion.identity);
 
 		instance.name = _prefab.name;
 

@@ -27,7 +27,7 @@ public class GridPrefabTransform : PrefabTransform {
         {
             return;
         }
-        spawnedObject = (Instantiate(prefabLink, tr.position, tr.rotation) as GameObject);
+        spawnedObject = Instantiate(prefabLink, tr.position, tr.rotation);
 
 
         Transform trSp = spawnedObject.transform;

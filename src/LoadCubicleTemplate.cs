@@ -7,7 +7,7 @@ public class LoadCubicleTemplate : MonoBehaviour
 
     public void LoadObject()
     {
-        GameObject go = Instantiate(loadTarget) as GameObject;
+        GameObject go = Instantiate(loadTarget);
         go.stripCloneFromName();
         go.transform.parentAndReset(transform);
     }

@@ -146,7 +146,7 @@ public class NextRoomDoor : AbstractDeath {
 
 		roomBody.transform.position = randomNextRoomPosition;
 
-		GameObject nextRoomGO = Instantiate(door, randomNextRoomPosition, Quaternion.identity) as GameObject;
+		GameObject nextRoomGO = Instantiate(door, randomNextRoomPosition, Quaternion.identity);
 		nextRoom = nextRoomGO.GetComponent<Room>();
 
 		nextRoom.transform.parent = roomBody.transform;

@@ -31,7 +31,7 @@ public class ParticlePiecePool : MonoBehaviour
 
 		for (int i = 0; i < count; i++)
 		{
-			var clone = (GameObject)GameObject.Instantiate(emiterPrefab);
+			var clone = GameObject.Instantiate(emiterPrefab);
 			clone.transform.parentAndReset(poolParent.transform);
 
 			ParticlePieceEmiter pool =  clone.GetComponent<ParticlePieceEmiter>();

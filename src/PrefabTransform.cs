@@ -43,7 +43,7 @@ public class PrefabTransform : MonoBehaviour
         {
             return;
         }
-        spawnedObject = (Instantiate(prefabLink, tr.position, tr.rotation) as GameObject);
+        spawnedObject = Instantiate(prefabLink, tr.position, tr.rotation);
 
 
         Transform trSp = spawnedObject.transform;

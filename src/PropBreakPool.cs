@@ -213,7 +213,7 @@ public class PropBreakPool : MonoBehaviour
     // Instantiates and stores element at storage position when first cached
     private GameObject InstantiateElement(GameObject prefab)
     {
-        GameObject go = (GameObject)Instantiate(prefab, storagePosition, Quaternion.identity);
+        GameObject go = Instantiate(prefab, storagePosition, Quaternion.identity);
         // Ensures every pooled item can return itself.
         if (go.GetComponent<Pooled>() == null)
         {
@@ -311,7 +311,7 @@ public class PropBreakPool : MonoBehaviour
             else if (dynamics == true && instance.dynamicList.ContainsKey(_name))
             {
                 // Dynamic copies are made new each time, not pooled.
-                return Instantiate(instance.dynamicList[_name], _position, _rotation) as GameObject;
+                return Instantiate(instance.dynamicList[_name], _position, _rotation);
             }
             return null;
         }
