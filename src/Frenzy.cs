@@ -114,7 +114,7 @@ public class Frenzy : MonoBehaviour {
         EffectText.slamIn("PARTY TIME");
         frenzyTimer.resetClear();
         // Length is 5 seconds plus 1 per durationLevel, e.g. level 3 gives 8 seconds.
-        frenzyTimer.setTimer (5 + durationLevel * 1, EndFrenzy, false);
+        frenzyTimer.setTimer (BouncyPowerupSpawner.POWERUPS_BASE_DURATION + durationLevel * BouncyPowerupSpawner.POWERUPS_UPGRADE_STEP, EndFrenzy, false);
     }
 
     /// <summary>

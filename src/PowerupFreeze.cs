@@ -39,7 +39,7 @@ public class PowerupFreeze : MonoBehaviour
 		EffectText.slamIn("FREEZE TIME");
 
 		// The duration is 5 s plus 1 s per durationLevel: level 3 gives 8 s.
-		bonustimeTimer.setTimer(5f + BouncyPowerupSpawner.POWERUPS_UPGRADE_STEP * durationLevel, endFreezeTime, false);
+		bonustimeTimer.setTimer(BouncyPowerupSpawner.POWERUPS_BASE_DURATION + BouncyPowerupSpawner.POWERUPS_UPGRADE_STEP * durationLevel, endFreezeTime, false);
 
 		// The timer ignores the time scale, so slowed game time does not stretch the freeze.
 		bonustimeTimer.ignoreTimeScale = true;

@@ -90,7 +90,7 @@ public class PowerupSpeed : MonoBehaviour
         }
         // Duration is 5 seconds plus one per level, so level 3 lasts 8 seconds. A repeat pickup
         // restarts from the full length rather than adding to what is left.
-        bonusSpeedTimer.setTimer(5 + 1 * duration, endBonusSpeed); //Timer stops after 5 seconds plus one per level
+        bonusSpeedTimer.setTimer(BouncyPowerupSpawner.POWERUPS_BASE_DURATION + BouncyPowerupSpawner.POWERUPS_UPGRADE_STEP * duration, endBonusSpeed); //Timer stops after 5 seconds plus one per level
     }
 
     // Timer UI pauses

@@ -78,7 +78,7 @@ public class PowerupStarmode : MonoBehaviour
         }
 
         //setting the continuous timer
-        starmodeTimer.setTimer(5 + 1 * durationLevel, endStarMode); //Timer stops after 5 seconds plus one per level
+        starmodeTimer.setTimer(BouncyPowerupSpawner.POWERUPS_BASE_DURATION + BouncyPowerupSpawner.POWERUPS_UPGRADE_STEP * durationLevel, endStarMode); //Timer stops after 5 seconds plus one per level
         // Speed and size start silently with the star mode level, so all three timers get the same
         // length and their own texts and sounds stay off.
         PowerupSpeed.StartPowerUp(true, durationLevel);

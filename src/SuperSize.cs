@@ -79,7 +79,7 @@ public class SuperSize : MonoBehaviour
             bonusSpeedTimer.resetClear();
         }
         // 5 seconds plus one per level, so level 1 lasts 6 seconds.
-        bonusSpeedTimer.setTimer(5 + 1 * duration, endBonusSize); //Timer stops after 5 seconds plus one per level
+        bonusSpeedTimer.setTimer(BouncyPowerupSpawner.POWERUPS_BASE_DURATION + BouncyPowerupSpawner.POWERUPS_UPGRADE_STEP * duration, endBonusSize); //Timer stops after 5 seconds plus one per level
     }
 
     /// <summary>
