@@ -17,7 +17,7 @@ public class BouncyPowerupSpawner : MonoBehaviour
 	private static int minAddition = 200;
 	private static int maxAddition = 300;	
 	
-	private static int minACoinddition = 100;
+	private static int minCoinAddition = 100;
 	private static int maxCoinAddition = 150;
 
 	public static int propCount = 0;
@@ -63,7 +63,7 @@ public class BouncyPowerupSpawner : MonoBehaviour
 		// integer Random.Range excludes its maximum. The gap must stay above 0: at d = 10 it can
 		// be 0, and nextIn would then sit on a count already passed.
 		nextIn += Random.Range(minAddition - removeValue * generalPowerupsDensity, maxAddition - removeValue * generalPowerupsDensity);
-		nextCoinIn += Random.Range(minACoinddition, maxCoinAddition);
+		nextCoinIn += Random.Range(minCoinAddition, maxCoinAddition);
 
 		// Removing the handler first avoids a double subscription across games.
 		BaseProp.PropDestroyed -= spawnBoost;
@@ -101,7 +101,7 @@ public class BouncyPowerupSpawner : MonoBehaviour
 
 		if(propCount == nextCoinIn)
 		{
-			nextCoinIn += Random.Range( minACoinddition , maxCoinAddition);
+			nextCoinIn += Random.Range( minCoinAddition , maxCoinAddition);
 			instantiate(coinPrefab, _prop.transform.position);
 		}
 	}

@@ -76,18 +76,18 @@ public class CoinMagnet : MonoBehaviour
 
         count = coins.Count;
 
-        Vector3 v;
+        Vector3 toPlayer;
 
         // for each magnetized coin, if it is still active, add a relative force from where the coin is compared to the player position
         for (int i = coins.Count - 1; i >= 0; i--)
         {
             if (coins[i] != null && coins[i].gameObject.activeSelf)
             {
-                v = currentPosition - coins[i].transform.position;
+                toPlayer = currentPosition - coins[i].transform.position;
                 
                 // The force grows with distance, for example 5 units away at 0.02 fixed step gives
                 // 40.
-                coins[i].AddForce(v * COIN_VELOCITY * Time.fixedDeltaTime);
+                coins[i].AddForce(toPlayer * COIN_VELOCITY * Time.fixedDeltaTime);
             }
             else // otherwise, remove the outdated coin to save resources.
             {

@@ -36,14 +36,14 @@ public class CoinMagnetCoinCast : MonoBehaviour {
         var results = Physics.OverlapSphere(transform.position, radius, castMask);
 
         for (int i = results.Length - 1; i > -1; i--) {
-            Rigidbody c = results[i].attachedRigidbody;
-            if(c != null) {
-				if(c.gameObject.activeSelf) {
+            Rigidbody coin = results[i].attachedRigidbody;
+            if(coin != null) {
+				if(coin.gameObject.activeSelf) {
 					// Moving the coin to layer 18 takes it out of the layer-23 mask, so later
 					// casts skip it and it is reported once.
-					c.gameObject.layer = 18;
+					coin.gameObject.layer = 18;
 	                // No null check here: with no subscriber, the first coin found throws.
-	                coinPickedUp(c);
+	                coinPickedUp(coin);
 				}
             }
         }
