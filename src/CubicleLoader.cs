@@ -33,14 +33,14 @@ public class CubicleLoader : PrefabLoader
     /// </summary>
     public void setItems(GridPrefabTransform[] targets)
     {
-        GameObject g = new GameObject("PrinterPrefabTransform");
-        printerObject = g.AddComponent<GridPrefabTransform>();
+        GameObject printerTransformObject = new GameObject("PrinterPrefabTransform");
+        printerObject = printerTransformObject.AddComponent<GridPrefabTransform>();
 
-        GameObject pr = new GameObject("printer");
-        pr.transform.parentAndReset(printerParent);
+        GameObject printer = new GameObject("printer");
+        printer.transform.parentAndReset(printerParent);
         printerObject.transform.parentAndReset(printerParent);
 
-        additionalItem = pr.AddComponent<BaseItem>();
+        additionalItem = printer.AddComponent<BaseItem>();
         additionalItem.myItem = Item.printer;
         printerObject.setPrefabLink(additionalItem);
 
@@ -85,7 +85,7 @@ public class CubicleLoader : PrefabLoader
     /// Every type other than the default layout waits one frame, does at most one spawn, and
     /// reports complete.
     /// </summary>
-    protected IEnumerator loadOneByOne1()
+    protected IEnumerator loadNonDefaultLayout()
     {
         if(type == LoadType.enemy)
         {
@@ -147,13 +147,13 @@ public class CubicleLoader : PrefabLoader
         }
         else 
         {
-            StartCoroutine(loadOneByOne1());
+            StartCoroutine(loadNonDefaultLayout());
         }
     }
 
-    public void setLoadType(LoadType _t)
+    public void setLoadType(LoadType _type)
     {
-        type = _t;
+        type = _type;
         set(type);
     }
     /// <summary>
@@ -176,9 +176,9 @@ public class CubicleLoader : PrefabLoader
     /// Chooses the handlers for each type; activateAllLoaded and forceInstantLoad use them, so set
     /// must run before either.
     /// </summary>
-    void set(LoadType _t)
+    void set(LoadType _type)
     {
-        switch(_t)
+        switch(_type)
         {
             case LoadType.defaultLayout:
                 activateAllLoadedAction = base.activateAllLoaded;

@@ -36,7 +36,7 @@ public static class CubicleLoadingShuffle
     /// At rooms 0, 10, 20 up to 50 one more enemy entry is added and the bag reshuffled, so enemies
     /// get more common early on and stop growing after room 50.
     /// </summary>
-    static void OnRoomEnter(NextRoomDoor _rom)
+    static void OnRoomEnter(NextRoomDoor _door)
     {
         if(Room.lastRoomNumber<60 && Room.lastRoomNumber%10==0)
         {
