@@ -21,7 +21,7 @@ public class Extinguishers : MonoBehaviour
         if (Application.isPlaying)
         {
             int amount = ExtinguishersShuffle.getNext();
-            for (int i = 0, n = amount; i < n; i++)
+            for (int i = 0; i < amount; i++)
             {
                 PropHealth prop = getNext().GetComponent<PropHealth>();
                 prop.restore();
@@ -52,13 +52,13 @@ public class Extinguishers : MonoBehaviour
 
         // The upper bound is exclusive, so the item at cursorCurrent can only be chosen later, as
         // index 0 after swaps.
-        int r = Random.Range(0, cursorCurrent);
+        int index = Random.Range(0, cursorCurrent);
 
-        GameObject rs = extinguishers[r];
-        extinguishers[r] = extinguishers[cursorCurrent];
-        extinguishers[cursorCurrent] = rs;
+        GameObject picked = extinguishers[index];
+        extinguishers[index] = extinguishers[cursorCurrent];
+        extinguishers[cursorCurrent] = picked;
         cursorCurrent--;
-        return rs;
+        return picked;
 
     }
 

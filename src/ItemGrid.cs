@@ -57,13 +57,13 @@ public class ItemGrid : MonoBehaviour
             return loadTypes[0];
         }
 
-        int r = Random.Range(0, cubicleCursorCurrent);
+        int index = Random.Range(0, cubicleCursorCurrent);
 
-        CubicleLoader.LoadType rs = loadTypes[r];
-        loadTypes[r] = loadTypes[cubicleCursorCurrent];
-        loadTypes[cubicleCursorCurrent] = rs;
+        CubicleLoader.LoadType picked = loadTypes[index];
+        loadTypes[index] = loadTypes[cubicleCursorCurrent];
+        loadTypes[cubicleCursorCurrent] = picked;
         cubicleCursorCurrent--;
-        return rs;
+        return picked;
     }
 
     private void ResetCubicleCursor()
@@ -87,12 +87,12 @@ public class ItemGrid : MonoBehaviour
             ResetMonitorCursor();
             return monitorTypes[0];
         }
-        int r = Random.Range(0, monitorCursorCurrent);
-        MonitorItem.MonitorType rs = monitorTypes[r];
-        monitorTypes[r] = monitorTypes[monitorCursorCurrent];
-        monitorTypes[monitorCursorCurrent] = rs;
+        int index = Random.Range(0, monitorCursorCurrent);
+        MonitorItem.MonitorType picked = monitorTypes[index];
+        monitorTypes[index] = monitorTypes[monitorCursorCurrent];
+        monitorTypes[monitorCursorCurrent] = picked;
         monitorCursorCurrent--;
-        return rs;
+        return picked;
     }
     private void ResetMonitorCursor()
     {
