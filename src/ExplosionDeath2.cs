@@ -7,9 +7,9 @@ public class ExplosionDeath2 : AbstractDeath
     /// <summary>
     /// Visual-only deaths show no effect.
     /// </summary>
-    public override void die(bool _visual = false)
+    public override void die(bool _visualOnly = false)
     {
-        if (_visual)
+        if (_visualOnly)
         {
             return;
         }
