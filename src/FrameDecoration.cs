@@ -11,15 +11,15 @@ public class FrameDecoration : RoomDecoration
 
     [SerializeField] private Renderer m_renderer;
 
-    static int randomNumber;
+    static int decorateCount;
 
 
 	public override void Decorate()
     {
         // A shared counter, so successive frames cycle through the textures in order instead of
         // repeating one; with 3 images, calls 1,2,3,4 pick indices 1,2,0,1.
-        randomNumber++;
-        m_renderer.material.mainTexture= images[randomNumber%images.Length];
+        decorateCount++;
+        m_renderer.material.mainTexture= images[decorateCount%images.Length];
         base.Decorate();
     }
 

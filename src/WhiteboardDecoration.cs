@@ -6,7 +6,7 @@ public class WhiteboardDecoration : RoomDecoration
 
     [SerializeField] private Renderer m_renderer;
 
-    static int randomNumber;
+    static int decorateCount;
 
 
     /// <summary>
@@ -15,8 +15,8 @@ public class WhiteboardDecoration : RoomDecoration
     /// </summary>
     public override void Decorate()
     {
-        randomNumber++;
-        m_renderer.sharedMaterial = images[randomNumber%images.Length];
+        decorateCount++;
+        m_renderer.sharedMaterial = images[decorateCount%images.Length];
         base.Decorate();
     }
 }
