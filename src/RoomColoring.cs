@@ -27,7 +27,7 @@ public class RoomColoring : MonoBehaviour {
 	}
 
 	[ContextMenu("RotateAndUpdateColor")]
-	void foo()
+	void rotateAndUpdateColor()
 	{
 		current++;
 		current %= colors.Length;
@@ -35,7 +35,7 @@ public class RoomColoring : MonoBehaviour {
 	}
 
 	[ContextMenu("UpdateColor")]
-	void bar()
+	void updateColor()
 	{
 		Shader.SetGlobalColor("_ColorWalls", colors[current]);
 	}
