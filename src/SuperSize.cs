@@ -25,7 +25,7 @@ public class SuperSize : MonoBehaviour
     /// reference when none exists.
     /// </summary>
     private static SuperSize instance;
-    private Timer bonusSpeedTimer;
+    private Timer bonusSizeTimer;
     private int duration;
 
     /// <summary>
@@ -66,20 +66,20 @@ public class SuperSize : MonoBehaviour
 
         // BonusSizeStarted fires only when no timer exists; a repeat pickup restarts the
         // countdown.
-        if (bonusSpeedTimer == null)
+        if (bonusSizeTimer == null)
         {
             if (BonusSizeStarted != null)
             {
                 BonusSizeStarted(); //Trigger event
             }
-            bonusSpeedTimer = Timer.create();
+            bonusSizeTimer = Timer.create();
         }
         else
         {
-            bonusSpeedTimer.resetClear();
+            bonusSizeTimer.resetClear();
         }
         // 5 seconds plus one per level, so level 1 lasts 6 seconds.
-        bonusSpeedTimer.setTimer(BouncyPowerupSpawner.POWERUPS_BASE_DURATION + BouncyPowerupSpawner.POWERUPS_UPGRADE_STEP * duration, endBonusSize); //Timer stops after 5 seconds plus one per level
+        bonusSizeTimer.setTimer(BouncyPowerupSpawner.POWERUPS_BASE_DURATION + BouncyPowerupSpawner.POWERUPS_UPGRADE_STEP * duration, endBonusSize); //Timer stops after 5 seconds plus one per level
     }
 
     /// <summary>
@@ -97,7 +97,7 @@ public class SuperSize : MonoBehaviour
             return;
 
         // The timer halts while freeze time runs.
-        bonusSpeedTimer.pause();
+        bonusSizeTimer.pause();
     }
 
     // Timer UI resumes
@@ -106,7 +106,7 @@ public class SuperSize : MonoBehaviour
         if (isEnabled == false)
             return;
 
-        bonusSpeedTimer.resume();
+        bonusSizeTimer.resume();
     }
 
     // When a game ends
@@ -128,12 +128,12 @@ public class SuperSize : MonoBehaviour
             BonusSizeEnded(); //Trigger event
         }
 
-        if (bonusSpeedTimer != null)
+        if (bonusSizeTimer != null)
         {
             // Cleared at once, so a later start, even in this frame, creates a new timer and
             // BonusSizeStarted fires again.
-            bonusSpeedTimer.destroy();
-            bonusSpeedTimer = null;
+            bonusSizeTimer.destroy();
+            bonusSizeTimer = null;
         }
 
     }
