@@ -201,7 +201,7 @@ public class ParticleBlink : MonoBehaviour {
     {
         createPoints();
         // Listeners before setNext, so every pattern change comes through setNext.
-        registenerListeners();
+        registerListeners();
         setNext();
     }
 
@@ -212,7 +212,7 @@ public class ParticleBlink : MonoBehaviour {
         current.init(points.Length);
     }
 
-    private void registenerListeners() {
+    private void registerListeners() {
         for (int i = 0; i < instructions.Length; i++)
         {
             instructions[i].instructionComplete += setNext;

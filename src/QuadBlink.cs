@@ -18,7 +18,7 @@ public class QuadBlink : MonoBehaviour {
 		{
 			return;
 		}
-		registenerListeners ();
+		registerListeners ();
 		setNext();
     }
 
@@ -38,7 +38,7 @@ public class QuadBlink : MonoBehaviour {
         current.init(points.Length);
     }
 
-    private void registenerListeners() {
+    private void registerListeners() {
         for (int i = 0; i < instructions.Length; i++) {
             instructions[i].instructionComplete += setNext;
         }
