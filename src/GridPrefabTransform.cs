@@ -30,12 +30,12 @@ public class GridPrefabTransform : PrefabTransform {
         spawnedObject = Instantiate(prefabLink, tr.position, tr.rotation);
 
 
-        Transform trSp = spawnedObject.transform;
+        Transform spawnedTransform = spawnedObject.transform;
         // Parented to this transform first, then moved to its parent, so the spawn ends up a
         // sibling of this marker.
-        trSp.parent = tr;
+        spawnedTransform.parent = tr;
 
-        trSp.parent = tr.parent;
+        spawnedTransform.parent = tr.parent;
 
         if (_isFirstRoom)
         {

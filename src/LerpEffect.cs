@@ -34,9 +34,9 @@ public class LerpEffect : MonoBehaviour {
     /// </summary>
 	int currentIndex = 1;
     /// <summary>
-    /// The value of the int.
+    /// The step count.
     /// </summary>
-	int intValue = 2;
+	int stepCount = 2;
 
 	// Use this for initialization
 	void Start () 
@@ -45,7 +45,7 @@ public class LerpEffect : MonoBehaviour {
 		currentIndex = startIndex;
 		// startIndex + 1 must be inside points, so startIndex can be at most Length - 2.
 		nextIndex = startIndex + 1;
-		intValue = nextIndex;
+		stepCount = nextIndex;
 	}
 	
 	// Update is called once per frame
@@ -94,8 +94,8 @@ public class LerpEffect : MonoBehaviour {
 	void updateIndex()
 	{
 		currentIndex = nextIndex;
-		intValue ++;
+		stepCount ++;
 		// pingPong folds the growing count into 0..Length-1, so the walk turns back at each end.
-		nextIndex = ValvorioMath.pingPong(intValue,points.Length -1);
+		nextIndex = ValvorioMath.pingPong(stepCount,points.Length -1);
 	}
 }

@@ -46,10 +46,10 @@ public class PrefabTransform : MonoBehaviour
         spawnedObject = Instantiate(prefabLink, tr.position, tr.rotation);
 
 
-        Transform trSp = spawnedObject.transform;
-        trSp.parent = tr;
+        Transform spawnedTransform = spawnedObject.transform;
+        spawnedTransform.parent = tr;
 
-        trSp.parent = tr.parent;
+        spawnedTransform.parent = tr.parent;
 
         if (_isFirstRoom)
         {

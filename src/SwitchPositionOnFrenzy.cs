@@ -7,14 +7,14 @@ public class SwitchPositionOnFrenzy : OnFrenzyEnterBaseListener
 
     [SerializeField]
     Vector3 flippedLocalPosition;
-    Vector3 originals;
+    Vector3 originalEulers;
     Vector3 originalPosition;
 
     protected override void Awake()
     {
         // Record the pose before subscribing so the exit hook always restores the authored
         // transform.
-        originals = transform.localEulerAngles;
+        originalEulers = transform.localEulerAngles;
         originalPosition = transform.localPosition;
         base.Awake(); 
     }
@@ -27,7 +27,7 @@ public class SwitchPositionOnFrenzy : OnFrenzyEnterBaseListener
 
     protected override void onFrenzyExit()
     {
-        transform.localEulerAngles = originals;
+        transform.localEulerAngles = originalEulers;
         transform.localPosition = originalPosition;
 
     }
