@@ -134,19 +134,15 @@ public class NextRoomDoor : AbstractDeath {
 	/// </summary>
 	public void addHiddenRoom (Vector3 _position) {
 
-		GameObject door = null;
-	
-		door = Room.getRandomPrefab();
-
-		Vector3 randomNextRoomPosition = _position;
+		GameObject roomPrefab = Room.getRandomPrefab();
 
 		// Bodies are recycled round robin, so only as many rooms as the pool holds can exist at
 		// once.
 		RoomBody roomBody = RoomBodyPool.getNext(false);
 
-		roomBody.transform.position = randomNextRoomPosition;
+		roomBody.transform.position = _position;
 
-		GameObject nextRoomGO = Instantiate(door, randomNextRoomPosition, Quaternion.identity);
+		GameObject nextRoomGO = Instantiate(roomPrefab, _position, Quaternion.identity);
 		nextRoom = nextRoomGO.GetComponent<Room>();
 
 		nextRoom.transform.parent = roomBody.transform;
