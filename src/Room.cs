@@ -86,8 +86,7 @@ public class Room : MonoBehaviour {
 
 
 	private static void loadRooms() {
-		string pathF = LOADER_PATH_FOLDER_ROOT;
-		GameObject[] loadedBatch = Resources.LoadAll<GameObject> (pathF);
+		GameObject[] loadedBatch = Resources.LoadAll<GameObject> (LOADER_PATH_FOLDER_ROOT);
 
 		addPrefabs(loadedBatch);
 
@@ -138,10 +137,8 @@ public class Room : MonoBehaviour {
 	}
 
 	public static GameObject getTutorialRoomPrefab (int _nextRoundCount) {
-		GameObject randomRoom;
 		string roundNumber = string.Format("{0:00}", _nextRoundCount);
-		randomRoom = (GameObject)Resources.Load("TutorialLoaders/TutorialLoader" + roundNumber, typeof(GameObject));
-		return randomRoom;
+		return (GameObject)Resources.Load("TutorialLoaders/TutorialLoader" + roundNumber, typeof(GameObject));
 	}
 	
 	public static GameObject getRandomPrefab () {

@@ -20,9 +20,9 @@ public class RoomBody : MonoBehaviour
     void Awake()
     {
         RoomPartLoader[] loaders = gameObject.GetComponentsInChildren<RoomPartLoader>();
-        foreach (RoomPartLoader l in loaders)
+        foreach (RoomPartLoader loader in loaders)
         {
-            l.loadItem();
+            loader.loadItem();
         }
 
         materialReplace = gameObject.GetComponentInChildren<FloorMaterialReplace>();

@@ -8,11 +8,11 @@ public static class RoomBodyPool {
 	private static Queue<RoomBody> bodies;
 
 	public static void load() {
-		GameObject[] ds = ResourcesHelper.LoadAndInstantiateMany("NewRoomParts/RoomBody", 5);
+		GameObject[] bodyObjects = ResourcesHelper.LoadAndInstantiateMany("NewRoomParts/RoomBody", 5);
 
 		bodies = new Queue<RoomBody>();
-		for (int i = 0; i < ds.Length; i++) {
-			bodies.Enqueue(ds[i].GetComponent<RoomBody>());
+		for (int i = 0; i < bodyObjects.Length; i++) {
+			bodies.Enqueue(bodyObjects[i].GetComponent<RoomBody>());
 		}
 
 	}
@@ -24,12 +24,12 @@ public static class RoomBodyPool {
 	public static RoomBody getNext(bool _first) {
 		// A dequeued body is reset then put straight back at the end, so it is reused five calls
 		// later.
-		RoomBody bd = bodies.Dequeue();
+		RoomBody body = bodies.Dequeue();
 
-		bd.resetBody(_first);
+		body.resetBody(_first);
 
-		bodies.Enqueue(bd);
-		return bd;
+		bodies.Enqueue(body);
+		return body;
 	}
 
 
