@@ -167,13 +167,13 @@ public class PropBreakPool : MonoBehaviour
 
 
     // Removes the component of the given type if present
-    private static void removeComponent<T1>(GameObject g) where T1 : Component
+    private static void removeComponent<T>(GameObject g) where T : Component
     {
-        T1 arg0 = g.GetComponent<T1>();
-        if (arg0 != null)
+        T component = g.GetComponent<T>();
+        if (component != null)
         {
             // Destroy takes effect at the end of the frame.
-            Destroy(arg0);
+            Destroy(component);
         }
     }
 
@@ -182,10 +182,10 @@ public class PropBreakPool : MonoBehaviour
     private void LoadDynamics(string _path)
     {
         GameObject[] dynamicObjects = Resources.LoadAll<GameObject>(_path);
-        foreach (GameObject i in dynamicObjects)
+        foreach (GameObject prefab in dynamicObjects)
         {
             // Two prefabs with the same name throw here.
-            dynamicList.Add(i.name, i);
+            dynamicList.Add(prefab.name, prefab);
         }
     }
 
