@@ -113,9 +113,7 @@ public class BouncyPowerupSpawner : MonoBehaviour
 		// Spawns one unit above the prop.
 		Vector3 position = _point + Vector3.up;
 
-		Vector3 positionOffset = position + Vector3.zero;
-		
-		GameObject PowerUpObject = GameObject.Instantiate(_prefab, positionOffset, Quaternion.identity);
+		GameObject PowerUpObject = GameObject.Instantiate(_prefab, position, Quaternion.identity);
 		
 		Rigidbody rb = PowerUpObject.GetComponent<Rigidbody>();
 		

@@ -23,8 +23,7 @@ public class ParticleDeath : AbstractDeath
         }
         else
         {
-            var type = particlesType;
-            DeathParticlePool.Execute(type, transform.position, transform.rotation);
+            DeathParticlePool.Execute(particlesType, transform.position, transform.rotation);
         }
 
     }

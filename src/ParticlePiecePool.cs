@@ -34,9 +34,7 @@ public class ParticlePiecePool : MonoBehaviour
 			var clone = GameObject.Instantiate(emiterPrefab);
 			clone.transform.parentAndReset(poolParent.transform);
 
-			ParticlePieceEmiter pool =  clone.GetComponent<ParticlePieceEmiter>();
-
-			particles[i] = pool;
+			particles[i] = clone.GetComponent<ParticlePieceEmiter>();
 		}
 	}
 

@@ -45,8 +45,7 @@ public class PrefabLoader : MonoBehaviour
     public void sortPrefabTransformsByYPosition()
     {
         List<PrefabTransform> data = new List<PrefabTransform>(prefabData);
-        Comparison<PrefabTransform> comp = new Comparison<PrefabTransform>(inverseYPositionComparison);
-        data.Sort(comp);
+        data.Sort(inverseYPositionComparison);
         prefabData = data.ToArray();
     }
 
