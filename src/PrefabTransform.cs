@@ -38,11 +38,6 @@ public class PrefabTransform : MonoBehaviour
         {
             return;
         }
-
-        if (prefabLink == null)
-        {
-            return;
-        }
         spawnedObject = Instantiate(prefabLink, tr.position, tr.rotation);
 
 
