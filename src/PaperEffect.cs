@@ -44,7 +44,7 @@ public class PaperEffect : MonoBehaviour {
 
     public static void Initialize()
     {
-       var effect =  ResourcesHelper.LoadAndInstantiate("Effects/PaperEffect");
-       effect.transform.parent = EffectLibrary.effectsRoot;
+       var effectObject =  ResourcesHelper.LoadAndInstantiate("Effects/PaperEffect");
+       effectObject.transform.parent = EffectLibrary.effectsRoot;
     }
 }
