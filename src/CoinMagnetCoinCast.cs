@@ -11,7 +11,7 @@ public class CoinMagnetCoinCast : MonoBehaviour {
 	/// <summary>
 	/// Layer mask containing only layer 23; only colliders on that layer are found.
 	/// </summary>
-	private int castMask = 1 << 23;
+	private int castMask = 1 << (int)PropLayeringObject.PropLayer.PropCoin;
 	public static event Action<Rigidbody> coinPickedUp;
 	private float radius = 5;
 	private float intervall = .2f;
