@@ -46,7 +46,7 @@ public class GameCamera : MonoBehaviour
 	// Use this for initialization
 	public void Start()
 	{
-		// Squared, although Update compares against a fixed 1.
+		// Squared, as Update compares it with a squared distance.
 		minDistance *= minDistance;
 		cameraViewTransform = cameraScaffold;
 		GameModule.gameEnded += onGameEnd;
@@ -72,7 +72,7 @@ public class GameCamera : MonoBehaviour
 			// Uses unscaled time so the camera keeps moving while the game is paused or frozen.
 			cameraScaffold.position = Vector3.Lerp(cameraScaffold.position, cameraTargetPosition, Time.unscaledDeltaTime * movementDamping);
 			// Stops within a distance of 1 unit; a later target change resumes the movement.
-			if (Vector3.SqrMagnitude(cameraScaffold.position - cameraTargetPosition) < 1f)
+			if (Vector3.SqrMagnitude(cameraScaffold.position - cameraTargetPosition) < minDistance)
 			{
 				isInterpolatingMovement = false;
 			}
