@@ -150,9 +150,8 @@ public class CoinStreamCoin : MonoBehaviour
 	{
 		// Each coin picks a random curve so the coins spread out along different paths.
 		movementDeviation = deviationCurves.getRandomFromArray();
-		Vector3 rootObjectPosition = Vector3.zero;
-		originPosition = CoinStream.originPosition - rootObjectPosition; 
-		targetPosition = CoinStream.targetPosition - rootObjectPosition;
+		originPosition = CoinStream.originPosition; 
+		targetPosition = CoinStream.targetPosition;
 		perpendicular = CoinStream.perpendicular;
 
 		setToOrigin();

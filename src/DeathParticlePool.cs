@@ -63,14 +63,12 @@ public class DeathParticlePool : MonoBehaviour {
 
 	private GameObject LoadPrefabAs(string _prefabname, string _name)
 	{
-		var prefab = (GameObject)Resources.Load(poolsPath + _prefabname);
-		return prefab;
+		return (GameObject)Resources.Load(poolsPath + _prefabname);
     } 
 
 	private GameObject LoadPrefab()
 	{
-		var prefab = (GameObject)Resources.Load(poolsPath);
-		return prefab;
+		return (GameObject)Resources.Load(poolsPath);
 	}
 
     public static void Execute(UvFrame.frameType _frame, Vector3 _position, Quaternion _rotation)
