@@ -7,9 +7,9 @@ public class ExplosiveDeath : AbstractDeath
     /// </summary>
     public override void die(bool _visualOnly = false)
     {
-        var mExplosionPos = new Vector3(
+        var explosionPosition = new Vector3(
             transform.position.x, 0.2f, transform.position.z);
 
-        EffectLibrary.CreateExplosion(mExplosionPos);
+        EffectLibrary.CreateExplosion(explosionPosition);
     }
 }

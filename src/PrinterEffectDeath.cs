@@ -8,14 +8,14 @@ public class PrinterEffectDeath : AbstractDeath
     /// </summary>
     public override void die(bool visualOnly = false)
     {
-        Vector3 pos = transform.position + Vector3.up + transform.forward * 0.5f - transform.position;
-        SpawnObject(pos);
-        pos = transform.position + Vector3.up + transform.forward * -0.5f - transform.position;
-        SpawnObject(pos);
-        pos = transform.position + Vector3.up + transform.right * 0.5f - transform.position;
-        SpawnObject(pos);
-        pos = transform.position + Vector3.up + transform.right * -0.5f - transform.position;
-        SpawnObject(pos);
+        Vector3 direction = transform.position + Vector3.up + transform.forward * 0.5f - transform.position;
+        SpawnObject(direction);
+        direction = transform.position + Vector3.up + transform.forward * -0.5f - transform.position;
+        SpawnObject(direction);
+        direction = transform.position + Vector3.up + transform.right * 0.5f - transform.position;
+        SpawnObject(direction);
+        direction = transform.position + Vector3.up + transform.right * -0.5f - transform.position;
+        SpawnObject(direction);
         base.die(visualOnly);
     }
 

@@ -7,9 +7,9 @@ public class SmokyDeath : AbstractDeath
     /// </summary>
     public override void die(bool _visualOnly = false)
     {
-        var mExplosionPos = new Vector3(
+        var smokePosition = new Vector3(
             transform.position.x, 3f, transform.position.z);
 
-        EffectLibrary.CreateSmoke(mExplosionPos);
+        EffectLibrary.CreateSmoke(smokePosition);
     }
 }
