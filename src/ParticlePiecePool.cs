@@ -31,12 +31,10 @@ public class ParticlePiecePool : MonoBehaviour
 
 		for (int i = 0; i < count; i++)
 		{
-			var clone = (GameObject)GameObject.Instantiate(emiterPrefab);
+			var clone = GameObject.Instantiate(emiterPrefab);
 			clone.transform.parentAndReset(poolParent.transform);
 
-			ParticlePieceEmiter pool =  clone.GetComponent<ParticlePieceEmiter>();
-
-			particles[i] = pool;
+			particles[i] = clone.GetComponent<ParticlePieceEmiter>();
 		}
 	}
 

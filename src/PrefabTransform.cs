@@ -38,18 +38,13 @@ public class PrefabTransform : MonoBehaviour
         {
             return;
         }
-
-        if (prefabLink == null)
-        {
-            return;
-        }
-        spawnedObject = (Instantiate(prefabLink, tr.position, tr.rotation) as GameObject);
+        spawnedObject = Instantiate(prefabLink, tr.position, tr.rotation);
 
 
-        Transform trSp = spawnedObject.transform;
-        trSp.parent = tr;
+        Transform spawnedTransform = spawnedObject.transform;
+        spawnedTransform.parent = tr;
 
-        trSp.parent = tr.parent;
+        spawnedTransform.parent = tr.parent;
 
         if (_isFirstRoom)
         {

@@ -167,13 +167,13 @@ public class PropBreakPool : MonoBehaviour
 
 
     // Removes the component of the given type if present
-    private static void removeComponent<T1>(GameObject g) where T1 : Component
+    private static void removeComponent<T>(GameObject g) where T : Component
     {
-        T1 arg0 = g.GetComponent<T1>();
-        if (arg0 != null)
+        T component = g.GetComponent<T>();
+        if (component != null)
         {
             // Destroy takes effect at the end of the frame.
-            Destroy(arg0);
+            Destroy(component);
         }
     }
 
@@ -182,10 +182,10 @@ public class PropBreakPool : MonoBehaviour
     private void LoadDynamics(string _path)
     {
         GameObject[] dynamicObjects = Resources.LoadAll<GameObject>(_path);
-        foreach (GameObject i in dynamicObjects)
+        foreach (GameObject prefab in dynamicObjects)
         {
             // Two prefabs with the same name throw here.
-            dynamicList.Add(i.name, i);
+            dynamicList.Add(prefab.name, prefab);
         }
     }
 
@@ -213,7 +213,7 @@ public class PropBreakPool : MonoBehaviour
     // Instantiates and stores element at storage position when first cached
     private GameObject InstantiateElement(GameObject prefab)
     {
-        GameObject go = (GameObject)Instantiate(prefab, storagePosition, Quaternion.identity);
+        GameObject go = Instantiate(prefab, storagePosition, Quaternion.identity);
         // Ensures every pooled item can return itself.
         if (go.GetComponent<Pooled>() == null)
         {
@@ -311,7 +311,7 @@ public class PropBreakPool : MonoBehaviour
             else if (dynamics == true && instance.dynamicList.ContainsKey(_name))
             {
                 // Dynamic copies are made new each time, not pooled.
-                return Instantiate(instance.dynamicList[_name], _position, _rotation) as GameObject;
+                return Instantiate(instance.dynamicList[_name], _position, _rotation);
             }
             return null;
         }
