@@ -53,7 +53,7 @@ public class DummyHitButtonVisual : MonoBehaviour
 	public static DummyHitButtonVisual create()
 	{
 		loadPrefab();
-		GameObject instance = (GameObject)MonoBehaviour.Instantiate(prefab);
+		GameObject instance = MonoBehaviour.Instantiate(prefab);
 		
 		return instance.GetComponent<DummyHitButtonVisual>();
 	}

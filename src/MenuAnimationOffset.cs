@@ -9,7 +9,7 @@ public class MenuAnimationOffset : MonoBehaviour
 	{
 		m_animator                              = GetComponentInChildren<Animator>();
 		// A controller copy per preview so one character's parameters do not affect another's.
-		m_animator.runtimeAnimatorController    = Instantiate(m_animator.runtimeAnimatorController) as RuntimeAnimatorController;
+		m_animator.runtimeAnimatorController    = Instantiate(m_animator.runtimeAnimatorController);
 	}
 	//--------------------------------------------------
 	void OnEnable () 

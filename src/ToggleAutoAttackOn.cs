@@ -8,7 +8,6 @@ public class ToggleAutoAttackOn : ToggleState
 	
 	public override bool isCurrentState()
 	{
-		bool state = true;
-		return PlayerCharacter.isAutoAttackEnabled == state;
+		return PlayerCharacter.isAutoAttackEnabled;
 	}
 }

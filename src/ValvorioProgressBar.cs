@@ -16,8 +16,7 @@ public class ValvorioProgressBar : MonoBehaviour {
 		}
 		set {
 			m_step = value;
-			int stepInt = value;
-			bar.value = definedSteps[stepInt];
+			bar.value = definedSteps[value];
 		}
 	}
 
