@@ -81,14 +81,14 @@ public class CharacterSelector : MonoBehaviour
 		// character list exists.
 		selectedCharacter					= container.data;
 
-		int l = 0;
+		int count = 0;
         GameObject[] selectionList			= Resources.LoadAll<GameObject>(PREFAB_PATH);
-		l									= selectionList.Length;
-		characters							= new List<CharacterData>(l);
-		characterDictionary					= new Dictionary<string, CharacterData>(l);
+		count								= selectionList.Length;
+		characters							= new List<CharacterData>(count);
+		characterDictionary					= new Dictionary<string, CharacterData>(count);
         
 		CharacterData data;
-		for (int loop = 0 ; loop < l; loop ++)
+		for (int loop = 0 ; loop < count; loop ++)
 		{
 			data							= new CharacterData(selectionList[loop].GetComponent<CharacterDataComponent>());
 			if(data.name == DEFAULT_CHARACTER)
@@ -102,8 +102,8 @@ public class CharacterSelector : MonoBehaviour
 		if(!characterDictionary.ContainsKey(m_selectedCharacter))
 			selectedCharacter				= CharacterSelector.DEFAULT_CHARACTER;
 
-		l = container.unlockedCharacters.Length;
-		for(int loop = 0 ; loop < l ; loop ++)
+		count = container.unlockedCharacters.Length;
+		for(int loop = 0 ; loop < count ; loop ++)
 		{
 			// Saved names without a matching prefab are ignored.
 			if(characterDictionary.TryGetValue(container.unlockedCharacters[loop], out data))

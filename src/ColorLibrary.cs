@@ -45,12 +45,12 @@ public class ColorLibrary : MonoBehaviour
 		// directly.
 		Instance.paletteDictionary = new Dictionary<PaletteID, ColorPalette>();
 		int length = m_Instance.palettes.Count;
-		ColorPalette cp;
+		ColorPalette palette;
 		for(int i = 0; i < length; i++)
 		{
-			cp = m_Instance.palettes[i];
+			palette = m_Instance.palettes[i];
 			// A duplicate palette id throws, and that leaves the dictionary partly filled.
-			m_Instance.paletteDictionary.Add(cp.id, cp);
+			m_Instance.paletteDictionary.Add(palette.id, palette);
 		}
 	}
 

@@ -185,11 +185,11 @@ public class DrawerAppearance : MonoBehaviour
 			Destroy(visualTransform.gameObject);
 		}
 
-		GameObject characterVisual = NGUITools.AddChild(_root, _prefab);
-		visualTransform =  characterVisual.transform;
+		GameObject visual = NGUITools.AddChild(_root, _prefab);
+		visualTransform =  visual.transform;
 		// The visual starts almost invisible and is scaled up after the explosion.
 		visualTransform.localScale = MINIMUM_VISUAL_SCALE;
-		return characterVisual;
+		return visual;
 	}
 
 	public void setVisualCharacter(string _characterPrefabName)

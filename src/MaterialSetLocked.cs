@@ -62,8 +62,8 @@ public class MaterialSetLocked : MonoBehaviour
 	//------------------------------------------
 	private void doToAll(System.Action < Renderer > _action)
 	{
-		int l						= cachedRenderers.Length;
-		for (int loop = 0 ; loop < l; loop ++)
+		int count					= cachedRenderers.Length;
+		for (int loop = 0 ; loop < count; loop ++)
 		{
 			_action(cachedRenderers[loop]);
 		}

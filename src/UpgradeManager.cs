@@ -24,15 +24,15 @@ public class UpgradeManager : MonoBehaviour
         GameObject root = new GameObject(PATH_ALL_DATA_PREFABS);
         Transform rootTransform = root.transform;
 
-        UpgradeClass t;
+        UpgradeClass upgrade;
 
         // Two prefabs sharing a Powerup make Dictionary.Add throw.
         for (int i = length - 1; i > -1; i--)
         {
-            t = Instantiate(prefabs[i]).GetComponent<UpgradeClass>();
-            t.transform.SetParent(rootTransform);
-            dictionary.Add(t.powerup, t);
-            upgrades.Add(t);
+            upgrade = Instantiate(prefabs[i]).GetComponent<UpgradeClass>();
+            upgrade.transform.SetParent(rootTransform);
+            dictionary.Add(upgrade.powerup, upgrade);
+            upgrades.Add(upgrade);
         }
     }
 

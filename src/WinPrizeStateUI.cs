@@ -340,9 +340,9 @@ public class WinPrizeStateUI : MonoBehaviour
 		{
 			TokenPrize prizeTokens = (TokenPrize)prizeWaitingForUnlock;
 			drawerAnimation.setVisualToken();
-			int tempTokenCount = prizeTokens.tokenCount;
+			int tokenCount = prizeTokens.tokenCount;
 			// Picks the singular form for a count of 1.
-			prizeNameLabel.setText(StringTools.selectStringBasedOnCount(tempTokenCount, tempTokenCount + " TOKEN", tempTokenCount + " TOKENS"));
+			prizeNameLabel.setText(StringTools.selectStringBasedOnCount(tokenCount, tokenCount + " TOKEN", tokenCount + " TOKENS"));
 		}
 		
 		coinStream.playFromStart();
