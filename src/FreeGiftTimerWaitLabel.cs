@@ -70,7 +70,7 @@ public class FreeGiftTimerWaitLabel : MonoBehaviour
 		while(true)
 		{
 			// At 60 minutes or more the label shows whole hours; below that, minutes.
-			if(giftTimer.minutesRemaining >= 60)
+			if(giftTimer.minutesRemaining >= DateTimer.MINUTE_OR_HOUR_DISPLAY_TRESHOLD_MINUTES)
 			{
 				int hours = giftTimer.hoursRemaining;
 

@@ -207,7 +207,7 @@ public class GiftButton : MonoBehaviour
 				incrementAmount = GameState.freeGiftState.giveGift();
 				nextGiftTimeLabel.label.enabled = true;
 			
-				if(freeGiftTimer.minutesRemaining >= 60)
+				if(freeGiftTimer.minutesRemaining >= DateTimer.MINUTE_OR_HOUR_DISPLAY_TRESHOLD_MINUTES)
 				{
 					nextGiftTimeLabel.setText("FREE GIFT IN " + freeGiftTimer.hoursRemaining + "H");
 				}

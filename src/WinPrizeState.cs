@@ -36,7 +36,7 @@ public class WinPrizeState : GameState
 	void rollForPrize() {
 		// Each roll costs a flat 100 coins, taken and saved before the roll event fires; no
 		// balance check is made here.
-		PlayerGameData.activeInstance.coinWallet.coins -= 100;
+		PlayerGameData.activeInstance.coinWallet.coins -= PostGameStripe.PRIZE_COST;
 		CoinWallet.save();
 		
 		if (startRollingEvent != null)

@@ -209,7 +209,7 @@ public class WinPrizeStateUI : MonoBehaviour
 		NGUITools.SetActive(backButton.gameObject, true);
 		
 		// A reroll needs at least 100 coins, but playAs is shown either way.
-		if (PlayerGameData.activeInstance.coinWallet.coins >= 100)
+		if (PlayerGameData.activeInstance.coinWallet.coins >= PostGameStripe.PRIZE_COST)
 		{
 			NGUITools.SetActive(playAsButton.gameObject, true);
 			NGUITools.SetActive(rerollButton.gameObject, true);
