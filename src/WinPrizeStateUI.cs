@@ -209,7 +209,7 @@ public class WinPrizeStateUI : MonoBehaviour
 		NGUITools.SetActive(backButton.gameObject, true);
 		
 		// A reroll needs at least 100 coins, but playAs is shown either way.
-		if (PlayerGameData.activeInstance.coinWallet.coins >= 100)
+		if (PlayerGameData.activeInstance.coinWallet.coins >= PostGameStripe.PRIZE_COST)
 		{
 			NGUITools.SetActive(playAsButton.gameObject, true);
 			NGUITools.SetActive(rerollButton.gameObject, true);
@@ -340,9 +340,9 @@ public class WinPrizeStateUI : MonoBehaviour
 		{
 			TokenPrize prizeTokens = (TokenPrize)prizeWaitingForUnlock;
 			drawerAnimation.setVisualToken();
-			int tempTokenCount = prizeTokens.tokenCount;
+			int tokenCount = prizeTokens.tokenCount;
 			// Picks the singular form for a count of 1.
-			prizeNameLabel.setText(StringTools.selectStringBasedOnCount(tempTokenCount, tempTokenCount + " TOKEN", tempTokenCount + " TOKENS"));
+			prizeNameLabel.setText(StringTools.selectStringBasedOnCount(tokenCount, tokenCount + " TOKEN", tokenCount + " TOKENS"));
 		}
 		
 		coinStream.playFromStart();
