@@ -9,12 +9,12 @@ public class AndroidLogoutButton : MonoBehaviour {
 
     void Awake()
     {
-        Pribetor.CloudOnce.Cloud.OnSignedInChanged += onSignInChanged;
+        Trollpants.CloudOnce.Cloud.OnSignedInChanged += onSignInChanged;
     }
 
     void OnDestroy()
     {
-        Pribetor.CloudOnce.Cloud.OnSignedInChanged -= onSignInChanged;
+        Trollpants.CloudOnce.Cloud.OnSignedInChanged -= onSignInChanged;
     }
 
     private void onSignInChanged(bool _isSignedIn)

@@ -8,12 +8,12 @@ public class LoginOrLeaderboardsButton : MonoBehaviour
 	void OnEnable()
 	{
 		// Exactly one of the two sprites shows, chosen by the current sign-in state.
-		leaderboards.enabled = Pribetor.CloudOnce.Cloud.IsSignedIn;
+		leaderboards.enabled = Trollpants.CloudOnce.Cloud.IsSignedIn;
 		login.enabled = !leaderboards.enabled;
 		// Removing before adding keeps a single subscription, since this runs on every enable and
 		// from the handler.
-		Pribetor.CloudOnce.Cloud.OnSignedInChanged -= this.onSignInChanged;
-		Pribetor.CloudOnce.Cloud.OnSignedInChanged += this.onSignInChanged;
+		Trollpants.CloudOnce.Cloud.OnSignedInChanged -= this.onSignInChanged;
+		Trollpants.CloudOnce.Cloud.OnSignedInChanged += this.onSignInChanged;
 	}
 	
 	private void onSignInChanged(bool _isSignedIn) 
@@ -24,6 +24,6 @@ public class LoginOrLeaderboardsButton : MonoBehaviour
 
 	void OnDestroy()
 	{
-		Pribetor.CloudOnce.Cloud.OnSignedInChanged -= this.onSignInChanged;
+		Trollpants.CloudOnce.Cloud.OnSignedInChanged -= this.onSignInChanged;
 	}
 }

@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections;
-using Pribetor.CloudOnce;
+using Trollpants.CloudOnce;
 
 /// <summary>
 /// Unlocks cloud achievements once cumulative play stats reach fixed targets, listening only while
@@ -16,9 +16,9 @@ public class ValvorioAchievements : MonoBehaviour {
 
     void Awake()
     {
-        Pribetor.CloudOnce.Cloud.OnSignedInChanged += onSignInChanged;
+        Trollpants.CloudOnce.Cloud.OnSignedInChanged += onSignInChanged;
 
-        if (Pribetor.CloudOnce.Cloud.IsSignedIn)
+        if (Trollpants.CloudOnce.Cloud.IsSignedIn)
         {
             OnSignedIn();
         }

@@ -1,5 +1,5 @@
 using UnityEngine;
-using Pribetor.CloudOnce;
+using Trollpants.CloudOnce;
 
 /// <summary>
 /// Handles cloud sign-in, the login wait dialog, and leaderboard and achievement overlays;
@@ -15,9 +15,9 @@ public class ValvorioLeaderBoards : MonoBehaviour {
     void Awake()
     {
         data = DataContainer.create<BoolContainer>("autoLogin");
-        Pribetor.CloudOnce.Cloud.OnInitializeComplete += onInitialize;
-        Pribetor.CloudOnce.Cloud.OnSignedInChanged += onSignInChanged;
-        Pribetor.CloudOnce.Cloud.OnSignInFailed += hideDialog;
+        Trollpants.CloudOnce.Cloud.OnInitializeComplete += onInitialize;
+        Trollpants.CloudOnce.Cloud.OnSignedInChanged += onSignInChanged;
+        Trollpants.CloudOnce.Cloud.OnSignInFailed += hideDialog;
     }
 
     void onSignInChanged(bool _isSignedIn)
@@ -49,7 +49,7 @@ public class ValvorioLeaderBoards : MonoBehaviour {
 
     void showLeaderBoardAction()
     {
-        Pribetor.CloudOnce.Cloud.Leaderboards.ShowOverlay();
+        Trollpants.CloudOnce.Cloud.Leaderboards.ShowOverlay();
     }
 
     void showAchievementsAction()

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
-using Pribetor.CloudOnce;
+using Trollpants.CloudOnce;
 using UnityEngine;
 using Xunit;
 

@@ -40,7 +40,7 @@ public abstract class GameTest : IDisposable
         UnityEngine.Advertisements.Advertisement.Reset();
         AppLovin.Reset();
         GameAnalyticsSDK.Wrapper.GA_Wrapper.Reset();
-        Pribetor.CloudOnce.Cloud.Reset();
+        Trollpants.CloudOnce.Cloud.Reset();
     }
 
     /// <summary>As a new process has them: every static field of the assembly and of the stand-ins given at its default, then every static initializer run again.</summary>

@@ -1,5 +1,5 @@
 // Stand-in for CloudOnce (the cloud sign-in, achievements and leaderboards plugin, not rebuilt):
-// Pribetor.CloudOnce.Cloud with the events and calls the game's scripts use. No platform service is
+// Trollpants.CloudOnce.Cloud with the events and calls the game's scripts use. No platform service is
 // reached; everything is kept in memory and logged:
 // - Initialize(...) signs in when autoSignIn is true (as SignIn below), then raises OnInitializeComplete.
 // - SignIn() signs in (IsSignedIn true) and raises OnSignedInChanged(true); when already signed in it
@@ -14,7 +14,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-namespace Pribetor.CloudOnce
+namespace Trollpants.CloudOnce
 {
     public static class Cloud
     {

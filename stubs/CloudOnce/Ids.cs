@@ -1,8 +1,8 @@
 // Stand-in for the IDs that CloudOnce generates for the game (not rebuilt): the achievements and the
 // leaderboard the game's scripts name (Achievements.RoomCount ..., Leaderboards.LeaderBoard, reached
-// through `using Pribetor.CloudOnce;`), and the types they are. Unlocks and submits go to the Cloud
+// through `using Trollpants.CloudOnce;`), and the types they are. Unlocks and submits go to the Cloud
 // stand-in, which keeps them in memory (see Cloud.cs).
-namespace Pribetor.CloudOnce
+namespace Trollpants.CloudOnce
 {
     public static class Achievements
     {

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-namespace Pribetor.CloudOnce.QuickStart
+namespace Trollpants.CloudOnce.QuickStart
 {
     /// <summary>
     /// This script simply calls Cloud.Initialize. Put in a scene that Cloud.Initialize hasn't been called in, or set a boolean to ensure Cloud.Initialize isn't called multiple times.

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-namespace Pribetor.CloudOnce.QuickStart
+namespace Trollpants.CloudOnce.QuickStart
 {
     /// <summary>
     /// Sixth entry in the CloudOnce section of the Add Component menu.
