@@ -13,7 +13,7 @@ public class PostGameStripe : MonoBehaviour
 		/// <summary>
 		/// Slots this stripe occupies out of SLOT_COUNT.
 		/// </summary>
-		public int slotCost = 1;
+		public int slotCost = DEFAULT_SLOT_COST;
 		/// <summary>
 		/// Rounds to wait after being shown; 4 unless overridden.
 		/// </summary>
@@ -118,11 +118,11 @@ public class PostGameStripe : MonoBehaviour
 		public void tweenIn(float _delay)
 		{
 			Vector3 endPosition = Vector3.zero;
-			Vector3 destination = endPosition + entryPositionRelative;
+			Vector3 startPosition = endPosition + entryPositionRelative;
 		
-			tweenTransform.localPosition = destination;
+			tweenTransform.localPosition = startPosition;
 			TweenPosition slideIn = TweenPosition.Begin(tweenWidget, STRIPE_TWEEN_DURATION, endPosition);
-			slideIn.from = destination;
+			slideIn.from = startPosition;
 			slideIn.to = endPosition;
 			slideIn.delay = _delay;
 		}
@@ -327,13 +327,13 @@ public class PostGameStripe : MonoBehaviour
 		public override void open()
 		{
 			ValvorioDialog dialog = new ValvorioDialog("BUY", "NEVERMIND");
-			dialog.positiveEvent -= foo;
-			dialog.positiveEvent += foo;
+			dialog.positiveEvent -= goToCharacterSelect;
+			dialog.positiveEvent += goToCharacterSelect;
 			dialog.show("SPECIAL OFFER", "BUY ANY CHARACTER, WEAPON OR THE COIN DOUBLER TO PLAY WITHOUT ADS!");
 
 		}
 		
-		private void foo()
+		private void goToCharacterSelect()
 		{
 			// The positive choice leads to character selection.
 			ValvorioGame.goToState(GameState.characterSelectState, true, false);
@@ -385,12 +385,12 @@ public class PostGameStripe : MonoBehaviour
 	/// </summary>
 	private int countStripeCostUsed()
 	{
-		int error = 0;
+		int costUsed = 0;
 		for(int i = stripes.Count-1;i>-1;--i)
 		{
-			error += stripes[i].slotCost;
+			costUsed += stripes[i].slotCost;
 		}
-		return error;
+		return costUsed;
 	}
 
 	private void OnEnable()
@@ -618,7 +618,7 @@ public class PostGameStripe : MonoBehaviour
 		}
 		
 		grid.Reposition();
-		for(int i=addedStripes.Count, index=0; index<i; ++index)
+		for(int count=addedStripes.Count, index=0; index<count; ++index)
 		{
 			stripe = addedStripes[index];
 			// Delays continue after stripes already shown. With one slot used and two added, they
