@@ -44,8 +44,7 @@ public class ValvorioDialogUI : MonoBehaviour
 		GameObject dialogPrefab = Resources.Load<GameObject>("ValvorioDialog/ValvorioTwoButtonDialogUI");
 		GameObject dialogInstance = NGUITools.AddChild(ValvorioDialogUIRoot.getDialogRoot().gameObject, dialogPrefab);
 
-		ValvorioDialogUI dialogUI = dialogInstance.GetComponent<ValvorioDialogUI>();
-		return dialogUI;
+		return dialogInstance.GetComponent<ValvorioDialogUI>();
 	}
 
     // --------------------------------------------------------------------------- 

@@ -39,8 +39,7 @@ public class ValvorioInputDialogUI : MonoBehaviour
         GameObject dialogPrefab = Resources.Load<GameObject>("ValvorioDialog/ValvorioInputDialogUI");
         GameObject dialogInstance = NGUITools.AddChild(ValvorioDialogUIRoot.getDialogRoot().gameObject, dialogPrefab);
 
-        ValvorioInputDialogUI dialogUI = dialogInstance.GetComponent<ValvorioInputDialogUI>();
-        return dialogUI;
+        return dialogInstance.GetComponent<ValvorioInputDialogUI>();
     }
     
     public void destroy()

@@ -36,8 +36,7 @@ public class ValvorioThreeButtonDialogUI : MonoBehaviour
     {
         GameObject prefab = Resources.Load<GameObject>("ValvorioDialog/ValvorioThreeButtonDialogUI");
         GameObject instance = NGUITools.AddChild(ValvorioDialogUIRoot.getDialogRoot().gameObject, prefab);
-        ValvorioThreeButtonDialogUI dialog = instance.GetComponent<ValvorioThreeButtonDialogUI>();
-        return dialog;
+        return instance.GetComponent<ValvorioThreeButtonDialogUI>();
     }
 
     public void disableButton(ValvorioDialogButtonUI.DisableButtonOption _button)
@@ -65,14 +64,14 @@ public class ValvorioThreeButtonDialogUI : MonoBehaviour
         // Scales the "TweenRoot" child when it exists, so the object this component sits on keeps
         // its scale. Without it, the whole object is scaled.
         Transform tweenRoot = transform.FindChild(TWEEN_ROOT_NAME);
-        GameObject tweenTransform = gameObject;
+        GameObject tweenTarget = gameObject;
 
         if (tweenRoot != null)
         {
-            tweenTransform = tweenRoot.gameObject;
+            tweenTarget = tweenRoot.gameObject;
         }
 
-        TweenScale ts = UITweener.Begin<TweenScale>(tweenTransform, 0.2f);
+        TweenScale ts = UITweener.Begin<TweenScale>(tweenTarget, 0.2f);
         ts.to = Vector3.one * 0.001f;
         ts.from = Vector3.one;
         // With a 0.1 s delay and 0.2 s duration, the shrink ends about 0.3 s after the call.
@@ -88,14 +87,14 @@ public class ValvorioThreeButtonDialogUI : MonoBehaviour
     public void tweenIn(float _duration = 0.3f)
     {
         Transform tweenRoot = transform.FindChild(TWEEN_ROOT_NAME);
-        GameObject tweenTransform = gameObject;
+        GameObject tweenTarget = gameObject;
 
         if (tweenRoot != null)
         {
-            tweenTransform = tweenRoot.gameObject;
+            tweenTarget = tweenRoot.gameObject;
         }
 
-        TweenScale ts = UITweener.Begin<TweenScale>(tweenTransform, _duration);
+        TweenScale ts = UITweener.Begin<TweenScale>(tweenTarget, _duration);
         ts.from = Vector3.one * 0.001f;
         ts.to = Vector3.one;
         ts.PlayForward();
@@ -154,8 +153,8 @@ public class ValvorioThreeButtonDialogUI : MonoBehaviour
     {
         _label.text = _text.ToUpperInvariant();
 
-        UISpriteData check = spriteAtlas.GetSprite(_text);
-        if (check != null)
+        UISpriteData foundSprite = spriteAtlas.GetSprite(_text);
+        if (foundSprite != null)
         {
             NGUITools.SetActive(_sprite.gameObject, true);
             NGUITools.SetActive(_label.gameObject, false);

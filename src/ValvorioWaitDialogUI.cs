@@ -21,8 +21,7 @@ public class ValvorioWaitDialogUI : MonoBehaviour
     {
         GameObject prefab = Resources.Load<GameObject>("ValvorioDialog/ValvorioWaitDialogUI");
         GameObject instance = NGUITools.AddChild(ValvorioDialogUIRoot.getDialogRoot().gameObject, prefab);
-        ValvorioWaitDialogUI dialog = instance.GetComponent<ValvorioWaitDialogUI>();
-        return dialog;
+        return instance.GetComponent<ValvorioWaitDialogUI>();
     }
 
     public void destroy()
