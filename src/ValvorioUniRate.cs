@@ -16,14 +16,14 @@ public static class ValvorioUniRate
 	
 	public static void initialize()
 	{
-		UniRate ur = UniRate.Instance;
+		UniRate uniRate = UniRate.Instance;
 		// Stops UniRate's own view, so the prompt only appears through displayCustomPrompt.
-		ur.useCustomizedPromptView = true;
+		uniRate.useCustomizedPromptView = true;
 		// Removing before adding keeps one handler each if initialize is called again.
-		ur.OnUniRateFaild -= onUnirateFailed;
-		ur.OnUniRateFaild += onUnirateFailed;
-		ur.OnPromptedForRating -= onUnirateReadyToShowPrompt;
-		ur.OnPromptedForRating += onUnirateReadyToShowPrompt;
+		uniRate.OnUniRateFaild -= onUnirateFailed;
+		uniRate.OnUniRateFaild += onUnirateFailed;
+		uniRate.OnPromptedForRating -= onUnirateReadyToShowPrompt;
+		uniRate.OnPromptedForRating += onUnirateReadyToShowPrompt;
 	}
 	
 	/// <summary>
