@@ -96,11 +96,11 @@ public abstract class ValvorioProduct
         /// </summary>
         public static Predicate<ValvorioProduct> isMatchingID(CharacterID _id)
         {
-            return delegate (ValvorioProduct _x)
+            return delegate (ValvorioProduct _product)
             {
-                if (_x is CharacterUnlockPack)
+                if (_product is CharacterUnlockPack)
                 {
-                    return ((CharacterUnlockPack)_x).characterToUnlock.Equals(_id);
+                    return ((CharacterUnlockPack)_product).characterToUnlock.Equals(_id);
                 }
 
                 return false;
@@ -165,11 +165,11 @@ public abstract class ValvorioProduct
         /// </summary>
         public static Predicate<ValvorioProduct> isMatchingID(WeaponID _id)
         {
-            return delegate (ValvorioProduct _x)
+            return delegate (ValvorioProduct _product)
             {
-                if (_x is WeaponUnlockPack)
+                if (_product is WeaponUnlockPack)
                 {
-                    return ((WeaponUnlockPack)_x).weaponToUnlock.Equals(_id);
+                    return ((WeaponUnlockPack)_product).weaponToUnlock.Equals(_id);
                 }
 
                 return false;
