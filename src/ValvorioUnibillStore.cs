@@ -105,8 +105,7 @@ public class ValvorioUnibillStore : MonoBehaviour
 		_id = (CharacterID)intConversionAttempt;
 		
 		// Also verify that the converted value is a valid type
-		System.Type type = typeof(CharacterID);
-		return System.Enum.IsDefined(type, intConversionAttempt);
+		return System.Enum.IsDefined(typeof(CharacterID), intConversionAttempt);
 	}
 	
 	private static bool stringIntToWeaponID(string _stringInt, out WeaponID _id)
@@ -115,8 +114,7 @@ public class ValvorioUnibillStore : MonoBehaviour
 		_id = (WeaponID)intConversionAttempt;
 		
 		// Also verify that the converted value is a valid type
-		System.Type type = typeof(WeaponID);
-		return System.Enum.IsDefined(type, intConversionAttempt);
+		return System.Enum.IsDefined(typeof(WeaponID), intConversionAttempt);
 	}
 
 	
@@ -234,9 +232,9 @@ public class ValvorioUnibillStore : MonoBehaviour
 					
 					switch(numericalID)
 					{
-						case 1: item.coinAmount = 125; break;
-						case 2: item.coinAmount = 275; break;
-						case 3: item.coinAmount = 3200; break;
+						case 1: item.coinAmount = ValvorioProduct.CoinPack.VALUE_PACK1; break;
+						case 2: item.coinAmount = ValvorioProduct.CoinPack.VALUE_PACK2; break;
+						case 3: item.coinAmount = ValvorioProduct.CoinPack.VALUE_PACK3; break;
 						
 						default: return null;
 					}
