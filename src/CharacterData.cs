@@ -25,8 +25,8 @@ public class CharacterData
 	//-------------------------------------------------
 	public static bool isCharacterUnlockableForFree(CharacterData _data)
 	{
-		// Only locked characters in the Default group count as free to unlock.
-		return _data.characterGroup == CharacterGroup.Default && !_data.isUnlocked;
+		// Only characters in the Default group count as free to unlock.
+		return _data.characterGroup == CharacterGroup.Default;
 	}
 	//-------------------------------------------------
 	public static System.Predicate<CharacterData> isMatchingID(CharacterID _id)

@@ -57,14 +57,13 @@ public class CharacterTests : GameTest
         saved.data = "Ghost";
         saved.unlockedCharacters = new[] { "Ghost" };
         saved.save();
-        Scene.Prefab<CharacterDataComponent>("CharacterSelectors/Budo"); // a locked free one
 
         Scene.BootToMenu();
 
         Assert.Equal(CharacterSelector.DEFAULT_CHARACTER, CharacterSelector.selectedCharacter);
         Assert.False(Ninja.isUnlocked);
         Assert.True(CharacterSelector.getCharacterData("Salaryman").isUnlocked);
-        Assert.Equal(new[] { "Budo" }, CharacterSelector.freeUnlockableCharacters.ConvertAll(c => c.name)); // not the unlocked default
+        Assert.Equal(new[] { "Salaryman" }, CharacterSelector.freeUnlockableCharacters.ConvertAll(c => c.name));
     }
 
     [Fact]

@@ -141,8 +141,15 @@ public class PrizeMachineTests : GameTest
         Host.RunSeconds(8f);
 
         Restart();
-        Boot();
+        NextDraw(PrizeType.CharacterPrize);
+        WinPrizeStateUI machine = EnterWinPrize(100);
         Assert.True(CharacterSelector.getCharacterData("Budo").isUnlocked);
+        Roll(0); // every free character is owned now: the draw gives one again
+        var again = (WinPrizeStateUI.CharacterPrize)WinPrizeStateUI.lastRolledPrize;
+        Assert.False(again.isNewUnlock);
+        Host.RunSeconds(8f);
+        Assert.Equal(again.character.displayName.ToUpper(), prizeName.label.text);
+        Assert.True(Shown(machine, "playAsButton"));
     }
 
     [Fact]
